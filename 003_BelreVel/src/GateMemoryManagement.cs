@@ -1,0 +1,4 @@
+namespace BelreVel
+{
+  public enum GateMemoryManagement : int { Volatile, Persistent }
+}

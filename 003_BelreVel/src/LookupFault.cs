@@ -1,0 +1,4 @@
+namespace BelreVel
+{
+  public enum LookupFault { Success, Product, Namespace, Bundle }
+}

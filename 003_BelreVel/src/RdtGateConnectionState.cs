@@ -1,0 +1,14 @@
+namespace BelreVel
+{
+  public enum RdtGateConnectionState : int
+  {
+    Closed = 0,
+    Lost = 1,
+    Established = 2,
+    Failed = 3,
+    Connecting = 4,
+    RemoteEstablished = 5,
+    RemoteClosed = 6,
+    Disconnected = 7
+  }
+}

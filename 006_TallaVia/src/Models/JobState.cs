@@ -1,0 +1,8 @@
+namespace TallaVia.Models
+{
+    public enum JobState
+    {
+        Pending,
+        Done
+    }
+}
