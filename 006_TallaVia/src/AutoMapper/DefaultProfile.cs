@@ -17,10 +17,10 @@ namespace TallaVia.AutoMapper
             CreateMap<Models.HistoryEntry, HistoryEntryToDisplay>()
                 .ForMember(m => m.JobId, conf => conf.MapFrom(m => m.DeployJobId))
                 .ForMember(m => m.SoftwareVersion, conf => conf.MapFrom(m => m.Snapshot.SoftwareVersion))
-                .ForMember(m => m.Event, conf => conf.ResolveUsing<LocalizerResolver>());
+                .ForMember(m => m.Event, conf => conf.MapFrom<LocalizerResolver>());
                 
 
-            CreateMap<SoftwarePackageToDisplay, Models.SoftwarePackageSnapshot>();
+            CreateMap<SoftwarePackageToDisplay, Models.SoftwarePackageSnapshot>().ReverseMap();
         }
     }
 

@@ -218,7 +218,7 @@ namespace TallaVia.Controllers
                     _progressWatcher.SetDownloadProgress(model.JobId, model.DownloadProgress);
                     break;
                 case ReportModel.ProgressType.Install:
-                    _progressWatcher.ReportInstallStatus(model.JobId, model.InstallationStatus, QuaterexMessage.ACTION_STATUS, model.ProtectionActive);
+                    _progressWatcher.ReportInstallStatus(model.JobId, model.InstallationStatus, DkiMessage.ACTION_STATUS, model.ProtectionActive);
                     break;
                 default:
                     throw new ProgressException("Can't report progress. Invalid data.");
@@ -247,7 +247,7 @@ namespace TallaVia.Controllers
 
                 _progressWatcher.ReportInstallStatus(jobId, model.InstallationStatus, model.IntMessage, model.ProtectionActive);
 
-                if (model.IntMessage == QuaterexMessage.ACTION_TERMINATE)
+                if (model.IntMessage == DkiMessage.ACTION_TERMINATE)
                 {
                     _logger.LogInformation("ACTION_TERMINATE was sent by client. Writing reports to history...");
                     var job = _jobStore.GetJob(jobId);

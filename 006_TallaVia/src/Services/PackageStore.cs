@@ -55,7 +55,8 @@ namespace TallaVia.Services
       _logger = logger ?? throw new ArgumentNullException(nameof(logger));
 
       _deployOptions = deployOptions.Value;
-      Directory.CreateDirectory(_deployOptions.PackageStoragePath);
+      // A relative storage path lies beside the assembly, as GetPackageFilePath resolves it.
+      Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), _deployOptions.PackageStoragePath));
     }
 
     /// <summary>
@@ -71,8 +72,8 @@ namespace TallaVia.Services
       try
       {
         // When the software version is stored but with a different internal version, the first
-        // matching snapshot takes over the new internal version, so the next check rejects the
-        // upload as already stored.
+        // matching snapshot takes over the new internal version (saved after the request), and the
+        // upload goes on.
         if (_unitOfWork.Snapshots.CheckVersionExists(package.PackageId, package.SoftwareVersion) && !_unitOfWork.Snapshots.CheckVersionExists(package.PackageId, package.SoftwareVersion, package.InternalVersion))
         {
           var lastSnapshot = _unitOfWork.Snapshots.Find(p => p.PackageId == package.PackageId && (package.SoftwareVersion == null || p.SoftwareVersion == package.SoftwareVersion)).FirstOrDefault();
