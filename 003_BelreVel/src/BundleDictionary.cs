@@ -68,12 +68,12 @@ namespace BelreVel
             Bundle.dropActionOwner();
             Bundle.deleted = true;
             Bundle.lastAccessTime = DateTime.Now;
+            // Setting Data recomputes the MD5 of the empty array and sets TimeStamp to the current
+            // UTC time.
+            Bundle.Data = new Byte[0];
             // The timestamp is pushed forward by the fuzziness so the tombstone counts as newer
             // than the last live version in isNewerVersion.
             Bundle.TimeStamp += GateConnection.TimeStampFuzziness.Ticks;
-            // Setting Data recomputes the MD5 of the empty array and sets TimeStamp to the current
-            // UTC time, which overwrites the bump made on the line above.
-            Bundle.Data = new Byte[0];
 
             this.addGateBundle(Bundle);
         }

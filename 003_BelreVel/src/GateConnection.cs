@@ -1048,7 +1048,7 @@ namespace BelreVel
       }
     }
 
-    public void setConfig(RdtGateConfig Config, TcpClient Client)
+    public void setConfig(BelreVelConfig Config, TcpClient Client)
     {
       if (Config == null)
       {

@@ -9,6 +9,11 @@ namespace BelreVel
     Connecting = 4,
     RemoteEstablished = 5,
     RemoteClosed = 6,
-    Disconnected = 7
+    Disconnected = 7,
+    // names the client library reports: the same states as above, and the gate not reachable
+    Connected = Established,
+    Error = Failed,
+    RemoteConnected = RemoteEstablished,
+    NoSignal = 8
   }
 }
