@@ -221,7 +221,7 @@ namespace HDGuardPortal
       ManagementObject trustee = new ManagementClass(
         new ManagementPath("Win32_Trustee"), null)
           {
-            ["Domain"] = "SmileADS.Instance.domain",
+            ["Domain"] = SmileAds.Instance.DomainOnly,
             ["Name"] = objectName,
             ["SID"] = SIDArray
           };

@@ -129,8 +129,11 @@ namespace HDGuardPortal
                             }
 
                             // The header is copied, not referenced, because myList is cleared and
-                            // refilled on the next line.
+                            // refilled on the next line. Its first field is the section tag, so
+                            // the column names start at the second field, as GetCompleteStringList
+                            // writes them.
                             myHeader.AddRange(myList);
+                            myHeader.RemoveAt(0);
                         }
                     }
                     else
@@ -493,23 +496,23 @@ namespace HDGuardPortal
             Collection<string> headerList = new Collection<string>();
             Collection<string> valuesList = new Collection<string>();
 
-            // These masks do not test single bits. kind 3 gives student and course, 5 gives
-            // teacher and course, and 7 gives all four; any odd kind includes courses.
-            if ((kind & 3) == 3)
+            // kind is a mask of 1 student, 2 teacher, 4 class, 8 course. Each section starts with
+            // empty header and value lists.
+            if ((kind & 1) == 1)
             {
                 MyStudentObject.GetHeaderList(headerList);
                 strList.Add("#student#;" + GetValueLine(headerList));
                 foreach (MyStudentObject item in this.studentList)
                 {
-                    // valuesList is reused for every item while GetValueLine reads it right away,
-                    // so the shown code does not clear it between rows.
                     item.Export(headerList, valuesList);
                     strList.Add(GetValueLine(valuesList));
                 }
             }
 
-            if ((kind & 5) == 5)
+            if ((kind & 2) == 2)
             {
+                headerList.Clear();
+                valuesList.Clear();
                 MyTeacherObject.GetHeaderList(headerList);
                 strList.Add("#teacher#;" + GetValueLine(headerList));
                 foreach (MyTeacherObject item in this.teacherList)
@@ -519,8 +522,10 @@ namespace HDGuardPortal
                 }
             }
 
-            if ((kind & 7) == 7)
+            if ((kind & 4) == 4)
             {
+                headerList.Clear();
+                valuesList.Clear();
                 MyClassObject.GetHeaderList(headerList);
                 strList.Add("#class#;" + GetValueLine(headerList));
                 foreach (MyClassObject item in this.classList)
@@ -530,8 +535,10 @@ namespace HDGuardPortal
                 }
             }
 
-            if ((kind & 1) == 1)
+            if ((kind & 8) == 8)
             {
+                headerList.Clear();
+                valuesList.Clear();
                 MyCourseObject.GetHeaderList(headerList);
                 strList.Add("#course#;" + GetValueLine(headerList));
                 foreach (MyCourseObject item in this.courseList)

@@ -153,6 +153,12 @@ namespace HDGuardPortal
 
     private IContainer components = null;
 
+    /// <summary>
+    /// Mono's ErrorProvider puts its icon window into the parent of the control, and a TabControl
+    /// accepts only tab pages, so the icon alignment of the tab pages is skipped there.
+    /// </summary>
+    private static readonly bool OnMono = Type.GetType("Mono.Runtime") != null;
+
     public FormInstall(string[] args)
     {
       // A "path#value" argument sets the config folder. If it is absent or empty, the folder falls
@@ -411,7 +417,7 @@ namespace HDGuardPortal
         if (FormInstall.CheckDomain(domain))
         {
           MyDirectoryEntryCollection myDirectoryEntryCollection = new MyDirectoryEntryCollection();
-          myDirectoryEntryCollection.AddRange(RdtADWebService.SearchAds(string.Empty, string.Concat("(samaccountname=", groupName, ")"), SearchScope.Subtree));
+          myDirectoryEntryCollection.AddRange(DalsanoADWebService.SearchAds(string.Empty, string.Concat("(samaccountname=", groupName, ")"), SearchScope.Subtree));
           if (myDirectoryEntryCollection.Count != 0)
           {
             MyStringCollection myStringCollection = new MyStringCollection();
@@ -438,14 +444,14 @@ namespace HDGuardPortal
 
     /// <summary>
     /// A domain is valid only if it equals, ignoring case, the root DSE reported by
-    /// RdtADWebService. A null or empty domain is always invalid.
+    /// DalsanoADWebService. A null or empty domain is always invalid.
     /// </summary>
     private static bool CheckDomain(string domain)
     {
       bool flag = false;
       if (!string.IsNullOrEmpty(domain))
       {
-        if (string.Compare(domain, RdtADWebService.Instance.GetRootDse, true, CultureInfo.CurrentCulture) == 0)
+        if (string.Compare(domain, DalsanoADWebService.Instance.GetRootDse, true, CultureInfo.CurrentCulture) == 0)
         {
           flag = true;
         }
@@ -504,7 +510,10 @@ namespace HDGuardPortal
     private bool CheckError(TabPage aTP)
     {
       bool flag = false;
-      foreach (Control control in aTP.Controls)
+      // A copy, because Mono's ErrorProvider adds its icon windows to the page during GetError.
+      Control[] controls = new Control[aTP.Controls.Count];
+      aTP.Controls.CopyTo(controls, 0);
+      foreach (Control control in controls)
       {
         if (!string.IsNullOrEmpty(this.errorProvider1.GetError(control)))
         {
@@ -542,20 +551,20 @@ namespace HDGuardPortal
         this.baseTextBox.Text = this.folderBrowserDialog1.SelectedPath;
         if (Directory.Exists(this.baseTextBox.Text))
         {
-          // An existing setup loads smileads.ini from the chosen folder itself.
-          // ButtonInstall_Click instead copies it from the "inis" subfolder of the same folder.
+          // An existing setup loads smileads.ini from the chosen folder itself, the file that
+          // ButtonInstall_Click copies.
           if (File.Exists(this.baseTextBox.Text + "\\smileads.ini"))
           {
-            SmileAds.Instance.Init(this.baseTextBox.Text + "\\smileads.ini");
+            SmileAds.Instance.Init(this.baseTextBox.Text);
             this.smileADSBindingSource.ResetBindings(false);
-            RdtADWebService.Instance.Domain = SmileAds.Instance.Domain;
+            DalsanoADWebService.Instance.Domain = SmileAds.Instance.Domain;
           }
           else
           {
             // A folder without smileads.ini falls back to a new installation. The domain is then
             // taken from the root DSE.
             this.SetNewInstallation(true);
-            RdtADWebService.Instance.Domain = RdtADWebService.Instance.GetRootDse;
+            DalsanoADWebService.Instance.Domain = DalsanoADWebService.Instance.GetRootDse;
           }
         }
       }
@@ -653,7 +662,7 @@ namespace HDGuardPortal
       {
         // Adopting an existing setup overwrites any local smileads.ini, then reloads the settings
         // from the config folder.
-        File.Copy(this.baseTextBox.Text + "\\inis\\smileads.ini", ClassConfigHelper.Instance.Path + "\\smileads.ini", true);
+        File.Copy(this.baseTextBox.Text + "\\smileads.ini", ClassConfigHelper.Instance.Path + "\\smileads.ini", true);
         SmileAds.Instance.Init(ClassConfigHelper.Instance.Path);
         this.smileADSBindingSource.ResetBindings(false);
       }
@@ -672,6 +681,11 @@ namespace HDGuardPortal
     /// </summary>
     private void CheckBoxKindOfInstallation_CheckedChanged(object sender, EventArgs e)
     {
+      if (FormInstall.OnMono)
+      {
+        // Mono's TabControl throws when the focused control leaves with its page on Clear.
+        this.ActiveControl = this.buttonCancel;
+      }
       if (!((CheckBox)sender).Checked)
       {
         if (this.tabControlInstall.TabPages.Count != 2)
@@ -705,11 +719,11 @@ namespace HDGuardPortal
     {
       if (newInstall)
       {
-        SmileAds.Instance.Init(ClassConfigHelper.Instance.Path + "\\smileads.ini");
+        SmileAds.Instance.Init(ClassConfigHelper.Instance.Path);
       }
       else
       {
-        SmileAds.Instance.Init(this.baseTextBox.Text + "\\smileads.ini");
+        SmileAds.Instance.Init(this.baseTextBox.Text);
       }
       this.newInstallation = newInstall;
       this.radioButtonNewInstall.Checked = newInstall;
@@ -1133,7 +1147,10 @@ namespace HDGuardPortal
       this.tabPageFileSystemPathes.Controls.Add(teacherBaseLabel);
       this.tabPageFileSystemPathes.Controls.Add(baseNameLabel);
       this.tabPageFileSystemPathes.Controls.Add(baseLabel1);
-      this.errorProvider1.SetIconAlignment(this.tabPageFileSystemPathes, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageFileSystemPathes.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageFileSystemPathes, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageFileSystemPathes.IconAlignment"));
+      }
       this.tabPageFileSystemPathes.Name = "tabPageFileSystemPathes";
       this.tabPageFileSystemPathes.UseVisualStyleBackColor = true;
       this.errorProvider1.SetIconAlignment(this.label3, (ErrorIconAlignment)componentResourceManager.GetObject("label3.IconAlignment"));
@@ -1203,7 +1220,10 @@ namespace HDGuardPortal
       this.tabPageADGroupsAndUser.Controls.Add(userAdminsLabel);
       this.tabPageADGroupsAndUser.Controls.Add(teachersLabel);
       this.tabPageADGroupsAndUser.Controls.Add(adminsLabel);
-      this.errorProvider1.SetIconAlignment(this.tabPageADGroupsAndUser, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageADGroupsAndUser.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageADGroupsAndUser, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageADGroupsAndUser.IconAlignment"));
+      }
       componentResourceManager.ApplyResources(this.tabPageADGroupsAndUser, "tabPageADGroupsAndUser");
       this.tabPageADGroupsAndUser.Name = "tabPageADGroupsAndUser";
       this.tabPageADGroupsAndUser.UseVisualStyleBackColor = true;
@@ -1248,7 +1268,10 @@ namespace HDGuardPortal
       this.tabPageADPathes.Controls.Add(this.orgaUnitStudentLabel);
       this.tabPageADPathes.Controls.Add(this.orgaUnitTeacherLabel);
       this.tabPageADPathes.Controls.Add(domainLabel);
-      this.errorProvider1.SetIconAlignment(this.tabPageADPathes, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageADPathes.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageADPathes, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageADPathes.IconAlignment"));
+      }
       componentResourceManager.ApplyResources(this.tabPageADPathes, "tabPageADPathes");
       this.tabPageADPathes.Name = "tabPageADPathes";
       this.tabPageADPathes.UseVisualStyleBackColor = true;
@@ -1295,7 +1318,10 @@ namespace HDGuardPortal
       this.tabPageKindOfInstallation.Controls.Add(this.radioButtonNewInstall);
       this.tabPageKindOfInstallation.Controls.Add(this.baseTextBox);
       this.tabPageKindOfInstallation.Controls.Add(this.buttonChoseExistingBaseDir);
-      this.errorProvider1.SetIconAlignment(this.tabPageKindOfInstallation, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageKindOfInstallation.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageKindOfInstallation, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageKindOfInstallation.IconAlignment"));
+      }
       componentResourceManager.ApplyResources(this.tabPageKindOfInstallation, "tabPageKindOfInstallation");
       this.tabPageKindOfInstallation.Name = "tabPageKindOfInstallation";
       this.tabPageKindOfInstallation.UseVisualStyleBackColor = true;
@@ -1337,7 +1363,10 @@ namespace HDGuardPortal
       this.tabPageInformation.Controls.Add(this.checkBoxKindOfInstallation);
       this.tabPageInformation.Controls.Add(this.panelNotInstalled);
       this.tabPageInformation.Controls.Add(this.panelAlreadyInstalled);
-      this.errorProvider1.SetIconAlignment(this.tabPageInformation, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageInformation.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageInformation, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageInformation.IconAlignment"));
+      }
       componentResourceManager.ApplyResources(this.tabPageInformation, "tabPageInformation");
       this.tabPageInformation.Name = "tabPageInformation";
       this.tabPageInformation.UseVisualStyleBackColor = true;
@@ -1368,7 +1397,10 @@ namespace HDGuardPortal
       this.tabPageInstall.Controls.Add(this.domainSimpletextBox);
       this.tabPageInstall.Controls.Add(label6);
       this.tabPageInstall.Controls.Add(this.label5);
-      this.errorProvider1.SetIconAlignment(this.tabPageInstall, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageInstall.IconAlignment"));
+      if (!FormInstall.OnMono)
+      {
+        this.errorProvider1.SetIconAlignment(this.tabPageInstall, (ErrorIconAlignment)componentResourceManager.GetObject("tabPageInstall.IconAlignment"));
+      }
       componentResourceManager.ApplyResources(this.tabPageInstall, "tabPageInstall");
       this.tabPageInstall.Name = "tabPageInstall";
       this.tabPageInstall.UseVisualStyleBackColor = true;

@@ -431,7 +431,7 @@ namespace HDGuardPortal
 						System.IO.Directory.Move(connPathMan, connPath);
 					}
 					ClassFiles.CopyProfile(templatePath, profil, false, false);
-					if (System.IO.File.Exists(connPathMan))
+					if (System.IO.Directory.Exists(connPathMan))
 					{
 						System.IO.Directory.Delete(connPathMan);
 					}
@@ -444,7 +444,7 @@ namespace HDGuardPortal
 						System.IO.Directory.Move(connPath, connPathMan);
 					}
 					ClassFiles.CopyProfile(templatePath, profil, false, true);
-					if (System.IO.File.Exists(connPath))
+					if (System.IO.Directory.Exists(connPath))
 					{
 						System.IO.Directory.Delete(connPath);
 					}
@@ -544,6 +544,7 @@ namespace HDGuardPortal
             de.DisplayName = fullnameNew;
             de.Password = password;
             de.Description = Description;
+            de.UserAccountControl = userAccountControl;
             // The directory may change the name and display name on creation, so both are read
             // back from the returned entry.
             DE = ClassMyAD.Instance.AddADUserObject(de);

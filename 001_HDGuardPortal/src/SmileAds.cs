@@ -606,9 +606,7 @@ namespace HDGuardPortal
             myStrings.Add(LC.AddItem("OS", this.os));
             myStrings.Add(LC.AddItem("Structure", this.structure));
             myStrings.Add("[ADS]");
-            // Only the first domain label is saved, so reading this file back yields a shortened
-            // Domain. With the default config, Init then replaces it from RootDse.
-            myStrings.Add(LC.AddItem("Domain", this.DomainOnly));
+            myStrings.Add(LC.AddItem("Domain", this.domain));
             myStrings.Add(LC.AddItem("LdapServerName", this.ldapServerName));
             myStrings.Add(LC.AddItem("RootPath", this.rootPath));
             myStrings.Add(LC.AddItem("OUTeacher", this.orgaUnitTeacher));

@@ -36,8 +36,8 @@ namespace MiriLia
             Trace.WriteLine("Database");
             if (ThreadDatabaseWorkerInstance == null)
             {
-                ThreadDatabaseWorkerInstance = new Thread_DatabaseWorker();
                 DatabaseJobList = new List<Class_DatabaseThreadData>();
+                ThreadDatabaseWorkerInstance = new Thread_DatabaseWorker();
             }
         }
 

@@ -125,6 +125,7 @@ namespace MiriLia
             else
             if (inData._ident == Resource_Database.ThreadIdentity03_Paket)
             {
+                if (Database.Check_Database() == false) return;
                 string[] data = (string[])inData._value;
                 // data[0] is the package zip path and data[1] is the database password.
                 Paket_Insert(data[0], data[1]);
@@ -200,11 +201,11 @@ namespace MiriLia
             // are in place.
             Syncron_Room_SetName();
             Syncron_Room_SetIdxParents();
-            // Passing true bypasses the _firstSyncron gate, which is raised only after this first
-            // full run.
-            Syncron_Clients(true);
-            
             Database_Close();
+            // Passing true bypasses the _firstSyncron gate, which is raised only after this first
+            // full run. It opens and closes its own connection.
+            Syncron_Clients(true);
+
             Database._firstSyncron = true;
         }
 
@@ -226,14 +227,30 @@ namespace MiriLia
 
             Syncron_Room_SetName();
             Syncron_Room_SetIdxParents();
-            Syncron_Clients(true);
-
             Database_Close();
+            Syncron_Clients(true);
         }
 
+        /// <summary>
+        /// The rooms half of Syncron_Load, without the stabilising wait; clients are left alone.
+        /// </summary>
         private void Syncron_Rooms_Main()
         {
+            Database_Open();
 
+            Syncron_Room_SetNameShow();
+
+            Syncron_Rooms();
+            if (Syncron_Rooms_Create() == true)
+            {
+                System.Threading.Thread.Sleep(1000);
+                Syncron_Rooms();
+            }
+
+            Syncron_Room_SetName();
+            Syncron_Room_SetIdxParents();
+
+            Database_Close();
         }
 
         /// <summary>
@@ -244,6 +261,7 @@ namespace MiriLia
         private void Syncron_Rooms()
         {
             var rooms = HDMShare.Rooms.GetInstance();
+            _listRoomDatabase.Clear();
             Tabelle_Gruppe_Global.Select_All(_command, ref _listRoomDatabase);
 
             foreach (var roomHdgID in rooms.Roomlist.Keys)
@@ -421,7 +439,9 @@ namespace MiriLia
         private bool Room_Delete_HDGID(string id)
         {
             Database_Open();
-            return Tabelle_Gruppe_Global.Delete_hdgID(_command, id);
+            var ret = Tabelle_Gruppe_Global.Delete_hdgID(_command, id);
+            Database_Close();
+            return ret;
         }
 
         /// <summary>

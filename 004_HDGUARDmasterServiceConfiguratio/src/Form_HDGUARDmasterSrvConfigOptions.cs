@@ -315,6 +315,12 @@ namespace HDGUARDmaster_Service_Configuration
 
             oldfolder = _mainoptions.HDGUARDdeployServicePackagesFolder;
 
+            // A relative folder lies in the deploy gateway's folder, where the gateway looks for it.
+            if (!string.IsNullOrWhiteSpace(oldfolder) && !Path.IsPathRooted(oldfolder))
+            {
+                oldfolder = Path.Combine(Path.Combine(Application.StartupPath, "TallaVia"), oldfolder) + Path.DirectorySeparatorChar;
+            }
+
             newfolder = radioButton_deployfolder_master.Checked ? 
                 // default Wert, Ordner /TallaVia/ im Masterpfad
                 Path.Combine(Path.Combine(Application.StartupPath, "TallaVia"), "PackageManager") : 
@@ -379,7 +385,7 @@ namespace HDGUARDmaster_Service_Configuration
             if (!string.IsNullOrWhiteSpace(_mainoptions.Proxy.HTTPProxyUsername))
                 try
                 {
-                    textBox_HTTPProxyUserName.Text = RijndaelSimple.Decrypt(_mainoptions.Proxy.HTTPProxyUsername, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_16_CHARS_HERE", 256);
+                    textBox_HTTPProxyUserName.Text = RijndaelSimple.Decrypt(_mainoptions.Proxy.HTTPProxyUsername, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                 }
                 catch
                 {
@@ -389,7 +395,7 @@ namespace HDGUARDmaster_Service_Configuration
             if (!string.IsNullOrWhiteSpace(_mainoptions.Proxy.HTTPProxyPassword))
                 try
                 {
-                    textBox_HTTPProxyPWD.Text = RijndaelSimple.Decrypt(_mainoptions.Proxy.HTTPProxyPassword, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_16_CHARS_HERE", 256);
+                    textBox_HTTPProxyPWD.Text = RijndaelSimple.Decrypt(_mainoptions.Proxy.HTTPProxyPassword, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                 }
                 catch
                 {
@@ -498,9 +504,15 @@ namespace HDGUARDmaster_Service_Configuration
             {
                 long sizehdgdpl = 0;
 
-                if (!string.IsNullOrWhiteSpace(tempoptions.HDGUARDdeployServicePackagesFolder) && Directory.Exists(tempoptions.HDGUARDdeployServicePackagesFolder))
+                var folder = tempoptions.HDGUARDdeployServicePackagesFolder;
+                if (!string.IsNullOrWhiteSpace(folder) && !Path.IsPathRooted(folder))
                 {
-                    sizehdgdpl = DirSize(new DirectoryInfo(tempoptions.HDGUARDdeployServicePackagesFolder));
+                    folder = Path.Combine(Path.Combine(Application.StartupPath, "TallaVia"), folder);
+                }
+
+                if (!string.IsNullOrWhiteSpace(folder) && Directory.Exists(folder))
+                {
+                    sizehdgdpl = DirSize(new DirectoryInfo(folder));
                 }
 
                 if (tempcallback != null)

@@ -5,6 +5,12 @@ using System.Security.Cryptography;
 
 public class AllShared
 {
+	/// <summary>Where the HDGUARD.master program lives, for the tools that run beside it.</summary>
+	public static class HDGUARDmaster
+	{
+		public static string PathApplication { get; set; }
+	}
+
 	/// <summary>
 	/// Scores 0..100: each character class seen (upper, lower, digit, other) adds 33 once, capped
 	/// at 100, then scaled down for passwords of 1 to 7 characters. Throws on a null password.

@@ -259,7 +259,7 @@ namespace SQL_Library
                                     " , " + Const.auftragFN.IDX_IMAGE + " = @" + Const.auftragFN.IDX_IMAGE +
                                     " , " + Const.auftragFN.KEY_IMAGE + " = @" + Const.auftragFN.KEY_IMAGE +
 
-                                    " WHERE " + Const.paketFN.IDX + " = @" + Const.paketFN.IDX;
+                                    " WHERE " + Const.auftragFN.IDX + " = @" + Const.auftragFN.IDX;
 
             SQLiteCommand command = new SQLiteCommand(sqlcmd, connection);
 

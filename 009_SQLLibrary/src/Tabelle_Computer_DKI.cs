@@ -5,10 +5,11 @@ using System.Data.SQLite;
 namespace SQL_Library
 {
     /// <summary>
-    /// Static data-access helpers for the DKI computer table; every method takes an open command,
+    /// Static data-access helpers for the DKI computer table (computer2: the DKI part of a computer,
+    /// under the IDX of its row in the global computer table); every method takes an open command,
     /// overwrites its CommandText and parameters, and reports failure as false instead of throwing.
     /// </summary>
-    public class Tabelle_Computer_DKI
+    public class Tabelle_Computer2_Global
     {
         private static string[] DKI_ComputerFN = 
                 {
@@ -44,7 +45,8 @@ namespace SQL_Library
                                      {RESOURCE.Resource_Feldname_Computer.F19_IDX_WIN_REG} {Const.Sqlite.INTEGER},
                                      {Const.DKI_ComputerFN.MAC_DEFAULT} {Const.Sqlite.TEXT},
                                      {Const.DKI_ComputerFN.IDX_LOGON_STANDARDBENUTZER} {Const.Sqlite.INTEGER},
-                                     {Const.DKI_ComputerFN.AUSWAHL} {Const.Sqlite.INTEGER}
+                                     {Const.DKI_ComputerFN.AUSWAHL} {Const.Sqlite.INTEGER},
+                                     {Const.DKI_ComputerFN.IDX_LIZENZ} {Const.Sqlite.INTEGER}
                                      )";
                 command.ExecuteNonQuery();
 
@@ -247,6 +249,74 @@ namespace SQL_Library
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Fills the DKI fields of dsComputer from the row whose key equals dsComputer.IDX; false
+        /// when there is none. A licence index that was never written reads as -1.
+        /// </summary>
+        public static bool Select_IDX(SQLiteCommand command, ref Typ.TabelleComputer dsComputer)
+        {
+            SQLiteDataReader reader = null;
+            try
+            {
+                command.CommandText = $"SELECT * FROM {Const.TabelleSql.DKI_COMPUTER} WHERE {Const.DKI_ComputerFN.IDX}=@p0";
+                SetParameters(command, dsComputer.IDX);
+                reader = command.ExecuteReader();
+                if (!reader.Read())
+                {
+                    reader.Close();
+                    reader.Dispose();
+                    return false;
+                }
+                dsComputer.GUID_Last_Auftrag = Convert.ToString(reader[DKI_ComputerFN[1]]);
+                dsComputer.GUID2_Last_Auftrag = Convert.ToString(reader[DKI_ComputerFN[2]]);
+                dsComputer.INI_Datei = Convert.ToString(reader[DKI_ComputerFN[3]]);
+                DateTime.TryParse(Convert.ToString(reader[DKI_ComputerFN[4]]), out dsComputer.INI_Datei_lastChange);
+                dsComputer.Trigger_Auftrag = Convert.ToString(reader[DKI_ComputerFN[5]]);
+                dsComputer.IDX_GLOBAL_GROUPS_TEST_CHANGE = ToInt(reader[DKI_ComputerFN[6]], 0);
+                dsComputer.IDX_WIN_REG = ToInt(reader[DKI_ComputerFN[7]], 0);
+                dsComputer.MAC_Default = Convert.ToString(reader[DKI_ComputerFN[8]]);
+                dsComputer.IDX_LOGON_STANDARDBENUTZER = ToInt(reader[DKI_ComputerFN[9]], 0);
+                dsComputer.Check = ToInt(reader[DKI_ComputerFN[10]], 0) != 0;
+                dsComputer.IDX_LIZENZ = ToInt(reader[Const.DKI_ComputerFN.IDX_LIZENZ], -1);
+                reader.Close();
+                reader.Dispose();
+                return true;
+            }
+            catch
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                    reader.Dispose();
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Deleting a key that does not exist is no error and returns true.
+        /// </summary>
+        public static bool Delete_Idx(SQLiteCommand command, int idx)
+        {
+            try
+            {
+                command.CommandText = $"DELETE FROM {Const.TabelleSql.DKI_COMPUTER} WHERE {Const.DKI_ComputerFN.IDX}=@p0";
+                SetParameters(command, idx);
+                command.ExecuteNonQuery();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        private static int ToInt(object value, int ifEmpty)
+        {
+            int i;
+            return int.TryParse(Convert.ToString(value), out i) ? i : ifEmpty;
         }
 
         private static void SetParameters(SQLiteCommand command, params object[] values)

@@ -117,14 +117,14 @@ namespace SQL_Library
             }
         }
         /// <summary>
-        /// RowInDS does not copy the key, so ds.IDX keeps its default and the WHERE uses that
-        /// default rather than the row's key.
+        /// RowInDS does not copy the key, so it is taken from the row here for the WHERE.
         /// </summary>
         public static Boolean Update(SQLiteCommand command, DataRow row)
         {
             Typ.TabelleComputer ds = new Typ.TabelleComputer();
             if (!RowInDS(row, ref ds))
                 return false;
+            ds.IDX = Convert.ToInt32(row[Resource_Feldname_Computer.F00_IDX]);
 
             return Update(command, ds);
         }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data.SQLite;
 using SQL_Library.RESOURCE;
-using Typ;
+using SQL_Library.Typ;
 
 namespace SQL_Library
 {

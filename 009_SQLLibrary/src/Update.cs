@@ -718,15 +718,14 @@ Const.dkbEinstellungFN.IDX_MASTER,
 
                 //Get PFAD
                 string pathGuard = null;
-                // Path.GetDirectoryName returns null for an empty path, and Path.Combine then
-                // throws, which ends the whole update with an exception rather than false.
-                if (dsSystem.Windows_Architektur == _updateVar.dkb_windowsArchitektur_x64)
-                    pathGuard = Path.GetDirectoryName(ds.Guard_SetupPathX64);
-                else
-                    pathGuard = Path.GetDirectoryName(ds.Guard_SetupPathX86);
+                // Without a setup path the licence name is the file name alone (or empty, which
+                // finds the empty row 0); Path.GetDirectoryName would throw on an empty path.
+                var setupPath = dsSystem.Windows_Architektur == _updateVar.dkb_windowsArchitektur_x64 ? ds.Guard_SetupPathX64 : ds.Guard_SetupPathX86;
+                if (!string.IsNullOrEmpty(setupPath))
+                    pathGuard = Path.GetDirectoryName(setupPath);
 
                 //Get Lizenz Pfad
-                var pathLizenz = Path.Combine(pathGuard, _updateVar.dkb_dateinameLizenz);
+                var pathLizenz = Path.Combine(pathGuard ?? string.Empty, _updateVar.dkb_dateinameLizenz ?? string.Empty);
 
                 //Select or Insert Lizenz Gobal
                 var dsLizenz = new Typ.TabelleLizenz();

@@ -37,7 +37,7 @@ namespace HDMShare
         /// as Byte[] instead.
         /// </summary>
         [DllImport(HDMComDLLName, EntryPoint = "CheckNewSerial", CallingConvention = CallingConvention.StdCall)]
-        public static extern Boolean HDG9CheckNewSerial(Char[] inSerial, ref _SERIAL_INFO outSerialStrk, ref UInt32 outCustomerProductNumber, UInt64 inProductType);
+        public static extern Boolean HDG9CheckNewSerial(Char[] inSerial, ref SERIAL_INFO outSerialStrk, ref UInt32 outCustomerProductNumber, UInt64 inProductType);
 
         /// <summary>
         /// The callback is a raw IntPtr. The caller must keep the delegate behind it alive for as
@@ -81,10 +81,10 @@ namespace HDMShare
         internal static extern UInt32 HDM9GetExtendedInfo(UInt64 inClientReference, ref tHDG9ExtendedInfoStrk outExtendedInfoStrk);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMGetUSBMode", CallingConvention = CallingConvention.StdCall)]
-        internal static extern UInt32 HDM9GetUSBMode(UInt64 inClientReference, ref _USB_MODE outUSBMode, ref _USB_MODE outDefaultUSBMode);
+        internal static extern UInt32 HDM9GetUSBMode(UInt64 inClientReference, ref USB_MODE outUSBMode, ref USB_MODE outDefaultUSBMode);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMSetActUSBMode", CallingConvention = CallingConvention.StdCall)]
-        internal static extern UInt32 HDM9SetActUSBMode(UInt64 inClientReference, Byte[] inPassword, _USB_MODE inUSBMode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
+        internal static extern UInt32 HDM9SetActUSBMode(UInt64 inClientReference, Byte[] inPassword, USB_MODE inUSBMode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMGetInternetBlock", CallingConvention = CallingConvention.StdCall)]
         internal static extern UInt32 HDM9GetInternetBlock(UInt64 inClientReference, ref Int32 outInternetBlockMode, ref Int32 outDefaultInternetBlockMode);
@@ -119,7 +119,7 @@ namespace HDMShare
         internal static extern UInt32 HDM9SetActMute(UInt64 inClientReference, Byte[] inPassword, Int32 inAudioMuteMode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMSetDefBlockValues", CallingConvention = CallingConvention.StdCall)]
-        internal static extern UInt32 HDM9SetDefBlockValues(UInt64 inClientReference, Byte[] inPassword, Int32 inDefaultScreenLockMode, Int32 inDefaultInternetBlockMode, Int32 inDefaultAudioMuteMode, Int32 inDefaultPrinterStampMode, Int32 inDefaultPrinterBlockMode, _USB_MODE inDefaultUSBMode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
+        internal static extern UInt32 HDM9SetDefBlockValues(UInt64 inClientReference, Byte[] inPassword, Int32 inDefaultScreenLockMode, Int32 inDefaultInternetBlockMode, Int32 inDefaultAudioMuteMode, Int32 inDefaultPrinterStampMode, Int32 inDefaultPrinterBlockMode, USB_MODE inDefaultUSBMode, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMSetClientTasks", CallingConvention = CallingConvention.StdCall)]
         internal static extern UInt32 HDM9SetClientTasks(UInt64 inClientReference, Byte[] inPassword, ref _UP_DATA inUpdateData, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
@@ -179,29 +179,29 @@ namespace HDMShare
         internal static extern UInt32 HDM9SetActivationAnswer(UInt64 inClientReference, Byte[] inPassword, IntPtr inAnswerData, Int32 inAnswerLength, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMGetSerialInfo", CallingConvention = CallingConvention.StdCall)]
-        internal static extern UInt32 HDM9GetSerialInfo(UInt64 inClientReference, Byte[] inPassword, ref _SERIAL_INFO inRequest, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
+        internal static extern UInt32 HDM9GetSerialInfo(UInt64 inClientReference, Byte[] inPassword, ref SERIAL_INFO inRequest, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMSetPart", CallingConvention = CallingConvention.StdCall)]
-        internal static extern UInt32 HDM9SetPart(UInt64 inClientReference, Byte[] inPassword, ref _HDG_VOLUME_INFO inPartData, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
+        internal static extern UInt32 HDM9SetPart(UInt64 inClientReference, Byte[] inPassword, ref HDG_VOLUME_INFO inPartData, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsg, Int32 inErrMsgBufferLen);
 
         [DllImport(HDMComDLLName, EntryPoint = "LocalGenerateActivationRequest", CallingConvention = CallingConvention.StdCall)]
         public static extern UInt32 HDM9LocalGenerateActivationRequest(Byte[] inSerial, ref _RDT_PRODUCTACTIVATION_ANSWER outRequestData);
 
         [DllImport(HDMComDLLName, EntryPoint = "LocalCheckActivationAnswer", CallingConvention = CallingConvention.StdCall)]
-        public static extern int HDM9LocalCheckActivationAnswer(IntPtr inAnswerData, Int32 inAnswerLength, Byte[] inSerial, ref _SERIAL_INFO outSerialInfo);
+        public static extern int HDM9LocalCheckActivationAnswer(IntPtr inAnswerData, Int32 inAnswerLength, Byte[] inSerial, ref SERIAL_INFO outSerialInfo);
 
         [DllImport(HDMComDLLName, EntryPoint = "LocalRGenerateActivationRequest", CallingConvention = CallingConvention.StdCall)]
         public static extern UInt32 HDM9LocalGenerateActivationRequestR(Byte[] inSerial, ref _RDT_PRODUCTACTIVATION_ANSWER outRequestData);
 
         [DllImport(HDMComDLLName, EntryPoint = "LocalRCheckActivationAnswer", CallingConvention = CallingConvention.StdCall)]
-        public static extern int HDM9LocalCheckActivationAnswerR(IntPtr inAnswerData, Int32 inAnswerLength, Byte[] inSerial, ref _SERIAL_INFO outSerialInfo);
+        public static extern int HDM9LocalCheckActivationAnswerR(IntPtr inAnswerData, Int32 inAnswerLength, Byte[] inSerial, ref SERIAL_INFO outSerialInfo);
 
         /// <summary>
         /// CharSet.Ansi together with LPStr makes all proxy strings narrow. The StringBuilders are
         /// only read by the native side, so their capacity just needs to hold the text.
         /// </summary>
         [DllImport(HDMComDLLName, EntryPoint = "GetUpdatedSerialInfoFromServer", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        public static extern int HDM9GetUpdatedSerialInfoFromServer(Byte[] inSerial, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyAddr, UInt16 proxyPort, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyUserName, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyPassword, ref int outStructUpdated, ref _SERIAL_INFO outSerialInfo);
+        public static extern int HDM9GetUpdatedSerialInfoFromServer(Byte[] inSerial, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyAddr, UInt16 proxyPort, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyUserName, [MarshalAs(UnmanagedType.LPStr)] StringBuilder proxyPassword, ref int outStructUpdated, ref SERIAL_INFO outSerialInfo);
 
         [DllImport(HDMComDLLName, EntryPoint = "HDMGetLicenseDates", CallingConvention = CallingConvention.StdCall)]
         public static extern UInt32 HDM9GetLicenseDates(UInt64 inClientReference, ref _LICENSE_DATES outlicenseDates);
@@ -212,6 +212,29 @@ namespace HDMShare
         /// </summary>
         [DllImport(HDMComDLLName, EntryPoint = "HDMAutoConfig", CallingConvention = CallingConvention.StdCall)]
         public static extern UInt32 HDM9AutoConfig(UInt64 inClientReference, Byte[] inPassword, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder outErrMsgref, Int32 inErrMsgBufferLen);
+
+        /// <summary>
+        /// Result codes of the serial checks (HDGUARDDll.isHDGUARDSerialConform): 0 valid, 1004 valid
+        /// for another product or release, 1460 expired.
+        /// </summary>
+        public static class HSCodes
+        {
+            public const UInt32 ERR_OK = 0;
+            public const UInt32 ERR_MASK_CHECK_FAILED = 1004;
+            public const UInt32 ERR_EXPIREDATE_RUNOUT = 1460;
+            public const UInt32 ERR_EXPIREDATE_WRONG = 1461;
+        }
+
+        /// <summary>
+        /// True when the checker marked the serial expired or its end month lies in the past.
+        /// </summary>
+        public static bool SerialIsExpired(SERIAL_INFO inSerialInfo)
+        {
+            if (Convert.ToBoolean(inSerialInfo.hasExpired))
+                return true;
+            DateTime expire = SharedFunctions.GetDateTimeFromSERIAL_INFOExpireDate(inSerialInfo);
+            return expire != DateTime.MinValue && expire < DateTime.Now;
+        }
 
         #region Structures
 
@@ -308,7 +331,7 @@ namespace HDMShare
             public byte[] Win32Name;
             public UInt32 DeviceNumber;       // physical device number
             public UInt32 PartitionNumber;    // partition number withing device
-            public _HDG_VOL_MODE VolModeCurrent;
+            public HDG_VOL_MODE VolModeCurrent;
             public byte USBdevice;
             /// <summary>
             /// The allowed values follow the trailing comment; the code itself does not check them.
@@ -323,14 +346,14 @@ namespace HDMShare
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
             public byte[] AllignmentBuffer;	// needs to get in sync
             /// <summary>
-            /// The fields from here through AllignmentBuffer2 match _HDG_VOLUME_INFO field for
+            /// The fields from here through AllignmentBuffer2 match HDG_VOLUME_INFO field for
             /// field (32 bytes). The two layouts must change together.
             /// </summary>
             public UInt64 SwapFileSize;
             public UInt64 SwapRamSize;
             public UInt32 Index;
             public UInt32 TargetIndex;
-            public _HDG_VOL_MODE VolModeOnNextStart;
+            public HDG_VOL_MODE VolModeOnNextStart;
             /// <summary>
             /// These 7 bytes pad offset 633 up to 640, so ActSwapRamSize lands at 640 and the whole
             /// struct is 648 bytes.
@@ -340,10 +363,10 @@ namespace HDMShare
             public UInt64 ActSwapRamSize;
         }
 
-        public enum _HDG_VOL_MODE : byte
+        public enum HDG_VOL_MODE : byte
         {
             /// <summary>
-            /// This is a single byte in both layout structs and in _HDG_VOLUME_INFO. Widening the
+            /// This is a single byte in both layout structs and in HDG_VOLUME_INFO. Widening the
             /// underlying type would break all three layouts.
             /// </summary>
             VOL_MODE_NON = 0,
@@ -354,6 +377,11 @@ namespace HDMShare
             /// This is an end marker, not a volume mode.
             /// </summary>
             VOL_MODE_MAX = 4,
+            // names the partition dialogs use for the same modes
+            NONE = VOL_MODE_NON,
+            RDO = VOL_MODE_READONLY,
+            PROTECTED = VOL_MODE_REDIR,
+            NOD = VOL_MODE_FORBIDDEN,
         };
 
         // GET_VOLUME_INFO_FOR_MASTER
@@ -415,7 +443,7 @@ namespace HDMShare
         };
 
         // USB_MODE
-        public enum _USB_MODE : byte
+        public enum USB_MODE : byte
         {
             /// <summary>
             /// This is sent as one byte by value and read back by ref in HDM9GetUSBMode.
@@ -429,6 +457,7 @@ namespace HDMShare
             /// This is an end marker, not a USB mode.
             /// </summary>
             USB_MODE_MAX = 0x04,
+            Off = USB_MODE_ALLOW,
         }
 
         // INET_POS_LIST
@@ -474,7 +503,7 @@ namespace HDMShare
 
         // SERIAL_INFO
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        public struct _SERIAL_INFO
+        public struct SERIAL_INFO
         {
             /// <summary>
             /// The named fields take 14 bytes. AllignmentBuffer pads the struct to 96, so the
@@ -490,7 +519,9 @@ namespace HDMShare
             public UInt16 MasterOldClientCount;
             public byte WithINiS;
             public byte WithMasterRemote;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 82)]
+            public byte WithSoftwareDistribution;
+            public byte WithHDGUARDos;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 80)]
             public byte[] AllignmentBuffer;
         }
 
@@ -661,7 +692,7 @@ namespace HDMShare
 
         // UPDATE_PERIOD_INFO
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        public struct _UPDATE_PERIOD_INFO
+        public struct UPDATE_PERIOD_INFO
         {
             /// <summary>
             /// With Pack = 1 the 11 single-byte fields after Day put AlignmentDummy at offset 15.
@@ -731,7 +762,41 @@ namespace HDMShare
             /// HDM9GetClientTasks.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
-            public _UPDATE_PERIOD_INFO[] updatePeriods;
+            public UPDATE_PERIOD_INFO[] updatePeriods;
+            public _UPDATE_USER_INFO userInfo;
+        }
+
+        // UPDATE_PERIOD_INFO of HDGUARD 11: the same record with the deploy flag after DoWindowsUpdate
+        [StructLayout(LayoutKind.Sequential, Pack = 1)]
+        public struct _UPDATE_PERIOD_INFO_11
+        {
+            public UInt32 Day;
+            public byte Hour;
+            public byte Minute;
+            public byte Weekday;
+            public byte LengthInMinutes;
+            public byte ForceUpdate;
+            public byte DoWindowsUpdate;
+            public byte SoftwareDeploy;
+            public byte AllowLogin;
+            public byte AutoLogin;
+            public byte RestartAtEnd;
+            public byte IsActive;
+            public byte ExecuteCommandLine;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+            public byte[] AlignmentDummy;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256 * 2)]
+            public byte[] CommandLine;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
+            public byte[] DummyMustBeZeroed;
+        };
+
+        // UP_DATA of HDGUARD 11
+        [StructLayout(LayoutKind.Sequential, Pack = 1)]
+        public struct _UP_DATA_11
+        {
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+            public _UPDATE_PERIOD_INFO_11[] updatePeriods;
             public _UPDATE_USER_INFO userInfo;
         }
 
@@ -751,7 +816,7 @@ namespace HDMShare
 
         // HDG_VOLUME_INFO
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
-        public struct _HDG_VOLUME_INFO
+        public struct HDG_VOLUME_INFO
         {
             /// <summary>
             /// This has the same field order and padding as the tail of tHDG9HDDLayoutStrk, which
@@ -762,7 +827,7 @@ namespace HDMShare
             public UInt64 SwapRamSize;
             public UInt32 Index;
             public UInt32 TargetIndex;
-            public _HDG_VOL_MODE VolModeOnNextStart;
+            public HDG_VOL_MODE VolModeOnNextStart;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 7)]
             public byte[] AlignmentBuffer;
         }

@@ -23,19 +23,19 @@ namespace HDMShare
         String _seminarpassword;
         bool _online;
         bool _active;
-        Int32 _status;
+        UInt64 _status;
         Int32 _version;
         Int64 _timestamp;
         bool _hasactionhandler;
         Boolean _inisinstalled;
         Int32 _productstate;
         Boolean _insideupdateperiod;
-        ClassHDMComDLL._USB_MODE _teacherconsoleusbblockmode;
+        ClassHDMComDLL.USB_MODE _teacherconsoleusbblockmode;
         Boolean _teacherconsolelockinternet;
         Boolean _teacherconsolemuteaudio;
         Boolean _teacherconsoledisableprinter;
         Boolean _teacherconsoledarkenscreen;
-        ClassHDMComDLL._USB_MODE _teacherconsoledefaultusbblockmode;
+        ClassHDMComDLL.USB_MODE _teacherconsoledefaultusbblockmode;
         Boolean _teacherconsoledefaultlockinternet;
         Boolean _teacherconsoledefaultmuteaudio;
         Boolean _teacherconsoledefaultdisableprinter;
@@ -114,7 +114,7 @@ namespace HDMShare
             set { this._active = value; }
         }
 
-        public Int32 Status
+        public UInt64 Status
         {
             get { return this._status; }
             set { this._status = value; }
@@ -282,7 +282,28 @@ namespace HDMShare
             set { this._insideupdateperiod = value; }
         }
 
-        public ClassHDMComDLL._USB_MODE TeacherConsole_USBBlockMode
+        // status bits above the native _HDGUARD_Status ones, sent by HDGUARD 11 agents
+        public Boolean InsideSoftwareDistributionExecution
+        {
+            get { return (this._status & 0x100000000UL) != 0; }
+        }
+
+        public Boolean WindowsUpdatesAvailable
+        {
+            get { return (this._status & 0x200000000UL) != 0; }
+        }
+
+        public Boolean SoftwareDistributionUserInitialized
+        {
+            get { return (this._status & 0x400000000UL) != 0; }
+        }
+
+        public Boolean UserLoggedOn
+        {
+            get { return (this._status & 0x800000000UL) != 0; }
+        }
+
+        public ClassHDMComDLL.USB_MODE TeacherConsole_USBBlockMode
         {
             get { return this._teacherconsoleusbblockmode; }
             set { this._teacherconsoleusbblockmode = value; }
@@ -312,7 +333,7 @@ namespace HDMShare
             set {this._teacherconsoledarkenscreen = value;}
         }
 
-        public ClassHDMComDLL._USB_MODE TeacherConsole_DefaultUSBBlockMode
+        public ClassHDMComDLL.USB_MODE TeacherConsole_DefaultUSBBlockMode
         {
             get { return this._teacherconsoledefaultusbblockmode; }
             set { this._teacherconsoledefaultusbblockmode = value; }
@@ -420,21 +441,21 @@ namespace HDMShare
                 // EJECTALL, 512 alone gives DENY_WRITE, and neither gives ALLOW.
                 if ((inClientData.HDGUARDStatus & 512L) == 512L)
                 {
-                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_DENY_READ_WRITE;
+                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_DENY_READ_WRITE;
                 }
                 else
                 {
-                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_EJECTALL;
+                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_EJECTALL;
                 }
             }
             else
                 if ((inClientData.HDGUARDStatus & 512L) == 512L)
                 {
-                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_DENY_WRITE;
+                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_DENY_WRITE;
                 }
                 else
                 {
-                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_ALLOW;
+                    this.TeacherConsole_USBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_ALLOW;
                 }
 
             // Each live teacher console flag has its default in the next higher bit: internet
@@ -482,21 +503,21 @@ namespace HDMShare
                 // DENY_READ_WRITE.
                 if ((inClientData.HDGUARDStatus & 2048L) == 2048L)
                 {
-                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_DENY_READ_WRITE;
+                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_DENY_READ_WRITE;
                 }
                 else
                 {
-                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_EJECTALL;
+                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_EJECTALL;
                 }
             }
             else
                 if ((inClientData.HDGUARDStatus & 2048L) == 2048L)
                 {
-                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_DENY_WRITE;
+                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_DENY_WRITE;
                 }
                 else
                 {
-                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL._USB_MODE.USB_MODE_ALLOW;
+                    this.TeacherConsole_DefaultUSBBlockMode = ClassHDMComDLL.USB_MODE.USB_MODE_ALLOW;
                 }
 
             if ((inClientData.HDGUARDStatus & 8192L) == 8192L)

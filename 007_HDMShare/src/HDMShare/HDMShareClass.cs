@@ -135,7 +135,7 @@ namespace HDMShare
                     }
                     else if (rTicks != 1004 && rTicks != 1460)
                     {
-                        ClassHDMComDLL._SERIAL_INFO sInfo171 = new ClassHDMComDLL._SERIAL_INFO();
+                        ClassHDMComDLL.SERIAL_INFO sInfo171 = new ClassHDMComDLL.SERIAL_INFO();
                         uint rtime = 0;
                         if (ClassHDMComDLL.HDG9CheckNewSerial(_decry.ToCharArray(), ref sInfo171, ref rtime, 0)) // Seriennummer OK?
                         {
@@ -259,7 +259,7 @@ namespace HDMShare
                                                                         "Sig_" + SharedFunctions.CalculateSignatureChecksumHex(_sig) + ".dat");
                                 if (File.Exists(PathName))
                                 {
-                                    ClassHDMComDLL._SERIAL_INFO sInfo = new ClassHDMComDLL._SERIAL_INFO();
+                                    ClassHDMComDLL.SERIAL_INFO sInfo = new ClassHDMComDLL.SERIAL_INFO();
 
                                     var fs = File.OpenRead(PathName);
                                     byte[] l_encStateBytes = new byte[fs.Length];
@@ -443,6 +443,24 @@ namespace HDMShare
             }
         }
 
+        private ClassHDMComDLL.SERIAL_INFO? _hdg9serinfo;
+        /// <summary>What the HDGUARD 9+ checker reported for the key, when it was entered in this session.</summary>
+        public ClassHDMComDLL.SERIAL_INFO? Hdg9serinfo { get { return _hdg9serinfo; } }
+        public bool LicenseIsExpired
+        {
+            get { return _expiredate != DateTime.MinValue && _expiredate < DateTime.Now; }
+        }
+        public bool HDGUARDdeploy
+        {
+            get { return _hdg9serinfo.HasValue && Convert.ToBoolean(_hdg9serinfo.Value.WithSoftwareDistribution); }
+        }
+        public bool HDGUARDmaster
+        {
+            get { return _hdg9serinfo.HasValue && Convert.ToBoolean(_hdg9serinfo.Value.WithMaster); }
+        }
+        public string FormatedName { get { return formatedName; } }
+        public string FormatedKeyRelease { get { return formatedKeyRelease; } }
+
         public string formatedName
         {
             get 
@@ -547,6 +565,14 @@ namespace HDMShare
             }
             _keyrelease = inKeyRelease;
             return true;
+        }
+
+        public bool ModifyNullInitialisedSignature(String inLicenseKey, int inMaxClients, byte inKeyRelease, DateTime inExpireDate,
+                                                   tSerialStrk? inHdg8SerialInfo, ClassHDMComDLL.SERIAL_INFO? inHdg9SerialInfo)
+        {
+            _expiredate = inExpireDate;
+            _hdg9serinfo = inHdg9SerialInfo;
+            return ModifyNullInitialisedSignature(inLicenseKey, inMaxClients, inKeyRelease);
         }
 
         //fuege einen Client zur Liste der Nutzer einer Signatur hinzu

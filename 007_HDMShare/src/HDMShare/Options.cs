@@ -54,6 +54,15 @@ namespace HDMShare
         private FormWindowState _clnUpdRptwindowstate;
         private System.Drawing.Point _validateupdfilespos = new  System.Drawing.Point(200, 600);
         private bool _validateupdfilesshow;
+        private int _latesthdguard11version = 11001000;
+        private int _latesthdguard12version = 12001000;
+        private string _hdguarddeploypackagesfolder = Path.Combine(Application.StartupPath, "PackageManager") + Path.DirectorySeparatorChar;
+        private bool _hdguardmasterwithdeploy;
+        private bool _hdguardmasterwithos;
+        private string _lastusedlicensekey;
+        private System.Collections.Generic.List<string> _rdppopupentrylist = new System.Collections.Generic.List<string>();
+        private bool _rdppopupisvisible;
+        private bool _usedebughdguarddeploydownloadserver;
         public ProxySettings Proxy { get; set; } 
         public Options()
         {
@@ -77,6 +86,7 @@ namespace HDMShare
                 serOpt.Serialize(stwOptions, _resOptions);
 
                 stwOptions.Close();
+                bolAns = true;
             }
             catch (System.AccessViolationException)
             {
@@ -115,6 +125,15 @@ namespace HDMShare
                     _showtoolbarcaption = _resOptions._showtoolbarcaption;
                     _latesthdguard7version = _resOptions._latesthdguard7version;
                     _latesthdguard8version = _resOptions._latesthdguard8version;
+                    _latesthdguard9version = _resOptions._latesthdguard9version;
+                    _latesthdguard10version = _resOptions._latesthdguard10version;
+                    _latesthdguard11version = _resOptions._latesthdguard11version;
+                    _latesthdguard12version = _resOptions._latesthdguard12version;
+                    _hdguarddeploypackagesfolder = _resOptions._hdguarddeploypackagesfolder;
+                    _lastusedlicensekey = _resOptions._lastusedlicensekey;
+                    _rdppopupentrylist = _resOptions._rdppopupentrylist;
+                    _rdppopupisvisible = _resOptions._rdppopupisvisible;
+                    _usedebughdguarddeploydownloadserver = _resOptions._usedebughdguarddeploydownloadserver;
                     _checkautomaticallyforupdates = _resOptions._checkautomaticallyforupdates;
                     _showupdatemark = _resOptions._showupdatemark;
                     _showupdatemarkonlyforminorupdates = _resOptions._showupdatemarkonlyforminorupdates;
@@ -323,6 +342,10 @@ namespace HDMShare
                 return strTemp;
             }
         }
+        public string FormatedVersion
+        {
+            get { return formatedVersion; }
+        }
         public string MasterSignature
         {
             get {
@@ -344,7 +367,7 @@ namespace HDMShare
                     if (serstr.Length == 20)
                     {
                         uint tmpans = 1004;
-                        ClassHDMComDLL._SERIAL_INFO si = new ClassHDMComDLL._SERIAL_INFO();
+                        ClassHDMComDLL.SERIAL_INFO si = new ClassHDMComDLL.SERIAL_INFO();
                         uint bolshowissueskey = 0;
                         if (ClassHDMComDLL.HDG9CheckNewSerial(serstr.ToCharArray(), ref si, ref bolshowissueskey, 1) == true)
                         {
@@ -386,6 +409,8 @@ namespace HDMShare
                                         _internallicense = serstr;
                                         _license = value;
                                         _hdguardmasterwithremote = Convert.ToBoolean(si.WithMasterRemote);
+                                        _hdguardmasterwithdeploy = Convert.ToBoolean(si.WithSoftwareDistribution);
+                                        _hdguardmasterwithos = Convert.ToBoolean(si.WithHDGUARDos);
                                         _hdguardmastersignatur = this._internallicense.Substring(0, 5);
                                     }
                                 }
@@ -414,6 +439,88 @@ namespace HDMShare
         {
             get { return _latesthdguard10version; }
             set { _latesthdguard10version = value; }
+        }
+        public int LatestHDGUARD11Version
+        {
+            get { return _latesthdguard11version; }
+            set { _latesthdguard11version = value; }
+        }
+        public int LatestHDGUARD12Version
+        {
+            get { return _latesthdguard12version; }
+            set { _latesthdguard12version = value; }
+        }
+        /// <summary>The newest client version of any HDGUARD release known.</summary>
+        public int LatestHDGUARDVersion
+        {
+            get { return Math.Max(Math.Max(Math.Max(_latesthdguard7version, _latesthdguard8version), Math.Max(_latesthdguard9version, _latesthdguard10version)), Math.Max(_latesthdguard11version, _latesthdguard12version)); }
+        }
+        internal int GetLatestHDGUARDVersion(int inMajor)
+        {
+            switch (inMajor)
+            {
+                case 7: return _latesthdguard7version;
+                case 8: return _latesthdguard8version;
+                case 9: return _latesthdguard9version;
+                case 10: return _latesthdguard10version;
+                case 11: return _latesthdguard11version;
+                case 12: return _latesthdguard12version;
+                default: return 0;
+            }
+        }
+        internal void SetLatestHDGUARDVersion(int inMajor, int inVersion)
+        {
+            switch (inMajor)
+            {
+                case 7: _latesthdguard7version = inVersion; break;
+                case 8: _latesthdguard8version = inVersion; break;
+                case 9: _latesthdguard9version = inVersion; break;
+                case 10: _latesthdguard10version = inVersion; break;
+                case 11: _latesthdguard11version = inVersion; break;
+                case 12: _latesthdguard12version = inVersion; break;
+            }
+        }
+        /// <summary>Folder of the software packages HDGUARDdeploy hands out (the service configuration calls it HDGUARDdeployServicePackagesFolder).</summary>
+        public string HDGUARDdeployPackagesFolder
+        {
+            get { return _hdguarddeploypackagesfolder; }
+            set { _hdguarddeploypackagesfolder = value; }
+        }
+        [XmlIgnore]
+        public string HDGUARDdeployServicePackagesFolder
+        {
+            get { return HDGUARDdeployPackagesFolder; }
+            set { HDGUARDdeployPackagesFolder = value; }
+        }
+        /// <summary>The master licence includes software distribution (HDGUARDdeploy).</summary>
+        public bool HDGUARDdeploy
+        {
+            get { return _hdguardmasterwithdeploy && !string.IsNullOrEmpty(_internallicense); }
+        }
+        /// <summary>The master licence includes HDGUARDos.</summary>
+        public bool HDGUARDos
+        {
+            get { return _hdguardmasterwithos && !string.IsNullOrEmpty(_internallicense); }
+        }
+        public string LastUsedLicenseKey
+        {
+            get { return _lastusedlicensekey; }
+            set { _lastusedlicensekey = value; }
+        }
+        public System.Collections.Generic.List<string> RDPPopupEntryList
+        {
+            get { return _rdppopupentrylist; }
+            set { _rdppopupentrylist = value; }
+        }
+        public bool RDPPopupIsVisible
+        {
+            get { return _rdppopupisvisible; }
+            set { _rdppopupisvisible = value; }
+        }
+        public bool UseDebugHDGUARDdeployDownloadServer
+        {
+            get { return _usedebughdguarddeploydownloadserver; }
+            set { _usedebughdguarddeploydownloadserver = value; }
         }
         public bool CheckAutomaticallyForUpdates
         {
@@ -524,11 +631,12 @@ namespace HDMShare
             bool bolAns = false;
 
             inLicense = inLicense.Replace("-", "");
+            _lastusedlicensekey = inLicense;
 
             if (inLicense.Length == 20)
             {
                 uint tmpans = 1004;
-                ClassHDMComDLL._SERIAL_INFO si = new ClassHDMComDLL._SERIAL_INFO();
+                ClassHDMComDLL.SERIAL_INFO si = new ClassHDMComDLL.SERIAL_INFO();
                 uint bolshowissueskey = 0;
                 bool withans = false;
                 if (inActivationData != null && inActivationData.Length > 0)
@@ -565,6 +673,9 @@ namespace HDMShare
                     if (tmpans == 0)
                     {
                         _hdguardmastermaxusercount = Convert.ToUInt16(si.ClientCount + si.MasterOldClientCount);
+                        _hdguardmasterwithremote = Convert.ToBoolean(si.WithMasterRemote);
+                        _hdguardmasterwithdeploy = Convert.ToBoolean(si.WithSoftwareDistribution);
+                        _hdguardmasterwithos = Convert.ToBoolean(si.WithHDGUARDos);
                         if (si.ClientCount > 0)
                         {
                             if (si.VersionNumber == 9)

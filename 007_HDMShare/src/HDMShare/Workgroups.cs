@@ -101,6 +101,10 @@ namespace HDMShare
             _name = inName;
         } // function
 
+        public WorkgroupStrk() : this(string.Empty)
+        {
+        }
+
         private void NotifyPropertyChanged(String info)
         {
             if (PropertyChanged != null)
