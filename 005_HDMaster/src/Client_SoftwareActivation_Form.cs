@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using HDMShare;
 using static HDMShare.ClassHDMComDLL;
-using HDMShare.Contract.MasterClientController;
 
 namespace HDMaster
 {

@@ -9,15 +9,12 @@ using System.Resources;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using MiriLia;
-using HdgProxy;
 using HDMaster.Properties;
 using TallaVia.ViewModels;
-using TallaViaClient;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using RdtGateLib;
 using RDT.DKIDeployFiles;
-using HD;
 using HD.TallaVia.ViewModels.ProgressResults;
 using System.Data;
 

@@ -12,13 +12,11 @@ using System.Windows.Forms;
 
 using MiriLia;
 using HDMShare;
-using HdgProxy;
 using BelreVel;
 using Timer = System.Windows.Forms.Timer;
 using System.Web;
 
 using RDT.DKIDeployFiles;
-using TallaViaClient;
 namespace HDMaster
 {
     public partial class HDMasterMainForm : System.Windows.Forms.Form

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using HdgProxy;
 using System.Security.Principal;
 using System.Linq;
 using System.Resources;

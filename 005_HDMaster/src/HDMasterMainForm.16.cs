@@ -1,5 +1,4 @@
 using HDMShare;
-using RDTGATELib;
 using System;  
 using System.Collections.Generic;       // Collections
 using System.Collections.Concurrent;    // ConcurrentDictionary
@@ -20,13 +19,11 @@ using Microsoft.Win32;                  // Registrie
 using System.Diagnostics.Eventing;
 using static HDMShare.HDMMessages;
 using System.Net.Http;
-using HDGUARDdeployREST;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
 using AlphaControl;
 using System.Dynamic;
 using System.Net.Http.Headers;
-using DKIDeploy;
 
 using static Microsoft.Win32.Registry;
 using ProtocolType = System.Net.Sockets.ProtocolType;

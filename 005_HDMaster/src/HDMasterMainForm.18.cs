@@ -1,7 +1,5 @@
 using AlphaControl;
-using HdgProxy;
 using HDMShare;
-using DalsanoGate;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,10 +1,4 @@
-using ALEFeatureSpace;
-using HDMasterBusiness.HDMaster;
-using RemoteDesktop;
 using HDMShare;
-using HdgProxy;
-using HDMasterStyledGUI;
-using HDMasterRemoteSelection;
 using HDMaster.Properties;
 using System;
 using System.Data;
@@ -12,10 +6,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
-using HdmBase;
-using HDMasterBusiness;
-using BSB.ARA.PolicyChange;
-using ALENotifyIcon;
 using System.Collections.Concurrent;
 
 namespace HDMaster

@@ -3,20 +3,13 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using AllSharedZenvivio2;
-using ZENVIVIOSoftware_Temp;
-using Ressources;
 using HDMShare;
 using System.Threading;
 using System.Drawing;
-using _3PArtyLibs.Renci;
 using System.Web;
 using BelreVel;
 using Newtonsoft.Json;
 using RdtGateLib;
-using HDMaster.Forms;
-using DateTimeExtended;
-using _3PArtyLibs.Newtonsoft.Json;
 
 namespace HDMaster
 {

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using HDMShare;
 using BelreVel;
-using RDTGate.Interface;
-using DDKILib;
 
 namespace HDMaster
 {

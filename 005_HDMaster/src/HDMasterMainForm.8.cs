@@ -1,18 +1,11 @@
 #region Using
 
 using HDMShare;
-using HDMShare.Enum;
-using HDMShare.Controls;
-using HDMShare.Controls.Timer;
-using HDMShare.Controls.Install;
-using HDMShare.Controls.Task.Structs;
 
 using System;
 
-using HdgProxy;
 
 using Timer = System.Windows.Forms.Timer;
-using HDMaster.Classes;
 using System.Windows.Forms;
 using System.Threading;
 
