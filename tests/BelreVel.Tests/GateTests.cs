@@ -139,8 +139,8 @@ namespace BelreVel.Tests
             Until(() => Text(b.getPackage("NOTES", "n1")) == "newer");
 
             Assert.True(a.delPackage("n1", "NOTES"));
-            Until(() => b.getPackage("NOTES", "n1") == null);
-            lock (deleted) Assert.Contains(deleted, p => p.Name == "n1");
+            Until(() => { lock (deleted) return deleted.Exists(p => p.Name == "n1"); });
+            Assert.Null(b.getPackage("NOTES", "n1"));
             Assert.False(a.delPackage("n1", "NOTES"));
 
             // the tombstone refuses a version from before the deletion, and a later subscriber learns of it
