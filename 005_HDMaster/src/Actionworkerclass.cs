@@ -1,4 +1,5 @@
 using System;
+using HDMShare;
 using System.Collections.Generic;
 using System.Threading;
 
@@ -8,13 +9,13 @@ namespace HDMaster
 	/// Mit dieser Klasse werden die am Master ankommenden Actions über einen Thread gecheckt
 	/// und bei manueller Bestätigungsmethode in die Bestätigungsliste aufgenommen.
 	/// </summary>
-	internal class ActionWorkerClass
+	internal class Thread_ActionWorker
 	{
 		/// <summary>
 		/// The thread starts as soon as the object is constructed and is not a background thread,
 		/// so it keeps running until MasterShutdownEvent is set.
 		/// </summary>
-		internal ActionWorkerClass()
+		internal Thread_ActionWorker()
 		{
 			Thread aw = new Thread(DoActionWorker);
 			aw.Name = "ActionWorkerThread";

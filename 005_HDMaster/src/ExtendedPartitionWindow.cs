@@ -907,7 +907,7 @@ namespace HDMaster
 			// 
 			resources.ApplyResources(this.checkBox_Protected, "checkBox_Protected");
 			this.checkBox_Protected.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox_Protected.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_exDiskStrk, "Protected", true));
+			this.checkBox_Protected.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_exDiskStrk, "Protected", true));
 			this.checkBox_Protected.Name = "checkBox_Protected";
 			this.checkBox_Protected.UseVisualStyleBackColor = false;
 			this.checkBox_Protected.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -921,7 +921,7 @@ namespace HDMaster
 			// 
 			resources.ApplyResources(this.checkBox_SWAP, "checkBox_SWAP");
 			this.checkBox_SWAP.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox_SWAP.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_exDiskStrk, "SWAP", true));
+			this.checkBox_SWAP.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_exDiskStrk, "SWAP", true));
 			this.checkBox_SWAP.Name = "checkBox_SWAP";
 			this.checkBox_SWAP.UseVisualStyleBackColor = false;
 			this.checkBox_SWAP.Click += new EventHandler(this.checkBox1_Click);
@@ -1001,7 +1001,7 @@ namespace HDMaster
 			// 
 			resources.ApplyResources(this.checkBox_Partition, "checkBox_Partition");
 			this.checkBox_Partition.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox_Partition.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_exDiskStrk, "HDGUARDPartition", true));
+			this.checkBox_Partition.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_exDiskStrk, "HDGUARDPartition", true));
 			this.checkBox_Partition.Name = "checkBox_Partition";
 			this.checkBox_Partition.UseVisualStyleBackColor = false;
 			this.checkBox_Partition.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -1011,7 +1011,7 @@ namespace HDMaster
 			// 
 			resources.ApplyResources(this.checkBox_ReadOnly, "checkBox_ReadOnly");
 			this.checkBox_ReadOnly.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox_ReadOnly.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_exDiskStrk, "ReadOnly", true));
+			this.checkBox_ReadOnly.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_exDiskStrk, "ReadOnly", true));
 			this.checkBox_ReadOnly.Name = "checkBox_ReadOnly";
 			this.checkBox_ReadOnly.UseVisualStyleBackColor = false;
 			this.checkBox_ReadOnly.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -1032,7 +1032,7 @@ namespace HDMaster
 			// 
 			resources.ApplyResources(this.checkBox_NoAccess, "checkBox_NoAccess");
 			this.checkBox_NoAccess.BackColor = System.Drawing.Color.Transparent;
-			this.checkBox_NoAccess.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_exDiskStrk, "NoAccess", true));
+			this.checkBox_NoAccess.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_exDiskStrk, "NoAccess", true));
 			this.checkBox_NoAccess.Name = "checkBox_NoAccess";
 			this.checkBox_NoAccess.UseVisualStyleBackColor = false;
 			this.checkBox_NoAccess.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);

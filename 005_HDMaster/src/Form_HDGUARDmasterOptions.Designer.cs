@@ -234,7 +234,7 @@ namespace HDMaster
             // CheckBox_timeFormat24h
             // 
             resources.ApplyResources(this.CheckBox_timeFormat24h, "CheckBox_timeFormat24h");
-            this.CheckBox_timeFormat24h.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "TimeFormat24h", true));
+            this.CheckBox_timeFormat24h.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "TimeFormat24h", true));
             this.CheckBox_timeFormat24h.Name = "CheckBox_timeFormat24h";
             this.CheckBox_timeFormat24h.UseVisualStyleBackColor = true;
             // 
@@ -245,7 +245,7 @@ namespace HDMaster
             // CheckBox_showToolBarCaption
             // 
             resources.ApplyResources(this.CheckBox_showToolBarCaption, "CheckBox_showToolBarCaption");
-            this.CheckBox_showToolBarCaption.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "ShowToolBarCaption", true));
+            this.CheckBox_showToolBarCaption.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "ShowToolBarCaption", true));
             this.CheckBox_showToolBarCaption.Name = "CheckBox_showToolBarCaption";
             this.CheckBox_showToolBarCaption.UseVisualStyleBackColor = true;
             // 
@@ -257,7 +257,7 @@ namespace HDMaster
             // CheckBox_clientSort
             // 
             resources.ApplyResources(this.CheckBox_clientSort, "CheckBox_clientSort");
-            this.CheckBox_clientSort.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "ClientSort", true));
+            this.CheckBox_clientSort.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "ClientSort", true));
             this.CheckBox_clientSort.Name = "CheckBox_clientSort";
             this.CheckBox_clientSort.UseVisualStyleBackColor = true;
             // 
@@ -336,21 +336,21 @@ namespace HDMaster
             // checkBox_CheckOnlineUpdate
             // 
             resources.ApplyResources(this.checkBox_CheckOnlineUpdate, "checkBox_CheckOnlineUpdate");
-            this.checkBox_CheckOnlineUpdate.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "CheckAutomaticallyForUpdates", true));
+            this.checkBox_CheckOnlineUpdate.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "CheckAutomaticallyForUpdates", true));
             this.checkBox_CheckOnlineUpdate.Name = "checkBox_CheckOnlineUpdate";
             this.checkBox_CheckOnlineUpdate.UseVisualStyleBackColor = true;
             // 
             // checkBox_ShowOnlyMinorUpdateMark
             // 
             resources.ApplyResources(this.checkBox_ShowOnlyMinorUpdateMark, "checkBox_ShowOnlyMinorUpdateMark");
-            this.checkBox_ShowOnlyMinorUpdateMark.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "ShowUpdateMarkOnlyForMinorUpdates", true));
+            this.checkBox_ShowOnlyMinorUpdateMark.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "ShowUpdateMarkOnlyForMinorUpdates", true));
             this.checkBox_ShowOnlyMinorUpdateMark.Name = "checkBox_ShowOnlyMinorUpdateMark";
             this.checkBox_ShowOnlyMinorUpdateMark.UseVisualStyleBackColor = true;
             // 
             // checkBox_ShowUpdateMark
             // 
             resources.ApplyResources(this.checkBox_ShowUpdateMark, "checkBox_ShowUpdateMark");
-            this.checkBox_ShowUpdateMark.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "ShowUpdateMark", true));
+            this.checkBox_ShowUpdateMark.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "ShowUpdateMark", true));
             this.checkBox_ShowUpdateMark.Name = "checkBox_ShowUpdateMark";
             this.checkBox_ShowUpdateMark.UseVisualStyleBackColor = true;
             this.checkBox_ShowUpdateMark.CheckedChanged += new System.EventHandler(this.checkBoxShowUpdateMark_CheckedChanged);
@@ -540,7 +540,7 @@ namespace HDMaster
             // checkBox_RemoteControl
             // 
             resources.ApplyResources(this.checkBox_RemoteControl, "checkBox_RemoteControl");
-            this.checkBox_RemoteControl.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.BindingSource_Options, "RDPPopupIsVisible", true));
+            this.checkBox_RemoteControl.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.BindingSource_Options, "RDPPopupIsVisible", true));
             this.checkBox_RemoteControl.Name = "checkBox_RemoteControl";
             this.checkBox_RemoteControl.UseVisualStyleBackColor = true;
             this.checkBox_RemoteControl.CheckedChanged += new System.EventHandler(this.checkBox_RemoteControl_CheckedChanged);

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using HDMaster.Controls;
 using HDMaster.SoftwareDistribution;
 using TallaVia.ViewModels;
 using HDMShare;

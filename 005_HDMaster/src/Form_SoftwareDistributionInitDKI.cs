@@ -168,7 +168,7 @@ namespace HDMaster {
             // 
             // pictureBox_DialogImage
             // 
-            this.pictureBox_DialogImage.Image = global::Resource_NewIcons._96x96_Softwareverteilung_InstallUserPWD;
+            this.pictureBox_DialogImage.Image = global::HDMaster.Resource_NewIcons._96x96_Softwareverteilung_InstallUserPWD;
             this.pictureBox_DialogImage.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.pictureBox_DialogImage.Location = new System.Drawing.Point(27, 89);
             this.pictureBox_DialogImage.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);

@@ -154,7 +154,7 @@ namespace HDMaster {
             // pictureBox_DialogImage
             // 
             resources.ApplyResources(this.pictureBox_DialogImage, "pictureBox_DialogImage");
-            this.pictureBox_DialogImage.Image = global::Resource_NewIcons._96x96_Softwareverteilung_InstallUserPWD;
+            this.pictureBox_DialogImage.Image = global::HDMaster.Resource_NewIcons._96x96_Softwareverteilung_InstallUserPWD;
             this.pictureBox_DialogImage.Name = "pictureBox_DialogImage";
             this.pictureBox_DialogImage.TabStop = false;
             // 

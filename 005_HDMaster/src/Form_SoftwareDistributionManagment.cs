@@ -9,7 +9,6 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using AlphaControl;
-using HDMaster.Controls;
 using HDMaster.SoftwareDistribution;
 using TallaVia.ViewModels;
 using HDMShare;

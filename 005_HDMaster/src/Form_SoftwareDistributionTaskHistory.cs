@@ -43,20 +43,19 @@ namespace HDMaster
 
 		/// <summary>
 		/// Clears earlier rows. Rows are filled later through AddHistoryItem by the history task
-		/// started for each job. Every job needs a client whose Name equals its TargetMachine,
-		/// because First throws when none matches.
+		/// started for each job whose TargetMachine is the Name of one of the clients.
 		/// </summary>
 		public void Show(List<JobToDisplay> inJobDataList, List<ClientStrk> inClientStrk)
 		{
 			this.listView_TaskHistory.Items.Clear();
 			foreach (JobToDisplay inJobItem in inJobDataList)
 			{
-				ClientStrk clientStrk = inClientStrk.Where((ClientStrk x) => x.Name == inJobItem.TargetMachine).First();
+				ClientStrk clientStrk = inClientStrk.Where((ClientStrk x) => x.Name == inJobItem.TargetMachine).FirstOrDefault();
 				if (clientStrk != null)
 				{
-					HDMasterMainForm.FormActionQueueHandling.AddNewAction(clientStrk, 76);
+					HDMasterMainForm.FormActionQueueHandling.AddNewAction(clientStrk, 76, ActionMode.start);
+					new Thread_DKIHistoryTask(inJobItem, clientStrk);
 				}
-				new Thread_DKIHistoryTask(inJobItem, clientStrk);
 			}
 			base.Show();
 		}

@@ -15,7 +15,7 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 using RdtGateLib;
 using RDT.DKIDeployFiles;
-using HD.TallaVia.ViewModels.ProgressResults;
+using HDMShare;
 using System.Data;
 
 namespace HDMaster {
@@ -94,7 +94,7 @@ namespace HDMaster {
                 else {
                     // An empty or null message counts as success.
                     if (!string.IsNullOrEmpty(inErrorMessage))
-                        FormActionQueueHandling.ModifyAction(inClientData.Name, inClientData.Signature.Name, (byte)Tasknumber.SoftwareDistributionTaskDeletingEnd, ActionMode.error, error: inErrorMessage);
+                        FormActionQueueHandling.ModifyAction(inClientData.Name, inClientData.Signature.Name, (byte)Tasknumber.SoftwareDistributionTaskDeletingEnd, ActionMode.error, 0, inErrorMessage);
                     else
                         FormActionQueueHandling.ModifyAction(inClientData.Name, inClientData.Signature.Name, (byte)Tasknumber.SoftwareDistributionTaskDeletingEnd, ActionMode.end);
 
@@ -155,7 +155,7 @@ namespace HDMaster {
                 }
                 else {
                     if (!string.IsNullOrWhiteSpace(inErrorMessage))
-                        FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestHistoryItem, ActionMode.error, error: inErrorMessage);
+                        FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestHistoryItem, ActionMode.error, 0, inErrorMessage);
                     else {
                         FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestHistoryItem, ActionMode.end);
                         bool historyTMP;
@@ -181,7 +181,7 @@ namespace HDMaster {
                 else {
                     // On error the queued action is marked failed and the list is not touched.
                     if (!string.IsNullOrWhiteSpace(inErrorMessage))
-                        FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestProgressItem, ActionMode.error, error: inErrorMessage);
+                        FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestProgressItem, ActionMode.error, 0, inErrorMessage);
                     else {
                         FormActionQueueHandling.ModifyAction(inClientStrk.Name, inClientStrk.Signature.Name, (byte)Tasknumber.SoftwareDistributionRequestProgressItem, ActionMode.end);
                         bool progressTMP;

@@ -27,7 +27,7 @@ namespace HDMaster
         /// the focused list view selection, then the selected tree node. Null entries are skipped.
         /// The result can be empty, and duplicates are not removed.
         /// </summary>
-        private List<ClientStrk> GetClientData(object sender, bool inWithSubRooms)
+        private List<ClientStrk> GetClientData(object sender, bool inWithSubRooms = false)
         {
             List<ClientStrk> data = new List<ClientStrk>();
             // The exact-type comparisons mean subclasses of ToolStripMenuItem or of the array type

@@ -17,7 +17,6 @@ using System.Runtime.InteropServices;   // DLL - Import
 using System.Text;                      // Encoding
 using Microsoft.Win32;                  // Registrie
 using System.Diagnostics.Eventing;
-using static HDMShare.HDMMessages;
 using System.Net.Http;
 using System.Linq.Expressions;
 using Newtonsoft.Json;
@@ -619,9 +618,9 @@ namespace HDMaster
         {
             Text = MasterCaptionString();
 
-            // Once a master signature is present, the license panel is hidden and the start timer
+            // Once a master licence is present, the license panel is hidden and the start timer
             // is stopped.
-            if (!string.IsNullOrWhiteSpace(inOptions.MasterSignature))
+            if (inOptions.MasterSerialMaxClients > 0)
             {
                 if (alphaPanel_HDMLicense.Visible || Timer_StartMaster.Enabled)
                 {

@@ -1,5 +1,6 @@
 using AlphaControl;
 using HDMShare;
+using BelreVel;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -818,7 +819,7 @@ namespace HDMaster
             // With no client selected, a warning is shown and no task is created.
             if (lSelectedClients.Count > 0)
             {
-                Form_SoftwareDistributionAddTasks.DKICreateTaskForStation(lSelectedClients, DALSANO.DKIDeployFiles.DeployActions.Install, lPendingTasks, mainOptions);
+                Form_SoftwareDistributionAddTasks.DKICreateTaskForStation(lSelectedClients, RDT.DKIDeployFiles.DeployActions.Install, lPendingTasks, mainOptions);
             }
             else
             {

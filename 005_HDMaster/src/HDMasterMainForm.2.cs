@@ -679,10 +679,10 @@ namespace HDMaster
                                 var tmpAIS = new AdvInfo();
                                 tmpAIS.FillFromtAdvInfoStrk(prt);
 
-                                var cls = Clients.GetInstance();
-                                if (cls.Clientlist.ContainsKey(myClientName))
+                                var clients = Clients.GetInstance();
+                                if (clients.Clientlist.ContainsKey(myClientName))
                                 {
-                                    cls.Clientlist.TryGetValue(myClientName, out var tmpClientStrk);
+                                    clients.Clientlist.TryGetValue(myClientName, out var tmpClientStrk);
                                     // For clients below version 9001000, the status word is
                                     // rebuilt from the advanced info. Bit 0 is Active.
                                     // Advanced-status bits 0, 1 and 2 move up to status bits 1, 2

@@ -432,7 +432,7 @@ namespace HDMaster
             //checkBox_PropertiesRoom_Edit
             //
             componentResourceManager.ApplyResources(checkBox_PropertiesRoom_Edit, "checkBox_PropertiesRoom_Edit");
-            checkBox_PropertiesRoom_Edit.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", roomStrkBindingSource, "ModifyEnabled", true));
+            checkBox_PropertiesRoom_Edit.DataBindings.Add(new System.Windows.Forms.Binding("Checked", roomStrkBindingSource, "ModifyEnabled", true));
             checkBox_PropertiesRoom_Edit.ForeColor = System.Drawing.SystemColors.HotTrack;
             checkBox_PropertiesRoom_Edit.Name = "checkBox_PropertiesRoom_Edit";
             checkBox_PropertiesRoom_Edit.UseVisualStyleBackColor = true;
@@ -465,7 +465,7 @@ namespace HDMaster
             //checkBox_TeacherConsoleEnabled
             //
             componentResourceManager.ApplyResources(checkBox_TeacherConsoleEnabled, "checkBox_TeacherConsoleEnabled");
-            checkBox_TeacherConsoleEnabled.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", roomStrkBindingSource, "TeacherConsoleEnabled", true));
+            checkBox_TeacherConsoleEnabled.DataBindings.Add(new System.Windows.Forms.Binding("Checked", roomStrkBindingSource, "TeacherConsoleEnabled", true));
             checkBox_TeacherConsoleEnabled.Name = "checkBox_TeacherConsoleEnabled";
             checkBox_TeacherConsoleEnabled.UseVisualStyleBackColor = true;
             checkBox_TeacherConsoleEnabled.CheckedChanged += new System.EventHandler(teacherConsoleEnabledCheckBox_CheckedChanged);
@@ -473,7 +473,7 @@ namespace HDMaster
             //checkBox_HDGUARDTargetMode
             //
             componentResourceManager.ApplyResources(checkBox_HDGUARDTargetMode, "checkBox_HDGUARDTargetMode");
-            checkBox_HDGUARDTargetMode.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", roomStrkBindingSource, "HdguardMode", true));
+            checkBox_HDGUARDTargetMode.DataBindings.Add(new System.Windows.Forms.Binding("Checked", roomStrkBindingSource, "HdguardMode", true));
             checkBox_HDGUARDTargetMode.Name = "checkBox_HDGUARDTargetMode";
             checkBox_HDGUARDTargetMode.UseVisualStyleBackColor = true;
             checkBox_HDGUARDTargetMode.CheckedChanged += new System.EventHandler(hdguardModeCheckBox_CheckedChanged);

@@ -21,32 +21,6 @@ namespace HDMaster
 {
     public partial class HDMasterMainForm : System.Windows.Forms.Form
     {
-        internal static System.Resources.ResourceManager TranslatedResources;
-        private ToolStripButton toolStripButton_DarkenScreen;
-        private ToolStripButton toolStripButton_BlockUSB;
-        private GroupBox groupBox_TeacherConsoleDefaults;
-        private CheckBox checkBox_DefaultUSBBlock;
-        private CheckBox checkBox_DefaultInternetLock;
-        internal HDMTreeView hdmTreeView1;
-        private Label label_TeacherConsoleDefaults_Hint;
-        private CheckBox checkBox_DefaultDarkenScreen;
-        private ListView listView_ClientInvertory;
-        private PictureBox pictureBox_Screenshot;
-        private Button button_ScreenshotSave;
-        private Button button_ScreenshotRefresh;
-        private CheckBox checkBox_ScreenshotSizeToFit;
-        private GroupBox groupBox_LockInternetExclusion;
-        private Label label_LockInternetExclusion_Hint;
-        private TextBox textBox_LockInternetExclusion_Value;
-        private ListView listView_LockInternetExclusion_IPv4;
-        private Label label_LockInternetExclusion;
-        private ListView listView_LockInternetExclusion_IPv6;
-        private CheckBox checkBox_DefaultMuteAudio;
-        private CheckBox checkBox_DefaultLockPrinter;
-        private GroupBox groupBox_LockInternetExclusionHDG11;
-        private ListView listView_LockInternetExclusionHDG11;
-        private Label label_LockInternetExclusionHDG11;
-        private TextBox textBox_LockInternetExclusionHDG11;
 
         /// <summary>
         /// Fills the inventory list from an already decoded info record. Does nothing when the

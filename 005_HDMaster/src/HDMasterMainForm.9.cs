@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
 using HDMShare;
-using HDGactionResult = HDMShare.HDGactionResult;
 using RdtGateLib;
 using RDT.DKIDeployFiles;
 using System.IO.Compression;
 using System.Resources;
 using System.Xml.Serialization;
-using ClientTCPConnection = RdtGateLib.ClientTCPConnection;
 using System.Data.Common;
 
 namespace HDMaster

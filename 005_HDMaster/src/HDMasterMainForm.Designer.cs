@@ -81,22 +81,22 @@ namespace HDMaster {
 			}
 			this.dateTimePicker_WOL.CustomFormat = this.dateTimePicker_PowerSaver.CustomFormat;
 
-			this.FormActionQueueHandling.Left = mainOptions.ActionQueuePos.X;
-			this.FormActionQueueHandling.Top = mainOptions.ActionQueuePos.Y;
-			this.FormActionQueueHandling.Width = mainOptions.ActionQueueSize.Width;
-			this.FormActionQueueHandling.Height = mainOptions.ActionQueueSize.Height;
-			this.FormActionQueueHandling.WindowState = mainOptions.ActionQueueWindowState;
+			FormActionQueueHandling.Left = mainOptions.ActionQueuePos.X;
+			FormActionQueueHandling.Top = mainOptions.ActionQueuePos.Y;
+			FormActionQueueHandling.Width = mainOptions.ActionQueueSize.Width;
+			FormActionQueueHandling.Height = mainOptions.ActionQueueSize.Height;
+			FormActionQueueHandling.WindowState = mainOptions.ActionQueueWindowState;
 			if(mainOptions.ActionQueueShow) {
-				this.FormActionQueueHandling.Show();
+				FormActionQueueHandling.Show();
 			}
 
-			this.FormClientUpdateReport.Left = mainOptions.ClnUpdRptPos.X;
-			this.FormClientUpdateReport.Top = mainOptions.ClnUpdRptPos.Y;
-			this.FormClientUpdateReport.Width = mainOptions.ClnUpdRptSize.Width;
-			this.FormClientUpdateReport.Height = mainOptions.ClnUpdRptSize.Height;
-			this.FormClientUpdateReport.WindowState = mainOptions.ClnUpdRptWindowState;
+			FormClientUpdateReport.Left = mainOptions.ClnUpdRptPos.X;
+			FormClientUpdateReport.Top = mainOptions.ClnUpdRptPos.Y;
+			FormClientUpdateReport.Width = mainOptions.ClnUpdRptSize.Width;
+			FormClientUpdateReport.Height = mainOptions.ClnUpdRptSize.Height;
+			FormClientUpdateReport.WindowState = mainOptions.ClnUpdRptWindowState;
 			if(mainOptions.ClnUpdRptShow) {
-				this.FormClientUpdateReport.Show();
+				FormClientUpdateReport.Show();
 			}
 
 			if(mainOptions.TreeViewWidth < this.splitContainer_Complete.Width) {
@@ -160,25 +160,25 @@ namespace HDMaster {
 			}
 			mainOptions.TreeViewWidth = (ushort)this.splitContainer_Complete.SplitterDistance;
 
-			mainOptions.ActionQueueShow = this.FormActionQueueHandling.Visible;
-			mainOptions.ActionQueueWindowState = this.FormActionQueueHandling.WindowState;
-			if(this.FormActionQueueHandling.WindowState != System.Windows.Forms.FormWindowState.Normal) {
-				this.FormActionQueueHandling.WindowState = System.Windows.Forms.FormWindowState.Normal;
+			mainOptions.ActionQueueShow = FormActionQueueHandling.Visible;
+			mainOptions.ActionQueueWindowState = FormActionQueueHandling.WindowState;
+			if(FormActionQueueHandling.WindowState != System.Windows.Forms.FormWindowState.Normal) {
+				FormActionQueueHandling.WindowState = System.Windows.Forms.FormWindowState.Normal;
 			}
-			mainOptions.ActionQueuePos = this.FormActionQueueHandling.Location;
-			mainOptions.ActionQueueSize = this.FormActionQueueHandling.Size;
+			mainOptions.ActionQueuePos = FormActionQueueHandling.Location;
+			mainOptions.ActionQueueSize = FormActionQueueHandling.Size;
 
-			mainOptions.ClnUpdRptShow = this.FormClientUpdateReport.Visible;
-			mainOptions.ClnUpdRptWindowState = this.FormClientUpdateReport.WindowState;
-			if(this.FormClientUpdateReport.WindowState != System.Windows.Forms.FormWindowState.Normal) {
-				this.FormClientUpdateReport.WindowState = System.Windows.Forms.FormWindowState.Normal;
+			mainOptions.ClnUpdRptShow = FormClientUpdateReport.Visible;
+			mainOptions.ClnUpdRptWindowState = FormClientUpdateReport.WindowState;
+			if(FormClientUpdateReport.WindowState != System.Windows.Forms.FormWindowState.Normal) {
+				FormClientUpdateReport.WindowState = System.Windows.Forms.FormWindowState.Normal;
 			}
-			mainOptions.ClnUpdRptPos = this.FormClientUpdateReport.Location;
-			mainOptions.ClnUpdRptSize = this.FormClientUpdateReport.Size;
+			mainOptions.ClnUpdRptPos = FormClientUpdateReport.Location;
+			mainOptions.ClnUpdRptSize = FormClientUpdateReport.Size;
 
-			if(this.FormValidateCentralServiceUpdateProgress != null) {
-				mainOptions.ValidateUpdFilePos = this.FormValidateCentralServiceUpdateProgress.Location;
-				mainOptions.ValidateUpdFilesShow = this.FormValidateCentralServiceUpdateProgress.Visible;
+			if(FormValidateCentralServiceUpdateProgress != null) {
+				mainOptions.ValidateUpdFilePos = FormValidateCentralServiceUpdateProgress.Location;
+				mainOptions.ValidateUpdFilesShow = FormValidateCentralServiceUpdateProgress.Visible;
 			}
 
 			if(this.hdmTreeView1.SelectedNode != null) {
@@ -430,8 +430,8 @@ namespace HDMaster {
 		}
 
 		void infoToolStripMenuItem2_Click(object sender, System.EventArgs e) {
-			Form_InfoAbout infoForm = new Form_InfoAbout(mainOptions);
-			infoForm.InfoFormGetMasterCaption += new Form_InfoAbout.InfoFormGetMasterCaptionStringFkt(this.handler_InfoFormGetMasterCaption);
+			HDMaster_Info_Form infoForm = new HDMaster_Info_Form(mainOptions);
+			infoForm.InfoFormGetMasterCaption += new HDMaster_Info_Form.InfoFormGetMasterCaptionStringFkt(this.handler_InfoFormGetMasterCaption);
 			infoForm.ShowDialog();
 		}
 

@@ -182,7 +182,7 @@ namespace HDMaster
         /// Passes the state on to the overload above, then stores the error text and code on the
         /// row if it is still listed.
         /// </summary>
-        public void ModifyAction(string inName, string inNamespace, byte inActionKind, HDMShare.ActionMode inActionMode, uint inErrorCode, string inErrorMsg)
+        public void ModifyAction(string inName, string inNamespace, byte inActionKind, HDMShare.ActionMode inActionMode, uint inErrorCode = 0, string error = null)
         {
             //REMARK: a client returns the error code "1" if exceptions were triggered in the client yet there is no real
             //error! This mode is special and if needed is considered also in HDMAControlAdmBl.ReceiveMsg_UC17()
@@ -196,13 +196,13 @@ namespace HDMaster
 
 
                 //Write down error message
-                if ((iClientQueue != -1) && (inActionMode == HDMShare.ActionMode.Error) && (inErrorMsg != null))
+                if ((iClientQueue != -1) && (inActionMode == HDMShare.ActionMode.Error) && (error != null))
                 {
                     // The error code becomes the tag that CheckClientActionListEntries compares to
                     // group equal errors of one client.
                     listView_ClientActions.Items[iClientQueue].SubItems[4].Tag = inErrorCode;
                     listView_ClientActions.Items[iClientQueue].SubItems[4].Text = HDMasterMainForm.TranslatedResources.GetString("ErrorClientAction") + Environment.NewLine +
-                                                                  GetActionKindClearText(inActionKind) + Environment.NewLine + Environment.NewLine + inErrorMsg;
+                                                                  GetActionKindClearText(inActionKind) + Environment.NewLine + Environment.NewLine + error;
                 }
             }
         }
@@ -498,7 +498,7 @@ namespace HDMaster
                         if (ts.TotalSeconds >= 2)
                         {
                             //Now raise event and display error message
-                            ShowMainFormErrorMsg(this, listView_ClientActions.Items[z].Name, 
+                            ShowMainFormErrorMsg?.Invoke(this, listView_ClientActions.Items[z].Name, 
                                 listView_ClientActions.Items[z].SubItems[4].Text, ref bIsStillShowing);
 
                             //If entry was displayed, it can be deleted. The same errors of the current client that succeeded one after the

@@ -158,6 +158,7 @@ namespace HDMaster
                 (
                     new ThreadStart(this.UpdClientThread_start)
                 );
+                updClientThread.IsBackground = true;
                 updClientThread.Start();
             }
             //---------------------------------------------------------------------------

@@ -5,7 +5,8 @@ namespace RDT.DKIDeployFiles
     /// </summary>
     public enum DeployActions
     {
-        Install
+        Install,
+        Uninstall
     }
 
     /// <summary>

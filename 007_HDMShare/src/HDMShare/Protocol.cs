@@ -8,6 +8,10 @@ namespace HDMShare
     /// Kinds of the packages and actions exchanged with the client agents through the gate. A
     /// client publishes its data as package "&lt;client&gt;_&lt;kind string&gt;" in namespace
     /// "&lt;signature&gt;_EXTENDEDDATA"; an action starts with the kind string of what it asks for.
+    /// An action is the kind string alone (WAKEONLAN), the kind string and the Base64 of its data
+    /// (DEFAULTLOCKS), or "EXTENDED", the Base64 of an ExtendedSendActionStrk (kind string,
+    /// password, mode) and the Base64 of its data. Without data it asks for the client's data of
+    /// that kind; with data it sets them; the locks (4, 6, 8, 86, 87) and the commands take Mode.
     /// </summary>
     public class PackageKind
     {
@@ -33,6 +37,25 @@ namespace HDMShare
         public const byte ClientNoteMessages = 62;
         public const byte ClientNoteList = 63;
         public const byte NoITSWarePackage = 90;
+        // client commands of the main window ("EXTENDED" actions; what Mode means is noted)
+        /// <summary>Protection on; Mode 1 then restart, 2 then shut down.</summary>
+        public const byte ClientActivate = 46;
+        /// <summary>Protection off; Mode 1 then restart, 2 then shut down, 3 keeping Windows updates disabled.</summary>
+        public const byte ClientDeactivate = 47;
+        /// <summary>Mode 1 on, 0 off.</summary>
+        public const byte ClientSeminarMode = 48;
+        /// <summary>Mode 1 on, 0 off.</summary>
+        public const byte ClientSoftwareTestMode = 49;
+        /// <summary>Mode 1 keep the changes through the next restart, 0 reset them with it.</summary>
+        public const byte ClientKeepChanges = 51;
+        /// <summary>Mode 1 forced, 0 as a request to the user.</summary>
+        public const byte ClientLogoff = 52;
+        /// <summary>Update the client software; data: the new version as text.</summary>
+        public const byte ClientUpdate = 53;
+        /// <summary>Data: the new licence key (ANSI); the client checks it.</summary>
+        public const byte ClientNewLicenseKey = 54;
+        /// <summary>Data: ClassHDMComDLL._CHANGE_PASSWORD with the old and the new password (UTF-16).</summary>
+        public const byte ClientChangePassword = 55;
 
         static readonly Dictionary<byte, string> names = new Dictionary<byte, string>
         {
@@ -54,7 +77,10 @@ namespace HDMShare
             { (byte)Kind.RDTActivation, "RDTACTIVATION" }, { 73, "SOFTWAREACTIVATIONREQUEST" }, { 76, "SOFTWAREDISTRIBUTION" },
             { 78, "WINDOWSUPDATES" }, { 80, "SEMINARSTATE" }, { 82, "TEACHERCONSOLESTATE" }, { 83, "RESETSEMINAR" },
             { (byte)PKind.ExtendedLockPrinter, "LOCKPRINTER" }, { (byte)PKind.ExtendedMuteAudio, "MUTEAUDIO" },
-            { NoITSWarePackage, "NOITSWARE" },
+            { NoITSWarePackage, "NOITSWARE" }, { ClientActivate, "ACTIVATE" }, { ClientDeactivate, "DEACTIVATE" },
+            { ClientSeminarMode, "SEMINARMODE" }, { ClientSoftwareTestMode, "SOFTWARETESTMODE" }, { ClientKeepChanges, "KEEPCHANGES" },
+            { ClientLogoff, "LOGOFF" }, { ClientUpdate, "CLIENTUPDATE" }, { ClientNewLicenseKey, "NEWLICENSEKEY" },
+            { ClientChangePassword, "CHANGEPASSWORD" },
         };
 
         /// <summary>
@@ -69,12 +95,17 @@ namespace HDMShare
     }
 
     /// <summary>
-    /// Header kinds of the answers (GateDataPackage.Header.Kind) a client agent publishes.
+    /// Header kinds of the answers (GateDataPackage.Header.Kind) a client agent publishes. An answer
+    /// to a request or command of kind K is published as "&lt;client&gt;_&lt;kind string of K&gt;" with header
+    /// kind K, so that the name, the header and the queued action all carry the same kind
+    /// (requests: 4, 6, 8 locks, 10 visibility, 14 logon, 19 update periods, 21 web-lock exclusions,
+    /// 40 advanced info, 41 extended info, 42 disk layout, 43 licence dates, 44 extended info 2,
+    /// 45 screenshot, 63 note list, 82 seminar reset; commands: 3 partition mode, 11, 12, 15, 23, 72).
     /// </summary>
     public enum GateHeaderKind : byte
     {
-        HeaderKind_Teacher_Console_Config = 1,
-        HeaderKind_Teacher_Console_USBConfig = 2,
+        HeaderKind_Teacher_Console_Config = 4,
+        HeaderKind_Teacher_Console_USBConfig = 6,
         HeaderKind_Shutdown = 12,
         HeaderKind_Teacher_Console_DarkenScreen = 8,
         HeaderKind_ClientVisibility = 10,
@@ -84,34 +115,34 @@ namespace HDMShare
         HeaderKind_RDTReconfigClient = 33,
         HeaderKind_ClientLogonSettings = 14,
         HeaderKind_ClientLogonSettings_Response = 15,
-        HeaderKind_Task = 18,
-        HeaderKind_Task_Hdg8 = 102,
+        HeaderKind_Task = 102,
+        HeaderKind_Task_Hdg8 = 19,
         HeaderKind_TaskRestart = 34,
-        HeaderKind_Task_Response = 19,
+        HeaderKind_Task_Response = 18,
         HeaderKind_PowerSaver = 16,
-        HeaderKind_HDD_Get = 24,
-        HeaderKind_HDDLayout_Response = 3,
-        HeaderKind_AdvInfo = 25,
-        HeaderKind_ExtendedClientInfo = 21,
+        HeaderKind_HDD_Get = 3,
+        HeaderKind_HDDLayout_Response = 42,
+        HeaderKind_AdvInfo = 40,
+        HeaderKind_ExtendedClientInfo = 41,
         HeaderKind_ExtendedClientInfo2 = 44,
-        HeaderKind_Exclusion_Information = 22,
+        HeaderKind_Exclusion_Information = 21,
         HeaderKind_Standard_ProductActivation = 36,
         HeaderKind_Standard_ProductActivation_Response = 103,
         HeaderKind_RDT_ProductActivation_Answer = 72,
         HeaderKind_RDT_ProductActivation_PostAnswer = 104,
-        HeaderKind_LicState_Hdg8 = 35,
+        HeaderKind_LicState_Hdg8 = 43,
         HeaderKind_REC_Get = 105,
         HeaderKind_Get_RecID_Hdg9 = 27,
-        HeaderKind_Note_View = 106,
-        HeaderKind_ScreenshotData = 26,
+        HeaderKind_Note_View = 63,
+        HeaderKind_ScreenshotData = 45,
         HeaderKind_DeviceLockSettings = 28,
         HeaderKind_ClientTransferUserExclusive = 29,
         HeaderKind_Remote_Assistance_Enable = 30,
         HeaderKind_Remote_Assistance_Security = 31,
-        HeaderKind_Seminar_ResetSeminar = 83,
+        HeaderKind_Seminar_ResetSeminar = 82,
         HeaderKind_ClientType = 32,
         HeaderKind_Client_Notes = 62,
-        HeaderKind_Get_Client_Notes = 63,
+        HeaderKind_Get_Client_Notes = 106,
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -171,7 +202,8 @@ namespace HDMShare
 
         public static class ProtocolAction
         {
-            public const byte a_getExtendedData = 21;
+            /// <summary>The extended info (inventory with the MAC addresses) a client publishes.</summary>
+            public const byte a_getExtendedData = PackageKind.ExtendedInfoOffline;
         }
     }
 
@@ -186,7 +218,8 @@ namespace HDMShare
     {
         public enum HdgLicenseState
         {
-            Licensed = 0, Unlicensed, InActivateClient, NoClientsInsideLicense, WrongMajorVersion,
+            // HDMaster configures a client of 9.1 and later only with a state above 0
+            Licensed = 1, Unlicensed, InActivateClient, NoClientsInsideLicense, WrongMajorVersion,
             ErrorCreateTypeKey, DatModelNameMismatch, CounterError, LicenseExpired, LicenseInvalid,
             TimedLicenseExpired, TimedLicenseMissing, NoSignature, InvalidSignature, InvalidHardware,
             NotInitialized, TimeExpiredRestore,

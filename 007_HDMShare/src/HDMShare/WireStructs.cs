@@ -394,21 +394,22 @@ namespace HDMShare
     public class ExDiskStrk
     {
         // modes of tExDiskStrk.Mode: ClassHDMComDLL.HDG_VOL_MODE, 5 = swap target
+        // the members the partition window binds by name are properties
         public UInt32 ID;
-        public byte Disk;
-        public byte Part;
-        public char DriveLetter;
+        public byte Disk { get; set; }
+        public byte Part { get; set; }
+        public char DriveLetter { get; set; }
         public byte Parttype;
         public Int64 Len;
         public Int64 Free;
-        public string FileSystem;
+        public string FileSystem { get; set; }
         public string Name;
         public byte Mode;
         public bool Mounted;
         public bool BootPartition;
-        public bool HDGUARDPartition;
+        public bool HDGUARDPartition { get; set; }
         public byte VirtualHidden;
-        public bool SWAP;
+        public bool SWAP { get; set; }
         public UInt32 ProtectedByPartID;
 
         public ExDiskStrk(tExDiskStrk inStrk)
@@ -470,6 +471,12 @@ namespace HDMShare
         public UInt16 LengthInMinutes;
         public byte ForceUpdate;
         public byte AutoLogin;
+        /// <summary>Non-zero: every workday instead of Weekday.</summary>
+        public byte IgnoreDayOfWeek;
+        public byte DoWindowsUpdate;
+        /// <summary>Command run in the task (ANSI).</summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
+        public byte[] CommandLine;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -500,6 +507,10 @@ namespace HDMShare
         public byte AutoLogin;
         public byte RestartAtEnd;
         public byte WakeOnLAN;
+        public byte ExecuteCommandLine;
+        /// <summary>Command run in the period (UTF-16, 256 characters).</summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 512)]
+        public byte[] CommandLine;
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
