@@ -347,7 +347,7 @@ namespace HDMaster
             // 
             resources.ApplyResources(this.checkBox14, "checkBox14");
             this.checkBox14.BackColor = System.Drawing.Color.Transparent;
-            this.checkBox14.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task3BindingSource, "Active", true));
+            this.checkBox14.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task3BindingSource, "Active", true));
             this.checkBox14.Name = "checkBox14";
             this.checkBox14.UseVisualStyleBackColor = false;
             this.checkBox14.CheckStateChanged += new System.EventHandler(this.checkBox14_CheckedChanged);
@@ -361,7 +361,7 @@ namespace HDMaster
             // 
             resources.ApplyResources(this.checkBox13, "checkBox13");
             this.checkBox13.BackColor = System.Drawing.Color.Transparent;
-            this.checkBox13.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task2BindingSource, "Active", true));
+            this.checkBox13.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task2BindingSource, "Active", true));
             this.checkBox13.Name = "checkBox13";
             this.checkBox13.UseVisualStyleBackColor = false;
             this.checkBox13.CheckStateChanged += new System.EventHandler(this.checkBox14_CheckedChanged);
@@ -375,7 +375,7 @@ namespace HDMaster
             // 
             resources.ApplyResources(this.checkBox12, "checkBox12");
             this.checkBox12.BackColor = System.Drawing.Color.Transparent;
-            this.checkBox12.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task1BindingSource, "Active", true));
+            this.checkBox12.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task1BindingSource, "Active", true));
             this.checkBox12.Name = "checkBox12";
             this.checkBox12.UseVisualStyleBackColor = false;
             this.checkBox12.CheckStateChanged += new System.EventHandler(this.checkBox14_CheckedChanged);
@@ -418,7 +418,7 @@ namespace HDMaster
             // checkBox9
             // 
             resources.ApplyResources(this.checkBox9, "checkBox9");
-            this.checkBox9.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task3BindingSource, "WU", true));
+            this.checkBox9.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task3BindingSource, "WU", true));
             this.checkBox9.Name = "checkBox9";
             this.checkBox9.UseVisualStyleBackColor = true;
             this.checkBox9.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -556,7 +556,7 @@ namespace HDMaster
             // checkBox6
             // 
             resources.ApplyResources(this.checkBox6, "checkBox6");
-            this.checkBox6.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task2BindingSource, "WU", true));
+            this.checkBox6.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task2BindingSource, "WU", true));
             this.checkBox6.Name = "checkBox6";
             this.checkBox6.UseVisualStyleBackColor = true;
             this.checkBox6.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -703,7 +703,7 @@ namespace HDMaster
             // checkBox3
             // 
             resources.ApplyResources(this.checkBox3, "checkBox3");
-            this.checkBox3.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.Task1BindingSource, "WU", true));
+            this.checkBox3.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.Task1BindingSource, "WU", true));
             this.checkBox3.Name = "checkBox3";
             this.checkBox3.UseVisualStyleBackColor = true;
             this.checkBox3.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
@@ -840,7 +840,7 @@ namespace HDMaster
             // checkBox5
             // 
             resources.ApplyResources(this.checkBox5, "checkBox5");
-            this.checkBox5.DataBindings.Add(new System.Windows.Forms.Binding("CheckState", this.clientScheduleConfigBindingSource, "DefaultAutoLogin", true));
+            this.checkBox5.DataBindings.Add(new System.Windows.Forms.Binding("Checked", this.clientScheduleConfigBindingSource, "DefaultAutoLogin", true));
             this.checkBox5.Name = "checkBox5";
             this.checkBox5.UseVisualStyleBackColor = true;
             this.checkBox5.CheckStateChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
