@@ -1045,8 +1045,8 @@ namespace HDMaster
             {
                 var gesamtOrdnerGroesse = 0L;
 
-                // Wenn die Ordnerangabe
-                if (!string.IsNullOrWhiteSpace(tempoptions.HDGUARDdeployPackagesFolder))
+                // Wenn die Ordnerangabe (a folder not created yet holds nothing)
+                if (!string.IsNullOrWhiteSpace(tempoptions.HDGUARDdeployPackagesFolder) && Directory.Exists(tempoptions.HDGUARDdeployPackagesFolder))
                 {
                     gesamtOrdnerGroesse = DirSize(new System.IO.DirectoryInfo(tempoptions.HDGUARDdeployPackagesFolder));
                 }

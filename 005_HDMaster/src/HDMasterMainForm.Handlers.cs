@@ -434,7 +434,7 @@ namespace HDMaster
             // off, and shows up when the gate echoes the package.
             RoomStrk lParent = (hdmTreeView1.SelectedNode is HDMRoomTreeNode) ? ((HDMRoomTreeNode)hdmTreeView1.SelectedNode).Data : null;
             string lName = this.createRoomToolStripMenuItem.Text.Replace("&", string.Empty);
-            for (int lIndex = 2; Rooms.GetInstance().GetRoomByName(lName) != null; lIndex++)
+            for (int lIndex = 2; Rooms.GetInstance().Roomlist.Values.Any(r => r.ShowName == lName); lIndex++)
             {
                 lName = this.createRoomToolStripMenuItem.Text.Replace("&", string.Empty) + " " + lIndex;
             }

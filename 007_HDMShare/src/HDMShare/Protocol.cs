@@ -5,82 +5,96 @@ using System.Runtime.InteropServices;
 namespace HDMShare
 {
     /// <summary>
-    /// Kinds of the packages and actions exchanged with the client agents through the gate. A
-    /// client publishes its data as package "&lt;client&gt;_&lt;kind string&gt;" in namespace
+    /// Kinds of the packages and actions exchanged with the client agents through the gate; the
+    /// action queue names an action by the same number (HDMaster_ActionQueue_Form.GetActionText).
+    /// A client publishes its data as package "&lt;client&gt;_&lt;kind string&gt;" in namespace
     /// "&lt;signature&gt;_EXTENDEDDATA"; an action starts with the kind string of what it asks for.
     /// An action is the kind string alone (WAKEONLAN), the kind string and the Base64 of its data
     /// (DEFAULTLOCKS), or "EXTENDED", the Base64 of an ExtendedSendActionStrk (kind string,
-    /// password, mode) and the Base64 of its data. Without data it asks for the client's data of
-    /// that kind; with data it sets them; the locks (4, 6, 8, 86, 87) and the commands take Mode.
+    /// password, mode) and the Base64 of its data. A get kind asks for the client's data, a set
+    /// kind carries them; the locks (5, 7, 9, 25, 27) and the commands take Mode.
     /// </summary>
     public class PackageKind
     {
         public enum Kind : byte
         {
-            OptionAndUpdateSettings = 71,
-            RDTActivation = 72,
+            /// <summary>Get the data of a software activation request.</summary>
+            OptionAndUpdateSettings = 28,
+            /// <summary>Set the activation answer of the licence server.</summary>
+            RDTActivation = 29,
         }
 
         public enum PKind : byte
         {
-            ExtendedLockPrinter = 86,
-            ExtendedMuteAudio = 87,
+            ExtendedMuteAudio = 25,
+            ExtendedLockPrinter = 27,
         }
 
-        public const byte ExtendedInfoOnline = 40;
-        public const byte ExtendedInfoOffline = 41;
-        public const byte ExtendedInfoHDDProtection = 42;
-        public const byte ExtendedInfoLicenseDates = 43;
-        public const byte ExtendedInfo2 = 44;
-        public const byte ClientForegroundViewBefore = 45;
+        public const byte ExtendedInfoOnline = 1;
+        public const byte ExtendedInfoHDDProtection = 2;
+        /// <summary>Mode 1 on, 0 off; with the data "DEFAULT" the default instead of the current state.</summary>
+        public const byte SetInternetLock = 5;
+        /// <summary>Mode: ClassHDMComDLL.USB_MODE; with the data "DEFAULT" the default.</summary>
+        public const byte SetUSBBlock = 7;
+        /// <summary>Mode 1 on, 0 off; with the data "DEFAULT" the default.</summary>
+        public const byte SetDarkenScreen = 9;
+        public const byte ExtendedInfoOffline = 18;
+        public const byte ExtendedInfoLicenseDates = 33;
+        public const byte ExtendedInfo2 = 65;
+        public const byte ClientForegroundViewBefore = 66;
         public const byte ClientNoteMessage = 61;
         public const byte ClientNoteMessages = 62;
         public const byte ClientNoteList = 63;
         public const byte NoITSWarePackage = 90;
         // client commands of the main window ("EXTENDED" actions; what Mode means is noted)
-        /// <summary>Protection on; Mode 1 then restart, 2 then shut down.</summary>
-        public const byte ClientActivate = 46;
-        /// <summary>Protection off; Mode 1 then restart, 2 then shut down, 3 keeping Windows updates disabled.</summary>
-        public const byte ClientDeactivate = 47;
-        /// <summary>Mode 1 on, 0 off.</summary>
-        public const byte ClientSeminarMode = 48;
-        /// <summary>Mode 1 on, 0 off.</summary>
-        public const byte ClientSoftwareTestMode = 49;
-        /// <summary>Mode 1 keep the changes through the next restart, 0 reset them with it.</summary>
-        public const byte ClientKeepChanges = 51;
-        /// <summary>Mode 1 forced, 0 as a request to the user.</summary>
-        public const byte ClientLogoff = 52;
-        /// <summary>Update the client software; data: the new version as text.</summary>
-        public const byte ClientUpdate = 53;
         /// <summary>Data: the new licence key (ANSI); the client checks it.</summary>
-        public const byte ClientNewLicenseKey = 54;
+        public const byte ClientNewLicenseKey = 30;
         /// <summary>Data: ClassHDMComDLL._CHANGE_PASSWORD with the old and the new password (UTF-16).</summary>
-        public const byte ClientChangePassword = 55;
+        public const byte ClientChangePassword = 31;
+        /// <summary>Mode 1 keep the changes through the next restart, 0 reset them with it.</summary>
+        public const byte ClientKeepChanges = 32;
+        /// <summary>Mode 1: the client assigns its unassigned disks itself.</summary>
+        public const byte ClientHDDAutoAssign = 34;
+        /// <summary>Protection on; Mode 1 then restart, 2 then shut down.</summary>
+        public const byte ClientActivate = 54;
+        /// <summary>Mode 1 on, 0 off.</summary>
+        public const byte ClientSeminarMode = 55;
+        /// <summary>Mode 1 on, 0 off.</summary>
+        public const byte ClientSoftwareTestMode = 56;
+        /// <summary>Protection off; Mode 1 then restart, 2 then shut down, 3 keeping Windows updates disabled.</summary>
+        public const byte ClientDeactivate = 57;
+        /// <summary>Update the client software; data: the new version as text.</summary>
+        public const byte ClientUpdate = 58;
+        /// <summary>The client's history, answered in namespace "&lt;signature&gt;_CLIENTHISTORY".</summary>
+        public const byte ClientHistory = 67;
+        /// <summary>Mode 1 forced, 0 as a request to the user.</summary>
+        public const byte ClientLogoff = 79;
+        /// <summary>Install the pending Windows updates.</summary>
+        public const byte ClientWindowsUpdates = 85;
 
         static readonly Dictionary<byte, string> names = new Dictionary<byte, string>
         {
-            { 1, "TEACHERCONSOLECONFIG" }, { 2, "TEACHERCONSOLEUSBCONFIG" }, { 3, "SETPARTMODE" },
-            { 4, "INTERNETLOCK" }, { 5, "DEFAULTINTERNETLOCK" }, { 6, "USBBLOCK" }, { 7, "DEFAULTUSBBLOCK" },
-            { 8, "DARKENSCREEN" }, { 9, "DEFAULTDARKENSCREEN" }, { 10, "VISIBILITY" }, { 11, "SETVISIBILITY" },
-            { 12, "SHUTDOWN" }, { 13, "RESTART" }, { 14, "LOGONSETTINGS" }, { 15, "SETLOGONSETTINGS" },
-            { 16, "POWERSAVER" }, { 17, "SETPOWERSAVER" }, { 18, "TASK" }, { 19, "SETTASK" }, { 20, "WAKEONLAN" },
-            { 21, "EXTENDEDINFO" }, { 22, "INTERNETEXCLUSION" }, { 23, "DEFAULTLOCKS" }, { 24, "HDDLAYOUT" },
-            { 25, "ADVINFO" }, { 26, "SCREENSHOT" }, { 27, "RECID" }, { 28, "DEVICELOCKSETTINGS" },
-            { 29, "TRANSFERUSEREXCLUSIVE" }, { 30, "REMOTEASSISTANCEENABLE" }, { 31, "REMOTEASSISTANCESECURITY" },
-            { 32, "CLIENTTYPE" }, { 33, "RECONFIGCLIENT" }, { 34, "TASKRESTART" }, { 35, "LICSTATE" },
-            { 36, "PRODUCTACTIVATION" }, { 37, "CLIENTHISTORY" },
-            { ExtendedInfoOnline, "EXTENDEDINFOONLINE" }, { ExtendedInfoOffline, "EXTENDEDINFOOFFLINE" },
-            { ExtendedInfoHDDProtection, "HDDPROTECTION" }, { ExtendedInfoLicenseDates, "LICENSEDATES" },
-            { ExtendedInfo2, "EXTENDEDINFO2" }, { ClientForegroundViewBefore, "FOREGROUNDVIEWBEFORE" },
-            { 50, "MASTERDATA" }, { ClientNoteMessage, "CLIENTNOTEMESSAGE" }, { ClientNoteMessages, "CLIENTNOTEMESSAGES" },
-            { ClientNoteList, "CLIENTNOTELIST" }, { (byte)Kind.OptionAndUpdateSettings, "OPTIONANDUPDATESETTINGS" },
-            { (byte)Kind.RDTActivation, "RDTACTIVATION" }, { 73, "SOFTWAREACTIVATIONREQUEST" }, { 76, "SOFTWAREDISTRIBUTION" },
-            { 78, "WINDOWSUPDATES" }, { 80, "SEMINARSTATE" }, { 82, "TEACHERCONSOLESTATE" }, { 83, "RESETSEMINAR" },
-            { (byte)PKind.ExtendedLockPrinter, "LOCKPRINTER" }, { (byte)PKind.ExtendedMuteAudio, "MUTEAUDIO" },
-            { NoITSWarePackage, "NOITSWARE" }, { ClientActivate, "ACTIVATE" }, { ClientDeactivate, "DEACTIVATE" },
-            { ClientSeminarMode, "SEMINARMODE" }, { ClientSoftwareTestMode, "SOFTWARETESTMODE" }, { ClientKeepChanges, "KEEPCHANGES" },
-            { ClientLogoff, "LOGOFF" }, { ClientUpdate, "CLIENTUPDATE" }, { ClientNewLicenseKey, "NEWLICENSEKEY" },
-            { ClientChangePassword, "CHANGEPASSWORD" },
+            { ExtendedInfoOnline, "ADVINFO" }, { ExtendedInfoHDDProtection, "HDDPROTECTION" }, { 3, "SETPARTMODE" },
+            { 4, "INTERNETLOCK" }, { SetInternetLock, "SETINTERNETLOCK" }, { 6, "USBBLOCK" }, { SetUSBBlock, "SETUSBBLOCK" },
+            { 8, "DARKENSCREEN" }, { SetDarkenScreen, "SETDARKENSCREEN" }, { 10, "VISIBILITY" }, { 11, "SETVISIBILITY" },
+            { 12, "TASK" }, { 13, "SETTASK" }, { 14, "LOGONSETTINGS" }, { 15, "SETLOGONSETTINGS" },
+            { 16, "TASKRESTART" }, { 17, "SETTASKRESTART" }, { ExtendedInfoOffline, "EXTENDEDINFO" }, { 19, "TASKHDG8" },
+            { 20, "SETTASKHDG8" }, { 21, "INTERNETEXCLUSION" }, { 22, "SETINTERNETEXCLUSION" }, { 23, "DEFAULTLOCKS" },
+            { 24, "MUTEAUDIO" }, { (byte)PKind.ExtendedMuteAudio, "SETMUTEAUDIO" }, { 26, "LOCKPRINTER" },
+            { (byte)PKind.ExtendedLockPrinter, "SETLOCKPRINTER" }, { (byte)Kind.OptionAndUpdateSettings, "ACTIVATIONDATA" },
+            { (byte)Kind.RDTActivation, "SETACTIVATION" }, { ClientNewLicenseKey, "NEWLICENSEKEY" },
+            { ClientChangePassword, "CHANGEPASSWORD" }, { ClientKeepChanges, "KEEPCHANGES" },
+            { ExtendedInfoLicenseDates, "LICENSEDATES" }, { ClientHDDAutoAssign, "HDDAUTOASSIGN" }, { 36, "PRODUCTACTIVATION" },
+            { 50, "POWERSAVER" }, { 51, "WAKEONLAN" }, { 52, "RESTART" }, { 53, "SHUTDOWN" },
+            { ClientActivate, "ACTIVATE" }, { ClientSeminarMode, "SEMINARMODE" }, { ClientSoftwareTestMode, "SOFTWARETESTMODE" },
+            { ClientDeactivate, "DEACTIVATE" }, { ClientUpdate, "CLIENTUPDATE" },
+            { ClientNoteMessage, "CLIENTNOTEMESSAGE" }, { ClientNoteMessages, "CLIENTNOTEMESSAGES" }, { ClientNoteList, "CLIENTNOTELIST" },
+            { ExtendedInfo2, "EXTENDEDINFO2" }, { ClientForegroundViewBefore, "CLIENTSCREEN" }, { ClientHistory, "CLIENTHISTORY" },
+            { 70, "STARTUPDATEPERIOD" }, { 71, "RUNOPENTASKS" }, { 72, "OPENTASKS" }, { 73, "COMPLETEDTASKS" },
+            { 74, "ADDTASKS" }, { 75, "DELETETASKS" }, { 76, "TASKHISTORY" }, { 77, "TASKPROGRESS" },
+            { 78, "INITINSTALLUSER" }, { ClientLogoff, "LOGOFF" }, { 80, "SETINSTALLUSER" }, { 82, "SEMINARRESET" },
+            { 83, "SETSEMINARRESET" }, { 84, "ADDTASKSEXECUTE" }, { ClientWindowsUpdates, "WINDOWSUPDATES" },
+            { NoITSWarePackage, "NOITSWARE" },
         };
 
         /// <summary>
@@ -97,52 +111,49 @@ namespace HDMShare
     /// <summary>
     /// Header kinds of the answers (GateDataPackage.Header.Kind) a client agent publishes. An answer
     /// to a request or command of kind K is published as "&lt;client&gt;_&lt;kind string of K&gt;" with header
-    /// kind K, so that the name, the header and the queued action all carry the same kind
-    /// (requests: 4, 6, 8 locks, 10 visibility, 14 logon, 19 update periods, 21 web-lock exclusions,
-    /// 40 advanced info, 41 extended info, 42 disk layout, 43 licence dates, 44 extended info 2,
-    /// 45 screenshot, 63 note list, 82 seminar reset; commands: 3 partition mode, 11, 12, 15, 23, 72).
+    /// kind K, so that the name, the header and the queued action all carry the same kind.
     /// </summary>
     public enum GateHeaderKind : byte
     {
+        HeaderKind_AdvInfo = PackageKind.ExtendedInfoOnline,
+        HeaderKind_HDDLayout_Response = PackageKind.ExtendedInfoHDDProtection,
+        HeaderKind_HDD_Get = 3,
         HeaderKind_Teacher_Console_Config = 4,
         HeaderKind_Teacher_Console_USBConfig = 6,
-        HeaderKind_Shutdown = 12,
         HeaderKind_Teacher_Console_DarkenScreen = 8,
         HeaderKind_ClientVisibility = 10,
         HeaderKind_Visibility_Response = 11,
-        HeaderKind_Config_Standard_Response = 23,
-        HeaderKind_Task_Message = 101,
-        HeaderKind_RDTReconfigClient = 33,
+        HeaderKind_Task = 12,
+        HeaderKind_RDTReconfigClient = 13,
         HeaderKind_ClientLogonSettings = 14,
         HeaderKind_ClientLogonSettings_Response = 15,
-        HeaderKind_Task = 102,
+        HeaderKind_TaskRestart = 16,
+        HeaderKind_ExtendedClientInfo = PackageKind.ExtendedInfoOffline,
         HeaderKind_Task_Hdg8 = 19,
-        HeaderKind_TaskRestart = 34,
-        HeaderKind_Task_Response = 18,
-        HeaderKind_PowerSaver = 16,
-        HeaderKind_HDD_Get = 3,
-        HeaderKind_HDDLayout_Response = 42,
-        HeaderKind_AdvInfo = 40,
-        HeaderKind_ExtendedClientInfo = 41,
-        HeaderKind_ExtendedClientInfo2 = 44,
+        HeaderKind_Task_Response = 20,
         HeaderKind_Exclusion_Information = 21,
+        HeaderKind_Config_Standard_Response = 23,
+        HeaderKind_RDT_ProductActivation_Answer = (byte)PackageKind.Kind.OptionAndUpdateSettings,
+        HeaderKind_RDT_ProductActivation_PostAnswer = (byte)PackageKind.Kind.RDTActivation,
+        HeaderKind_Remote_Assistance_Enable = PackageKind.ClientNewLicenseKey,
+        HeaderKind_Remote_Assistance_Security = PackageKind.ClientChangePassword,
+        HeaderKind_ClientType = PackageKind.ClientKeepChanges,
+        HeaderKind_LicState_Hdg8 = PackageKind.ExtendedInfoLicenseDates,
+        HeaderKind_REC_Get = PackageKind.ClientHDDAutoAssign,
         HeaderKind_Standard_ProductActivation = 36,
-        HeaderKind_Standard_ProductActivation_Response = 103,
-        HeaderKind_RDT_ProductActivation_Answer = 72,
-        HeaderKind_RDT_ProductActivation_PostAnswer = 104,
-        HeaderKind_LicState_Hdg8 = 43,
-        HeaderKind_REC_Get = 105,
-        HeaderKind_Get_RecID_Hdg9 = 27,
-        HeaderKind_Note_View = 63,
-        HeaderKind_ScreenshotData = 45,
-        HeaderKind_DeviceLockSettings = 28,
-        HeaderKind_ClientTransferUserExclusive = 29,
-        HeaderKind_Remote_Assistance_Enable = 30,
-        HeaderKind_Remote_Assistance_Security = 31,
+        HeaderKind_PowerSaver = 50,
+        HeaderKind_Shutdown = 53,
+        HeaderKind_Client_Notes = PackageKind.ClientNoteMessages,
+        HeaderKind_Note_View = PackageKind.ClientNoteList,
+        HeaderKind_ExtendedClientInfo2 = PackageKind.ExtendedInfo2,
+        HeaderKind_ScreenshotData = PackageKind.ClientForegroundViewBefore,
         HeaderKind_Seminar_ResetSeminar = 82,
-        HeaderKind_ClientType = 32,
-        HeaderKind_Client_Notes = 62,
+        HeaderKind_Task_Message = 101,
+        HeaderKind_Standard_ProductActivation_Response = 103,
+        HeaderKind_Get_RecID_Hdg9 = 105,
         HeaderKind_Get_Client_Notes = 106,
+        HeaderKind_DeviceLockSettings = 107,
+        HeaderKind_ClientTransferUserExclusive = 108,
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
@@ -195,9 +206,9 @@ namespace HDMShare
     {
         public static class HDMGuiAction
         {
-            public const byte ShutdownClient = 12;
-            public const byte RestartClient = 13;
-            public const byte WakeOnLAN = 20;
+            public const byte WakeOnLAN = 51;
+            public const byte RestartClient = 52;
+            public const byte ShutdownClient = 53;
         }
 
         public static class ProtocolAction
