@@ -443,8 +443,7 @@ namespace HDMaster
 
         private void ShowNewVersionUpdateHint(int inNewVersion, string inNewVersionStr, string inNewVersionText)
         {
-            // This checks Visible outside the Invoke, but the else branch sets Visible without
-            // Invoke, so it must be called from the UI thread whenever no newer version is found.
+            // The online update check calls back on its own thread: both branches go through Invoke.
             if (inNewVersion > mainOptions.Version)
             {
                 if (!(alphaPanel_Onlineupdate.Visible))
@@ -464,7 +463,7 @@ namespace HDMaster
             }
             else
             {
-                this.alphaPanel_Onlineupdate.Visible = false;
+                this.Invoke(new MethodInvoker(() => this.alphaPanel_Onlineupdate.Visible = false));
             }
         }
 

@@ -75,7 +75,7 @@ namespace HDMaster
         private void toolStripButton_LockInternet_Click(object sender, EventArgs e)
         {
             bool lLock = this.TeacherConsoleLockRequested(sender, this.toolStripButton_LockInternet, this.lockInternetToolStripMenuItem);
-            this.SendExtendedClientAction(sender, (byte)GateHeaderKind.HeaderKind_Teacher_Console_Config, lLock ? 1 : 0);
+            this.SendExtendedClientAction(sender, PackageKind.SetInternetLock, lLock ? 1 : 0);
         }
 
         private void toolStripButton_BlockUSB_Click(object sender, EventArgs e)
@@ -83,13 +83,13 @@ namespace HDMaster
             // The mode is the USB_MODE: blocked is 3 (deny read and write), as the default USB
             // lock sends it, unblocked 0.
             bool lLock = this.TeacherConsoleLockRequested(sender, this.toolStripButton_BlockUSB, this.disableUSBDevicesToolStripMenuItem);
-            this.SendExtendedClientAction(sender, (byte)GateHeaderKind.HeaderKind_Teacher_Console_USBConfig, lLock ? (int)ClassHDMComDLL.USB_MODE.USB_MODE_DENY_READ_WRITE : (int)ClassHDMComDLL.USB_MODE.USB_MODE_ALLOW);
+            this.SendExtendedClientAction(sender, PackageKind.SetUSBBlock, lLock ? (int)ClassHDMComDLL.USB_MODE.USB_MODE_DENY_READ_WRITE : (int)ClassHDMComDLL.USB_MODE.USB_MODE_ALLOW);
         }
 
         private void toolStripButton_DarkenScreen_Click(object sender, EventArgs e)
         {
             bool lLock = this.TeacherConsoleLockRequested(sender, this.toolStripButton_DarkenScreen, this.darkenScreenToolStripMenuItem);
-            this.SendExtendedClientAction(sender, (byte)GateHeaderKind.HeaderKind_Teacher_Console_DarkenScreen, lLock ? 1 : 0);
+            this.SendExtendedClientAction(sender, PackageKind.SetDarkenScreen, lLock ? 1 : 0);
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace HDMaster
         /// <summary>Installs the client's pending Windows updates now.</summary>
         private void toolStripButton_WindowsUpdate_Click(object sender, EventArgs e)
         {
-            this.SendExtendedClientAction(sender, 78, 1);
+            this.SendExtendedClientAction(sender, PackageKind.ClientWindowsUpdates, 1);
         }
 
         /// <summary>Updates the client software to the latest version of the update folder (as text).</summary>
@@ -242,7 +242,7 @@ namespace HDMaster
         /// <summary>Asks the layout-incomplete clients to assign their disks themselves (34).</summary>
         private void button_HDD_autoassign_Click(object sender, EventArgs e)
         {
-            if (this.SendExtendedClientAction(sender, 34, 1).Count > 0)
+            if (this.SendExtendedClientAction(sender, PackageKind.ClientHDDAutoAssign, 1).Count > 0)
             {
                 this.panel_notify_HDD_WarningHDDLayoutIncomplete.Visible = false;
             }
@@ -324,7 +324,7 @@ namespace HDMaster
                 if (this.ClientAvailableForConfiguration(lClient))
                 {
                     HDMComDll.GetInstance().theGateClient.setNamespace(lClient.Signature.Name + "_CLIENTHISTORY");
-                    this.SendExtendedClientAction(lClient, 37, 0, null);
+                    this.SendExtendedClientAction(lClient, PackageKind.ClientHistory, 0, null);
                 }
             }
             FormClientHistory.Show();
@@ -725,7 +725,7 @@ namespace HDMaster
         }
 
         /// <summary>
-        /// Transmit the tasks ("TASK" with data) of the client shown (its bound configuration) to
+        /// Transmit the tasks ("SETTASK") of the client shown (its bound configuration) to
         /// every selected client below version 8.
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
@@ -741,7 +741,7 @@ namespace HDMaster
             {
                 if (lClient.Version < 8001000 && this.ClientAvailableForConfiguration(lClient))
                 {
-                    this.SendExtendedClientAction(lClient, 18, 0, HDMComDll.StructureToByteArray(lConfigStrk));
+                    this.SendExtendedClientAction(lClient, 13, 0, HDMComDll.StructureToByteArray(lConfigStrk));
                 }
             }
             this.button3.Enabled = false;
@@ -840,7 +840,7 @@ namespace HDMaster
         }
 
         /// <summary>
-        /// Transmit the update periods ("SETTASK" with data): each selected client's own periods, as last read from
+        /// Transmit the update periods ("SETTASKHDG8"): each selected client's own periods, as last read from
         /// the gate, get every value the editor shows for all of them (mixed values stay the
         /// client's own).
         /// </summary>
@@ -861,10 +861,10 @@ namespace HDMaster
                     lConfig.FillFromtClientScheduleConfig((tClientScheduleConfigHdg8)HDMComDll.ByteArrayToStructure(lData, typeof(tClientScheduleConfigHdg8)));
                     this.ApplyHDG8UpdatePeriodEditor(lConfig);
                     lConfig.FillTotClientScheduleConfig(out tClientScheduleConfigHdg8 lStrk);
-                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Hdg8, 0, HDMComDll.StructureToByteArray(lStrk));
+                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Response, 0, HDMComDll.StructureToByteArray(lStrk));
                     continue;
                 }
-                if (lData == null || lClient.Version < 9001000 || lData.Length != System.Runtime.InteropServices.Marshal.SizeOf(typeof(ClassHDMComDLL._UP_DATA)))
+                if (lData == null || lClient.Version < 9001000 || lData.Length != System.Runtime.InteropServices.Marshal.SizeOf(lClient.Version >= 11001000 ? typeof(ClassHDMComDLL._UP_DATA_11) : typeof(ClassHDMComDLL._UP_DATA)))
                 {
                     continue;
                 }
@@ -882,7 +882,7 @@ namespace HDMaster
                         }
                     }
                     lConfig.FillTotClientScheduleConfig(out ClassHDMComDLL._UP_DATA_11 lStrk);
-                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Hdg8, 0, HDMComDll.StructureToByteArray(lStrk));
+                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Response, 0, HDMComDll.StructureToByteArray(lStrk));
                 }
                 else
                 {
@@ -890,7 +890,7 @@ namespace HDMaster
                     lConfig.FillFromtClientScheduleConfig((ClassHDMComDLL._UP_DATA)HDMComDll.ByteArrayToStructure(lData, typeof(ClassHDMComDLL._UP_DATA)));
                     this.ApplyHDG8UpdatePeriodEditor(lConfig, lConfig.ScheduleSet.Cast<ClientScheduleSetMainEx>().ToList());
                     lConfig.FillTotClientScheduleConfig(out ClassHDMComDLL._UP_DATA lStrk);
-                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Hdg8, 0, HDMComDll.StructureToByteArray(lStrk));
+                    this.SendExtendedClientAction(lClient, (byte)GateHeaderKind.HeaderKind_Task_Response, 0, HDMComDll.StructureToByteArray(lStrk));
                 }
             }
             this.button_HDG8_UpdatePeriod_Transmit.Enabled = false;

@@ -96,6 +96,9 @@ namespace HDMaster
 
             ThreadActionWorkerInstance = new Thread_ActionWorker();
             ThreadValidateLicenseInstance = new Thread_ValidateLicenses(mainOptions);
+            validatecentralserviceclass = new ClassValidateCentralServiceUpdateFiles(mainOptions, CentralServiceValidationProgress);
+            if (mainOptions.CheckAutomaticallyForUpdates)
+                new ClassCheckForOnlineUpdate(mainOptions, ShowNewVersionUpdateHint);
 
             // Nothing is selected yet: the same empty panes as after a click beside the nodes.
             hdmTreeView1_BeforeShowStateChange(hdmTreeView1, EventArgs.Empty);
@@ -372,6 +375,7 @@ namespace HDMaster
             }
 
             AddToHDMTreeView(client);
+            FormStatistics.AddClientDataToStatisticsForm(client, mainOptions);
             if (!wasValidByLicense && SharedFunctions.ClientsAreCoveredByMasterLicense(mainOptions.MasterSerialMaxClients))
                 hdmTreeView1.RekursivRepaintClientNodes(mainOptions.MasterSerialMaxClients);
             ValidateRoomClientWarningStatus(client.Name);

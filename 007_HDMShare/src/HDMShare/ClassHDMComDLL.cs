@@ -766,7 +766,8 @@ namespace HDMShare
             public _UPDATE_USER_INFO userInfo;
         }
 
-        // UPDATE_PERIOD_INFO of HDGUARD 11: the same record with the deploy flag after DoWindowsUpdate
+        // UPDATE_PERIOD_INFO of HDGUARD 11: the same record (532 bytes, so _UP_DATA_11 has the size of
+        // _UP_DATA) with the deploy flag after DoWindowsUpdate, taking one byte of the alignment
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct _UPDATE_PERIOD_INFO_11
         {
@@ -783,7 +784,7 @@ namespace HDMShare
             public byte RestartAtEnd;
             public byte IsActive;
             public byte ExecuteCommandLine;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
             public byte[] AlignmentDummy;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256 * 2)]
             public byte[] CommandLine;

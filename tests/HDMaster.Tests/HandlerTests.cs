@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BelreVel;
+using HDMShare;
+using Xunit;
+
+namespace HDMaster.Tests
+{
+    /// <summary>
+    /// The main window's client and room commands, run through their own handlers against a real
+    /// gate and the client-agent stand-in (stubs/ClientAgent) in this process.
+    /// </summary>
+    public class HandlerTests
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        HDMasterMainForm form;
+        BelreVelService gate;
+        string port;
+
+        static void Until(Func<bool> inCondition, string inWhat)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!inCondition() && DateTime.Now < end)
+                Thread.Sleep(100);
+            Assert.True(inCondition(), inWhat);
+        }
+
+        object On(Func<object> inWork)
+        {
+            return form.Invoke(inWork);
+        }
+
+        object Field(string inName)
+        {
+            return typeof(HDMasterMainForm).GetField(inName, Any).GetValue(form);
+        }
+
+        /// <summary>A handler as the designer wires it, with the control that raises it.</summary>
+        void Handler(string inName, string inSenderField)
+        {
+            On(() => typeof(HDMasterMainForm).GetMethod(inName, Any, null, new[] { typeof(object), typeof(EventArgs) }, null)
+                .Invoke(form, new[] { Field(inSenderField), EventArgs.Empty }));
+        }
+
+        /// <summary>A gate on a free port and the window connected to it.</summary>
+        void StartGateAndWindow()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port.ToString();
+            probe.Stop();
+            HDMComDll.GetInstance(false).theGateClient.Config.LocalPort = port;
+            gate = new BelreVelService(new BelreVelConfig { LocalPort = port });
+            gate.Main();
+
+            var ui = new Thread(() =>
+            {
+                form = Program.CreateMainForm();
+                // A licence without key asks for it when its node opens; this test gives no key.
+                var answer = new System.Windows.Forms.Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.OfType<Client_CompleteLicenseKeyRequest_Form>().ToList())
+                        open.Close();
+                };
+                answer.Start();
+                Application.Run(form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Until(() => form != null && form.IsHandleCreated && (bool)On(() => Field("isShown")), "window shown");
+            Until(() => HDMComDll.GetInstance(false).theGateClient.State == RdtGateConnectionState.Established, "window connected");
+            // Something the window ignores ends its start-up packages, so the agents come later.
+            var neighbour = new RdtGateLib.GateClient(new BelreVelConfig { LocalPort = port }, RdtGateLib.GateClient.DefaultProduct, false);
+            Assert.True(neighbour.connect());
+            neighbour.putPackage(new GatePackage { Version = 1, Namespace = "WORKGROUPCLIENTS", Name = "WG", Data = new byte[] { 1 } });
+            Until(() => !HDMComDll.GetInstance(false).theGateClient.duringInit, "start-up packages handled");
+            neighbour.disconnect();
+        }
+
+        void Stop(object inAgent)
+        {
+            if (inAgent != null)
+                inAgent.GetType().GetMethod("Stop").Invoke(inAgent, null);
+            if (form != null)
+                form.Invoke(new Action(form.Close));
+            gate.StopNow();
+        }
+
+        /// <summary>One client PC: the agent stand-in, started once the window is connected.</summary>
+        object StartAgent(string inName, string inSignature)
+        {
+            Type agentType = Assembly.Load("ClientAgent").GetType("ClientAgent.Agent", true);
+            object agent = Activator.CreateInstance(agentType, inName, "00:11:22:33:44:66", "127.0.0.3", inSignature, port, new Dictionary<string, string>());
+            agentType.GetMethod("Start").Invoke(agent, null);
+            return agent;
+        }
+
+        static ClientStrk Client(string inName)
+        {
+            ClientStrk client;
+            Clients.GetInstance().Clientlist.TryGetValue(inName, out client);
+            return client;
+        }
+
+        [Fact]
+        public void ClientCommandsWaitForTheMasterLicenceThenChangeTheAgent()
+        {
+            StartGateAndWindow();
+            object agent = null;
+            try
+            {
+                agent = StartAgent("PC-CMD01", "HDGUARDTrial");
+                Until(() => Client("PC-CMD01") != null && Client("PC-CMD01").Online && Client("PC-CMD01").Active, "protected client online");
+                Action selectClient = () => On(() => ((ContextMenuStrip)Field("contextMenuStrip_TreeView")).Tag = new[] { Client("PC-CMD01") });
+
+                // The refusing licence stand-ins leave the master without licence: nothing is sent.
+                selectClient();
+                Handler("toolStripButton_LockInternet_Click", "lockInternetToolStripMenuItem");
+                Thread.Sleep(1500);
+                Assert.False(Client("PC-CMD01").TeacherConsole_LockInternet);
+
+                // The test's own setup: a licensed client count for master and licence (no key).
+                On(() =>
+                {
+                    typeof(Options).GetField("_hdguardmastermaxusercount", Any).SetValue(Field("mainOptions"), (ushort)5);
+                    typeof(SignatureStrk).GetField("_maxclients", Any).SetValue(Client("PC-CMD01").Signature, 5);
+                    return null;
+                });
+                selectClient();
+                Handler("toolStripButton_LockInternet_Click", "lockInternetToolStripMenuItem");
+                Until(() => Client("PC-CMD01").TeacherConsole_LockInternet, "internet locked on the client and shown");
+
+                selectClient();
+                Handler("toolStripButton_BlockUSB_Click", "disableUSBDevicesToolStripMenuItem");
+                Until(() => Client("PC-CMD01").TeacherConsole_USBBlockMode == ClassHDMComDLL.USB_MODE.USB_MODE_DENY_READ_WRITE, "USB blocked");
+
+                selectClient();
+                Handler("seminarModeToolStripMenuItem_Click", "seminarModeToolStripMenuItem1");
+                Until(() => (Client("PC-CMD01").Status & (ulong)ClassHDMComDLL._HDGUARD_Status.seminarMode) != 0, "seminar mode on");
+
+                selectClient();
+                Handler("ToolStripMenuItem_LogoffRequest_Click", "RequestToolStripMenuItem_PopupSub_LogoffRequest");
+                Until(() => !Client("PC-CMD01").UserLoggedOn, "user logged off");
+            }
+            finally
+            {
+                Stop(agent);
+            }
+        }
+
+        [Fact]
+        public void RoomsAreCreatedAndDeletedThroughTheGate()
+        {
+            StartGateAndWindow();
+            try
+            {
+                Handler("createRoomToolStripMenuItem1_Click", "createRoomToolStripMenuItem");
+                string name = ((ToolStripMenuItem)On(() => Field("createRoomToolStripMenuItem"))).Text.Replace("&", string.Empty);
+                Func<RoomStrk> room = () => (RoomStrk)On(() => Rooms.GetInstance().Roomlist.Values.FirstOrDefault(r => r.ShowName == name));
+                Until(() => room() != null, "new room echoed by the gate");
+                Assert.NotNull(HDMComDll.GetInstance(false).theGateClient.getPackage("ROOM", room().ID.ToString()));
+
+                RoomStrk created = room();
+                On(() => typeof(HDMasterMainForm).GetMethod("DeleteRoom", Any).Invoke(form, new object[] { created }));
+                Until(() => room() == null, "room gone from the window");
+                Assert.Null(HDMComDll.GetInstance(false).theGateClient.getPackage("ROOM", created.ID.ToString()));
+            }
+            finally
+            {
+                Stop(null);
+            }
+        }
+    }
+}
