@@ -1196,6 +1196,14 @@ namespace HDMaster
                             break;
 
                         #endregion (byte)GateHeaderKind.HeaderKind_Client_Notes
+
+                        // The client commands' own answers carry no data: they end their action.
+                        default:
+                            if (!bError)
+                            {
+                                FormActionQueueHandling.ModifyAction(myClientName, WurzelPfad, gPackage.Header.Kind, ActionMode.Transmited);
+                            }
+                            break;
                     }
                 }
             }

@@ -317,9 +317,9 @@ namespace HDMaster
         {
             tClientDataDefault clientData = SharedFunctions.ConvertClientDataToClientDataDefault(inPackage.Data);
 
-            // Right after connecting, the master's own cached packages and packages whose owner is
-            // gone show the client offline.
-            if ((inFirstPackages && inPackage.isLocal) || !inPackage.isOnline)
+            // A package whose owner is gone shows the client offline; the gate marks it so (also one
+            // it kept from before). isLocal only says it did not come over a gate link.
+            if (!inPackage.isOnline)
                 clientData.Online = 0;
 
             string clientName = Encoding.Default.GetString(clientData.Name, 0, clientData.NameLen).TrimEnd('\0').ToUpper();

@@ -49,8 +49,8 @@ namespace HDMaster.Tests
                 .Invoke(form, new[] { Field(inSenderField), EventArgs.Empty }));
         }
 
-        /// <summary>A gate on a free port and the window connected to it.</summary>
-        void StartGateAndWindow()
+        /// <summary>A gate on a free port and the window connected to it; inBeforeWindow runs in between.</summary>
+        void StartGateAndWindow(Action inBeforeWindow = null)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -59,6 +59,8 @@ namespace HDMaster.Tests
             HDMComDll.GetInstance(false).theGateClient.Config.LocalPort = port;
             gate = new BelreVelService(new BelreVelConfig { LocalPort = port });
             gate.Main();
+            if (inBeforeWindow != null)
+                inBeforeWindow();
 
             var ui = new Thread(() =>
             {
@@ -94,11 +96,14 @@ namespace HDMaster.Tests
             gate.StopNow();
         }
 
-        /// <summary>One client PC: the agent stand-in, started once the window is connected.</summary>
-        object StartAgent(string inName, string inSignature)
+        /// <summary>One client PC: the agent stand-in in this process, placed in inRoom ("id:name") when given.</summary>
+        object StartAgent(string inName, string inSignature, string inRoom = null)
         {
             Type agentType = Assembly.Load("ClientAgent").GetType("ClientAgent.Agent", true);
-            object agent = Activator.CreateInstance(agentType, inName, "00:11:22:33:44:66", "127.0.0.3", inSignature, port, new Dictionary<string, string>());
+            var options = new Dictionary<string, string>();
+            if (inRoom != null)
+                options["room"] = inRoom;
+            object agent = Activator.CreateInstance(agentType, inName, "00:11:22:33:44:66", "127.0.0.3", inSignature, port, options);
             agentType.GetMethod("Start").Invoke(agent, null);
             return agent;
         }
@@ -108,6 +113,120 @@ namespace HDMaster.Tests
             ClientStrk client;
             Clients.GetInstance().Clientlist.TryGetValue(inName, out client);
             return client;
+        }
+
+        /// <summary>The test's own setup: a licensed client count for master and licence (no key).</summary>
+        void License(string inClient)
+        {
+            On(() =>
+            {
+                typeof(Options).GetField("_hdguardmastermaxusercount", Any).SetValue(Field("mainOptions"), (ushort)5);
+                typeof(SignatureStrk).GetField("_maxclients", Any).SetValue(Client(inClient).Signature, 5);
+                return null;
+            });
+        }
+
+        /// <summary>The texts of the tree's nodes under inParent (all nodes when null), at any depth.</summary>
+        List<string> TreeTexts(string inParent = null)
+        {
+            return (List<string>)On(() =>
+            {
+                var texts = new List<string>();
+                Action<TreeNodeCollection, bool> walk = null;
+                walk = (nodes, inside) =>
+                {
+                    foreach (TreeNode node in nodes)
+                    {
+                        if (inside)
+                            texts.Add(node.Text);
+                        walk(node.Nodes, inside || node.Text == inParent);
+                    }
+                };
+                walk(((TreeView)Field("hdmTreeView1")).Nodes, inParent == null);
+                return texts;
+            });
+        }
+
+        [Fact]
+        public void ClientsRunningBeforeTheWindowAreOnlineInLicenceAndRoomView()
+        {
+            var agents = new List<object>();
+            StartGateAndWindow(() =>
+            {
+                agents.Add(StartAgent("PC-VIEW01", "HDGUARDTrial", "7:Lab"));
+                agents.Add(StartAgent("PC-VIEW02", "HDGUARDTrial", "7:Lab"));
+                Thread.Sleep(2500); // client and room packages are in the gate
+            });
+            try
+            {
+                Until(() => Client("PC-VIEW01") != null && Client("PC-VIEW01").Online && Client("PC-VIEW02") != null && Client("PC-VIEW02").Online, "both clients online");
+                Handler("ToolStripMenuItem_License_Click", "licenseViewToolStripMenuItem"); // the view is kept in the options
+                Until(() => TreeTexts().Contains("PC-VIEW01") && TreeTexts().Contains("PC-VIEW02"), "both in the licence view");
+
+                License("PC-VIEW01");
+                Handler("ToolStripMenuItem_Rooms_Click", "roomViewToolStripMenuItem");
+                Until(() => TreeTexts("Lab").Contains("PC-VIEW01") && TreeTexts("Lab").Contains("PC-VIEW02"), "both in their room");
+            }
+            finally
+            {
+                agents.ForEach(a => a.GetType().GetMethod("Stop").Invoke(a, null));
+                Stop(null);
+            }
+        }
+
+        [Fact]
+        public void ClientCommandStaysInTheActionQueueUntilTheAgentAnswers()
+        {
+            StartGateAndWindow();
+            object agent = null;
+            try
+            {
+                agent = StartAgent("PC-QUEUE01", "HDGUARDTrial");
+                Until(() => Client("PC-QUEUE01") != null && Client("PC-QUEUE01").Online, "client online");
+                License("PC-QUEUE01");
+                ClientStrk client = Client("PC-QUEUE01");
+                Func<int> entry = () => (int)On(() => HDMasterMainForm.FormActionQueueHandling.FindAction(client.Name, client.Signature.Name, PackageKind.SetDarkenScreen));
+
+                bool queued = (bool)On(() =>
+                {
+                    ((ContextMenuStrip)Field("contextMenuStrip_TreeView")).Tag = new[] { client };
+                    Handler("toolStripButton_DarkenScreen_Click", "darkenScreenToolStripMenuItem");
+                    return entry() >= 0;
+                });
+                Assert.True(queued, "command in the queue");
+                Until(() => client.TeacherConsole_DarkenScreen && entry() == -1, "screen darkened and the command done");
+            }
+            finally
+            {
+                Stop(agent);
+            }
+        }
+
+        [Fact]
+        public void SavedClientNoteReachesTheAgentAndMarksTheClient()
+        {
+            StartGateAndWindow();
+            object agent = null;
+            try
+            {
+                agent = StartAgent("PC-NOTE01", "HDGUARDTrial");
+                Until(() => Client("PC-NOTE01") != null && Client("PC-NOTE01").Online, "client online");
+                Handler("ToolStripMenuItem_License_Click", "licenseViewToolStripMenuItem");
+                On(() =>
+                {
+                    var note = new Form_ClientNote(Client("PC-NOTE01"));
+                    note.Controls.Find("textBox_MsgText", true)[0].Text = "Keyboard broken";
+                    typeof(Form_ClientNote).GetMethod("button_Save_Click", Any).Invoke(note, new object[] { null, EventArgs.Empty });
+                    note.Dispose();
+                    return null;
+                });
+                // the agent answers its list of unread notes; the window marks the client's node
+                Until(() => (bool)On(() => ((HDMTreeView)Field("hdmTreeView1")).GetClientNode("PC-NOTE01").StateImageKey == "Clientnote"), "note shown at the client");
+            }
+            finally
+            {
+                Stop(agent);
+            }
         }
 
         [Fact]
@@ -127,13 +246,7 @@ namespace HDMaster.Tests
                 Thread.Sleep(1500);
                 Assert.False(Client("PC-CMD01").TeacherConsole_LockInternet);
 
-                // The test's own setup: a licensed client count for master and licence (no key).
-                On(() =>
-                {
-                    typeof(Options).GetField("_hdguardmastermaxusercount", Any).SetValue(Field("mainOptions"), (ushort)5);
-                    typeof(SignatureStrk).GetField("_maxclients", Any).SetValue(Client("PC-CMD01").Signature, 5);
-                    return null;
-                });
+                License("PC-CMD01");
                 selectClient();
                 Handler("toolStripButton_LockInternet_Click", "lockInternetToolStripMenuItem");
                 Until(() => Client("PC-CMD01").TeacherConsole_LockInternet, "internet locked on the client and shown");
