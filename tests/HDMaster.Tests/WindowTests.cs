@@ -35,8 +35,12 @@ namespace HDMaster.Tests
         static void Until(Func<bool> inCondition, string inWhat)
         {
             DateTime end = DateTime.Now.AddSeconds(20);
+            // Pumps the test thread's messages: a window made here takes its cross-thread calls through them.
             while (!inCondition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
                 Thread.Sleep(100);
+            }
             Assert.True(inCondition(), inWhat);
         }
 
