@@ -5,13 +5,15 @@
  * publishes the PC's client package, its room placement and its extended data built with HDMShare's
  * wire structs (PackageKind, GateHeaderKind, WireStructs), and answers the actions HDMaster sends by
  * changing its own state as the action asks and publishing that state again. Restart takes it off
- * the gate and back; shutdown reports it offline until a wake-on-LAN arrives. Its state lives in
+ * the gate and back; shutdown reports it offline until a wake-on-LAN arrives. Told to run its open
+ * deploy tasks, it plays the PC's part on the deploy service's (TallaVia's) agent routes. Its state lives in
  * memory only: it has no UI and touches nothing on the machine (no lock, mode or power change is
  * applied to this computer). Licence checks stay in force: new keys and activation answers go
  * through HDMShare's licence library, whose stand-in refuses them. It runs until it is ended.
  *
  *   mono ClientAgent.exe <name> <mac> <ip> <signature> <gate port> [password=<pwd>] [version=<n>]
  *        [room=<id>[:<name>]] [key=<licence key>] [user=<logged-on user>] [restartdelay=<seconds>]
+ *        [deploy=<TallaVia address, else the DeployGatewayAddress setting or http://127.0.0.1:5080/>]
  */
 using System;
 using System.Collections.Concurrent;
@@ -23,8 +25,10 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
+using System.Net;
 using System.Threading;
 using System.Web;
+using System.Web.Script.Serialization;
 using BelreVel;
 using HDMShare;
 using RdtGateLib;
@@ -37,7 +41,7 @@ namespace ClientAgent
         {
             if (args.Length < 5)
             {
-                Console.WriteLine("ClientAgent <name> <mac> <ip> <signature> <gate port> [password=] [version=] [room=id[:name]] [key=] [user=] [restartdelay=]");
+                Console.WriteLine("ClientAgent <name> <mac> <ip> <signature> <gate port> [password=] [version=] [room=id[:name]] [key=] [user=] [restartdelay=] [deploy=]");
                 return 1;
             }
             Dictionary<string, string> options = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
@@ -68,6 +72,8 @@ namespace ClientAgent
         readonly uint roomId;
         readonly string roomName;
         readonly int restartDelay;
+        readonly string deployAddress;
+        uint answerNumber;
         readonly GateClient gate;
         readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
         readonly DateTime bootTime0 = DateTime.Now;
@@ -108,6 +114,7 @@ namespace ClientAgent
             user = inOptions.TryGetValue("user", out value) ? value : "student";
             currentUser = user;
             restartDelay = inOptions.TryGetValue("restartdelay", out value) ? int.Parse(value) : 5;
+            deployAddress = inOptions.TryGetValue("deploy", out value) ? value : System.Configuration.ConfigurationManager.AppSettings["DeployGatewayAddress"] ?? "http://127.0.0.1:5080/";
             adminPasswordHash = PasswordHash(inOptions.TryGetValue("password", out value) ? value : string.Empty);
             if (inOptions.TryGetValue("room", out value))
             {
@@ -247,6 +254,12 @@ namespace ClientAgent
             answer.Header.Kind = inKind;
             answer.Header.ReturnCode = inReturnCode;
             answer.Header.Description = Ansi(inError, 256);
+            // The gate fans out only changed packages: a running number makes a repeated answer new, in the
+            // description's tail on success and as the data of a refusal (HDMaster reads neither there).
+            if (inError == null)
+                BitConverter.GetBytes(++answerNumber).CopyTo(answer.Header.Description, 252);
+            else
+                answer.Data = BitConverter.GetBytes(++answerNumber);
             Put(Package(ExtendedNamespace, PackageName + "_" + PackageKind.GetPackageKindString(inKind), HDMComDll.GateDataPackageToByteArray(answer)));
         }
 
@@ -748,8 +761,18 @@ namespace ClientAgent
                     status |= InstallUserSetUp;
                     Changed(inKind, "Install user set up", inKind, null);
                     break;
-                case 71: // RUNOPENTASKS: the deploy tasks of the deploy service (TallaVia) are not run by this stand-in
-                    Changed(inKind, "Open deploy tasks: none run here", inKind, null);
+                case 71: // RUNOPENTASKS: the open deploy tasks of the deploy service (TallaVia)
+                    int run;
+                    try
+                    {
+                        run = RunOpenTasks();
+                    }
+                    catch (WebException e)
+                    {
+                        Refuse(inKind, SharedFunctions.SystemErrorCodes.ERROR_HOST_UNREACHABLE, "Deploy service: " + e.Message);
+                        return;
+                    }
+                    Changed(inKind, "Open deploy tasks run: " + run, inKind, null);
                     break;
                 case (byte)PackageKind.Kind.OptionAndUpdateSettings: // ACTIVATIONDATA: the data of an activation request
                     Answer(inKind, ActivationRequest());
@@ -788,6 +811,61 @@ namespace ClientAgent
                     Refuse(inKind, SharedFunctions.SystemErrorCodes.ERROR_NOT_SUPPORTED, "Action " + inKindName + " not supported");
                     break;
             }
+        }
+
+        /// <summary>
+        /// The PC's part of each pending deploy task on TallaVia's agent routes: its configuration
+        /// file, the package download with its progress, the install reports, a history entry and the
+        /// task done. The package is read, not installed. Returns the number of tasks run.
+        /// </summary>
+        int RunOpenTasks()
+        {
+            JavaScriptSerializer json = new JavaScriptSerializer();
+            int count = 0;
+            using (WebClient web = new WebClient { BaseAddress = deployAddress.TrimEnd('/') + "/api/deploy/" })
+            {
+                Func<string, string, Dictionary<string, object>> call = (route, body) =>
+                {
+                    web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    Dictionary<string, object> result = json.Deserialize<Dictionary<string, object>>(body == null ? web.DownloadString(route) : web.UploadString(route, body));
+                    if (result != null && Convert.ToUInt32(result["statusCode"]) != 0)
+                        throw new InvalidOperationException(route + ": " + result["statusCodeText"]);
+                    return result;
+                };
+                foreach (Dictionary<string, object> job in (System.Collections.IEnumerable)call("ListPendingJobs?targetMachine=" + HttpUtility.UrlEncode(name), null)["jobs"])
+                {
+                    string id = (string)job["jobId"];
+                    try
+                    {
+                        string config = (string)call("RetrieveConfigurationFile?jobId=" + id, null)["configurationFile"];
+                        string file = config.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith("Filename="))?.Substring(9);
+                        long length = 0, read = 0;
+                        using (Stream package = web.OpenRead("RetrievePackage?jobId=" + id))
+                        {
+                            long.TryParse(web.ResponseHeaders["Content-Length"], out length);
+                            byte[] buffer = new byte[65536];
+                            for (int n; (n = package.Read(buffer, 0, buffer.Length)) > 0; )
+                            {
+                                read += n;
+                                if (read >> 20 != (read - n) >> 20 || read == length) // each MB and the end
+                                    call("Report", json.Serialize(new { type = 0, jobId = id, downloadProgress = (float)read / Math.Max(1, length) }));
+                            }
+                        }
+                        call("Report", json.Serialize(new { type = 1, jobId = id, installationStatus = "Installing " + file, protectionActive = Active }));
+                        call("WriteHistory?jobId=" + id + "&protectionActive=" + Active + "&historyEntry=" + HttpUtility.UrlEncode(file + ": " + read + " bytes received by " + name), null);
+                        web.Headers[HttpRequestHeader.ContentType] = "application/json"; // the last report writes the progress to the history and marks the task done
+                        web.UploadString("ReportBinary", json.Serialize(new { jobId = Convert.ToBase64String(new Guid(id).ToByteArray()), installationStatus = "Installed " + file, intMessage = 2, protectionActive = Active }));
+                    }
+                    catch (Exception e)
+                    {
+                        Log("deploy task " + id + " failed: " + e.Message);
+                        call("WriteHistory?jobId=" + id + "&historyEntry=" + HttpUtility.UrlEncode("Failed: " + e.Message), null);
+                        call("MarkJobAsDone?jobId=" + id, null);
+                    }
+                    count++;
+                }
+            }
+            return count;
         }
 
         /// <summary>

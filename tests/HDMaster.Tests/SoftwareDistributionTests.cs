@@ -5,11 +5,14 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using HDMaster;
 using HDMaster.SoftwareDistribution;
+using BelreVel;
 using HDMShare;
+using RdtGateLib;
 using RDT.DKIDeployFiles;
 using TallaVia.ViewModels;
 using Xunit;
@@ -22,7 +25,7 @@ public class SoftwareDistributionTests : IDisposable
 {
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "hdm-deploy-" + Guid.NewGuid().ToString("N"));
     private Process _tallaVia;
-    private string _agent;
+    private string _tallaViaAddress;
 
     private static int FreePort()
     {
@@ -61,7 +64,7 @@ public class SoftwareDistributionTests : IDisposable
         _tallaVia = Process.Start(start);
         _tallaVia.BeginOutputReadLine();
         _tallaVia.BeginErrorReadLine();
-        _agent = address + "api/deploy/";
+        _tallaViaAddress = address;
         for (int i = 0; i < 120 && !Answers(address); i++)
         {
             Thread.Sleep(500);
@@ -115,14 +118,39 @@ public class SoftwareDistributionTests : IDisposable
     }
 
     /// <summary>
-    /// The client agent's part: a report to the gateway (an error answer throws).
+    /// The client agent stand-in (stubs/ClientAgent) for inClient on a gate in this process, sent the
+    /// action the main window's run-now sends; returns once the agent answered it.
     /// </summary>
-    private void AgentPost(string inRoute, string inJson)
+    private void RunOpenTasksOnAgent(string inClient)
     {
-        using (WebClient client = new WebClient())
+        string port = FreePort().ToString();
+        BelreVelService gate = new BelreVelService(new BelreVelConfig { LocalPort = port });
+        gate.Main();
+        Type agentType = Assembly.Load("ClientAgent").GetType("ClientAgent.Agent", true);
+        object agent = Activator.CreateInstance(agentType, inClient, "00:11:22:33:44:77", "127.0.0.4", "HDGUARDTrial", port, new Dictionary<string, string> { ["deploy"] = _tallaViaAddress });
+        GateClient master = new GateClient(new BelreVelConfig { LocalPort = port }, GateClient.DefaultProduct, false);
+        master.setNamespace("HDGUARDTrial");
+        master.setNamespace("HDGUARDTrial" + SharedFunctions.ExtendedDataSuffix);
+        try
         {
-            client.Headers[HttpRequestHeader.ContentType] = "application/json";
-            client.UploadString(_agent + inRoute, inJson);
+            agentType.GetMethod("Start").Invoke(agent, null);
+            Assert.True(master.connect());
+            Func<string, GatePackage> package = inName => master.getPackage(inName == null ? "HDGUARDTrial" : "HDGUARDTrial" + SharedFunctions.ExtendedDataSuffix, inClient + inName);
+            for (int i = 0; i < 100 && package(null) == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+            master.sendAction(SharedFunctions.GetSimpleSendString(PackageKind.GetPackageKindString(71), string.Empty), package(null));
+            for (int i = 0; i < 300 && package("_" + PackageKind.GetPackageKindString(71)) == null; i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+        finally
+        {
+            master.disconnect();
+            agentType.GetMethod("Stop").Invoke(agent, null);
+            gate.StopNow();
         }
     }
 
@@ -141,17 +169,14 @@ public class SoftwareDistributionTests : IDisposable
         Assert.Equal(jobId, job.JobId.ToString());
         Assert.Equal("Editor 2.1", job.SoftwarePackage.ToString());
 
-        AgentPost("Report", "{\"type\":0,\"jobId\":\"" + job.JobId + "\",\"downloadProgress\":0.25}");
-        Assert.Equal(0.25f, ((DownloadProgressResult)Class_DKIDeployGatewayCom.DKIGetCurrentTaskProgress(job, out statusText)).Progress);
-        AgentPost("Report", "{\"type\":1,\"jobId\":\"" + job.JobId + "\",\"installationStatus\":\"Installing\"}");
-        Assert.Contains(((InstallProgressResult)Class_DKIDeployGatewayCom.DKIGetCurrentTaskProgress(job, out statusText)).Statuses, x => x.Message.Contains("Installing"));
-        AgentPost("ReportBinary", "{\"jobId\":\"" + Convert.ToBase64String(job.JobId.ToByteArray()) + "\",\"installationStatus\":\"Done\",\"intMessage\":2}");
+        RunOpenTasksOnAgent("PC01");
+        Assert.Contains(((InstallProgressResult)Class_DKIDeployGatewayCom.DKIGetCurrentTaskProgress(job, out statusText)).Statuses, x => x.Message.Contains("Installing editor.zip"));
 
         Assert.Empty(Class_DKIDeployGatewayCom.DKIGetOpenTasksForClient("PC01", out statusCode, out statusText));
         Assert.Equal(job.JobId, Class_DKIDeployGatewayCom.DKIGetCompletedTasksForClient("PC01", out statusCode, out statusText).Single().JobId);
         ReadHistoryResult history = Class_DKIDeployGatewayCom.DKIGetHistoryForTask(job, out statusText);
         Assert.Null(statusText);
-        Assert.Contains(history.History, x => x.JobId == job.JobId && x.Event.Contains("Done"));
+        Assert.Contains(history.History, x => x.JobId == job.JobId && x.Event.Contains("Installed editor.zip"));
 
         // A second client gets the stored package without a new upload.
         File.Delete(file);
