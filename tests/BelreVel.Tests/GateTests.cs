@@ -141,6 +141,7 @@ namespace BelreVel.Tests
             Assert.True(a.delPackage("n1", "NOTES"));
             Until(() => { lock (deleted) return deleted.Exists(p => p.Name == "n1"); });
             Assert.Null(b.getPackage("NOTES", "n1"));
+            Until(() => a.getPackage("NOTES", "n1") == null);
             Assert.False(a.delPackage("n1", "NOTES"));
 
             // the tombstone refuses a version from before the deletion, and a later subscriber learns of it

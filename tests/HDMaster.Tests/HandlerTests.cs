@@ -182,7 +182,7 @@ namespace HDMaster.Tests
             try
             {
                 agent = StartAgent("PC-QUEUE01", "HDGUARDTrial");
-                Until(() => Client("PC-QUEUE01") != null && Client("PC-QUEUE01").Online, "client online");
+                Until(() => Client("PC-QUEUE01") != null && Client("PC-QUEUE01").Online && Client("PC-QUEUE01").Active, "protected client online");
                 License("PC-QUEUE01");
                 ClientStrk client = Client("PC-QUEUE01");
                 Func<int> entry = () => (int)On(() => HDMasterMainForm.FormActionQueueHandling.FindAction(client.Name, client.Signature.Name, PackageKind.SetDarkenScreen));

@@ -127,8 +127,8 @@ namespace HDMaster.Tests
             using (var station = new UdpClient())
             try
             {
-                station.Send(Encoding.ASCII.GetBytes("8"), 1, "127.0.0.1", 25650);
-                Until(() => report.GetUpdateControlByIp("127.0.0.1") != null, "station shown");
+                // The listener thread runs before its socket is bound: the station repeats its message until seen.
+                Until(() => station.Send(Encoding.ASCII.GetBytes("8"), 1, "127.0.0.1", 25650) == 1 && report.GetUpdateControlByIp("127.0.0.1") != null, "station shown");
                 UpdateControl control = report.GetUpdateControlByIp("127.0.0.1");
                 Func<string> text = () => ((Label)Member(control, "label_Text")).Text;
                 Until(() => text() == HDMasterMainForm.TranslatedResources.GetString("UpdReportMSG_Updating"), "updating");
