@@ -187,7 +187,7 @@ namespace HDMaster.Tests
                 ClientStrk client = Client("PC-QUEUE01");
                 Func<int> entry = () => (int)On(() => HDMasterMainForm.FormActionQueueHandling.FindAction(client.Name, client.Signature.Name, PackageKind.SetDarkenScreen));
                 // the client's data may still be arriving: wait until the window lets it be configured
-                Until(() => (bool)On(() => typeof(HDMasterMainForm).GetMethod("ClientAvailableForConfiguration", Any).Invoke(form, new object[] { Client("PC-QUEUE01"), true })), "client available");
+                Until(() => { License("PC-QUEUE01"); return (bool)On(() => typeof(HDMasterMainForm).GetMethod("ClientAvailableForConfiguration", Any).Invoke(form, new object[] { Client("PC-QUEUE01"), true })); }, "client available");
                 client = Client("PC-QUEUE01");
 
                 bool queued = (bool)On(() =>
