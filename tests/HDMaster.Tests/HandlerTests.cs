@@ -120,8 +120,9 @@ namespace HDMaster.Tests
         {
             On(() =>
             {
-                typeof(Options).GetField("_hdguardmastermaxusercount", Any).SetValue(Field("mainOptions"), (ushort)5);
-                typeof(SignatureStrk).GetField("_maxclients", Any).SetValue(Client(inClient).Signature, 5);
+                // the tests' clients add up in the one signature list: a count that covers them all
+                typeof(Options).GetField("_hdguardmastermaxusercount", Any).SetValue(Field("mainOptions"), (ushort)100);
+                typeof(SignatureStrk).GetField("_maxclients", Any).SetValue(Client(inClient).Signature, 100);
                 return null;
             });
         }
