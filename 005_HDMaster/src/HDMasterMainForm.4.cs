@@ -257,13 +257,14 @@ namespace HDMaster
                             tabControl1.Visible = true;
                         }
 
-                        // Resets the bindings before resuming them, so the controls show the newly
-                        // assigned client instead of the previous one.
+                        // Resumes the bindings before resetting them, so the controls show the newly
+                        // assigned client instead of the previous one (Mono pushes only on the reset).
                         clientStrkBindingSource.DataSource = clientStrk;
-                        clientStrkBindingSource.ResetBindings(false);
                         clientStrkBindingSource.ResumeBinding();
+                        clientStrkBindingSource.ResetBindings(false);
                         label77.Text = GetClientsRoomShowName(clientStrk);
                         label77.Enabled = true;
+                        label4.Text = clientStrk.Signature.FormatedName;
                         EnableClientPanelEntries();
                         ShowClientWarnings(clientStrk);
 

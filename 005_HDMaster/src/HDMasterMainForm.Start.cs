@@ -51,6 +51,19 @@ namespace HDMaster
             ListView1Column0Width = listView1.Columns[0].Width;
 
             RDPPopupEntryListInstance = new ClassRDPPopupHelper(mainOptions);
+            tabControl1.ControlAdded += tabControl1_PagesChanged;
+            tabControl1.ControlRemoved += tabControl1_PagesChanged;
+        }
+
+        /// <summary>
+        /// Mono's tab control leaves the pages as they were when the selected page is removed or a page is
+        /// inserted before it (its TabPage.Visible setter does nothing): afterwards only the selected page shows.
+        /// </summary>
+        private void tabControl1_PagesChanged(object sender, ControlEventArgs e)
+        {
+            System.Reflection.MethodInfo setVisible = typeof(TabPage).GetMethod("SetVisible", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            if (setVisible != null && IsHandleCreated)
+                BeginInvoke(new Action(() => { foreach (TabPage page in tabControl1.TabPages) setVisible.Invoke(page, new object[] { page == tabControl1.SelectedTab }); }));
         }
 
         #region lifecycle

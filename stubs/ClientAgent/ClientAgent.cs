@@ -347,7 +347,7 @@ namespace ClientAgent
             }
             disks.HDGUARDStatus = (byte)(Active ? 1 : 0);
             disks.ByteUsage = (ulong)used;
-            disks.PercentUsage = total == 0 ? 0 : (uint)(used * 100 / total);
+            disks.PercentUsage = total == 0 ? 0 : (uint)(used * 10000 / total); // in hundredths of a percent
         }
 
         tAdvInfoStrk AdvInfo()
