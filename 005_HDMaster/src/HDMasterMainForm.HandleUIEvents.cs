@@ -509,8 +509,9 @@ namespace HDMaster
         {
             if (sender.GetType() == typeof(ToolStripButton))
             {
-                // Selected is used to keep programmatic Checked changes from writing the room.
-                if (((ToolStripButton)sender).Selected)
+                // Selected (Pressed under Mono, which clears Selected on the click) keeps
+                // programmatic Checked changes from writing the room.
+                if (((ToolStripButton)sender).Selected || ((ToolStripButton)sender).Pressed)
                 {
                     if (this.roomStrkBindingSource.DataSource != null && this.roomStrkBindingSource.DataSource.GetType() == typeof(RoomStrk))
                     {
