@@ -176,6 +176,33 @@ namespace HDMaster.Tests
         }
 
         [Fact]
+        public void SelectedClientShowsItsPropertiesAndDiskLayout()
+        {
+            StartGateAndWindow();
+            object agent = null;
+            try
+            {
+                agent = StartAgent("PC-PROP01", "HDGUARDTrial");
+                Until(() => Client("PC-PROP01") != null && Client("PC-PROP01").Online, "client online");
+                Handler("ToolStripMenuItem_License_Click", "licenseViewToolStripMenuItem");
+                Func<string, Control> control = inName => (Control)Field(inName);
+                Until(() => (bool)On(() =>
+                {
+                    License("PC-PROP01");
+                    var tree = (HDMTreeView)Field("hdmTreeView1");
+                    tree.SelectedNode = null;
+                    tree.SelectedNode = tree.GetClientNode("PC-PROP01");
+                    return control("label14").Text == "127.0.0.3" && control("label4").Text == Client("PC-PROP01").Signature.FormatedName;
+                }), "address and licence in the properties");
+                Until(() => (bool)On(() => control("tabPage_HDD").Visible && control("panel_HDDLayout").Controls.OfType<HDDLayout>().Any()), "disk layout shown");
+            }
+            finally
+            {
+                Stop(agent);
+            }
+        }
+
+        [Fact]
         public void ClientCommandStaysInTheActionQueueUntilTheAgentAnswers()
         {
             StartGateAndWindow();
