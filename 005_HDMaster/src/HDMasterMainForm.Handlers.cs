@@ -502,7 +502,7 @@ namespace HDMaster
             bool lRoomView = hdmTreeView1.Showstate == TreeViewType.Room;
             bool lIsRoom = lNode is HDMRoomTreeNode;
             bool lIsClient = lNode is HDMClientTreeNode;
-            computerNameToolStripMenuItem.Text = lNode != null ? lNode.Text : string.Empty;
+            computerNameToolStripMenuItem.Text = listView1.Focused && lClients.Count > 0 ? string.Join(", ", lClients.Select(c => c.Name)) : lNode != null ? lNode.Text : string.Empty;
             createRoomToolStripMenuItem.Visible = lRoomView;
             renameRoomToolStripMenuItem.Visible = lRoomView;
             deleteRoomToolStripMenuItem.Visible = lRoomView;

@@ -51,6 +51,12 @@ namespace HDMaster
             ListView1Column0Width = listView1.Columns[0].Width;
 
             RDPPopupEntryListInstance = new ClassRDPPopupHelper(mainOptions);
+            // the IP exclusion lists show their values in ten fixed rows each
+            for (int i = 0; i < 10; i++)
+            {
+                listView_LockInternetExclusion_IPv4.Items.Add(string.Empty);
+                listView_LockInternetExclusion_IPv6.Items.Add(string.Empty);
+            }
             tabControl1.ControlAdded += tabControl1_PagesChanged;
             tabControl1.ControlRemoved += tabControl1_PagesChanged;
         }

@@ -154,6 +154,7 @@ namespace ClientAgent
             gate.setNamespace(signature);
             gate.setNamespace(ExtendedNamespace);
             gate.setNamespace(SharedFunctions.RoomNamespace);
+            gate.setNamespace(SharedFunctions.RoomClientsNamespace);
         }
 
         public void Start()
@@ -284,11 +285,12 @@ namespace ClientAgent
                 Thread.Sleep(1000); // the rooms the gate holds arrive first: a room the master changed stays as it is
                 if (gate.getPackage(SharedFunctions.RoomNamespace, HttpUtility.UrlEncode(roomId.ToString())) == null)
                     Put(Package(SharedFunctions.RoomNamespace, HttpUtility.UrlEncode(roomId.ToString()), new RoomStrk(roomId, roomName).ConvertToByte()));
-                // placed in the room by the last number of its address, eight to a row
+                // placed in the room by the last number of its address, eight to a row, unless the master moved it
                 int host;
                 int.TryParse(ip.Substring(ip.LastIndexOf('.') + 1), out host);
                 host %= 64;
-                Put(Package(SharedFunctions.RoomClientsNamespace, PackageName, Encoding.Default.GetBytes(roomId + "|" + (host % 8 * 100) + "|" + (host / 8 * 100) + "|" + signature)));
+                if (gate.getPackage(SharedFunctions.RoomClientsNamespace, PackageName) == null)
+                    Put(Package(SharedFunctions.RoomClientsNamespace, PackageName, Encoding.Default.GetBytes(roomId + "|" + (host % 8 * 100) + "|" + (host / 8 * 100) + "|" + signature)));
             }
             if (poweredOn)
                 PublishData();

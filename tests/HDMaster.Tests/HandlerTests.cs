@@ -203,6 +203,27 @@ namespace HDMaster.Tests
         }
 
         [Fact]
+        public void ExclusionAddressesFillTheFixedRowsInOrder()
+        {
+            StartGateAndWindow();
+            try
+            {
+                string rows = (string)On(() =>
+                {
+                    var ipv4 = (ListView)Field("listView_LockInternetExclusion_IPv4");
+                    ipv4.Tag = new List<string> { "10.0.0.9", "10.0.0.1" };
+                    typeof(HDMasterMainForm).GetMethod("SyncListViewAndValueList", Any).Invoke(form, null);
+                    return string.Join("|", ipv4.Items.Cast<ListViewItem>().Select(i => i.Text));
+                });
+                Assert.Equal("10.0.0.1|10.0.0.9||||||||", rows);
+            }
+            finally
+            {
+                Stop(null);
+            }
+        }
+
+        [Fact]
         public void ClientCommandStaysInTheActionQueueUntilTheAgentAnswers()
         {
             StartGateAndWindow();
