@@ -701,6 +701,7 @@ namespace HDMaster
             this.groupBox1.Enabled = this.checkBox12.Enabled && this.checkBox12.CheckState != CheckState.Unchecked;
             this.groupBox2.Enabled = this.checkBox13.Enabled && this.checkBox13.CheckState != CheckState.Unchecked;
             this.groupBox4.Enabled = this.checkBox14.Enabled && this.checkBox14.CheckState != CheckState.Unchecked;
+            this.EnableGroupEntries(this.groupBox1, this.groupBox2, this.groupBox4);
             this.ValidateCheckBoxColor((CheckBox)sender);
             this.EnableTaskTransmitResetButtons(sender, this.button3, this.button4);
         }
@@ -772,8 +773,25 @@ namespace HDMaster
             {
                 this.groupBox_HDG8_UpdatePeriod3.Enabled = this.checkBox_HDG8_UpdatePeriod3_active.CheckState != CheckState.Unchecked;
             }
+            this.groupBox_HDG8_UpdatePeriod_UserCredentials.Enabled = this.groupBox_HDG8_UpdatePeriod1.Enabled || this.groupBox_HDG8_UpdatePeriod2.Enabled || this.groupBox_HDG8_UpdatePeriod3.Enabled;
+            this.EnableGroupEntries(this.groupBox_HDG8_UpdatePeriod1, this.groupBox_HDG8_UpdatePeriod2, this.groupBox_HDG8_UpdatePeriod3, this.groupBox_HDG8_UpdatePeriod_UserCredentials);
+            this.textBox_HDG8_UP1_CommandLine.Enabled = this.groupBox_HDG8_UpdatePeriod1.Enabled && this.checkBox_HDG8_UP1_ExecuteCommandLine.CheckState != CheckState.Unchecked;
+            this.textBox_HDG8_UP2_CommandLine.Enabled = this.groupBox_HDG8_UpdatePeriod2.Enabled && this.checkBox_HDG8_UP2_ExecuteCommandLine.CheckState != CheckState.Unchecked;
+            this.textBox_HDG8_UP3_CommandLine.Enabled = this.groupBox_HDG8_UpdatePeriod3.Enabled && this.checkBox_HDG8_UP3_ExecuteCommandLine.CheckState != CheckState.Unchecked;
             this.ValidateCheckBoxColor((CheckBox)sender);
             this.EnableHDG8TransmitResetButtons(sender);
+        }
+
+        /// <summary>The reset of a tab disables each entry of its groups: they follow their group again.</summary>
+        private void EnableGroupEntries(params GroupBox[] inGroups)
+        {
+            foreach (GroupBox lGroup in inGroups)
+            {
+                foreach (Control lControl in lGroup.Controls)
+                {
+                    lControl.Enabled = lGroup.Enabled;
+                }
+            }
         }
 
         /// <summary>Update period options; the command line box follows "execute command line".</summary>
