@@ -509,7 +509,7 @@ namespace HDMaster
             toolStripMenuItem_Separator7.Visible = lRoomView;
             renameRoomToolStripMenuItem.Enabled = lIsRoom && ((HDMRoomTreeNode)lNode).Data != Rooms.GetInstance().DefaultRoom;
             deleteRoomToolStripMenuItem.Enabled = renameRoomToolStripMenuItem.Enabled;
-            deleteToolStripMenuItem.Enabled = lIsClient && !((HDMClientTreeNode)lNode).Data.Online;
+            deleteToolStripMenuItem.Enabled = (lIsClient || listView1.Focused) && lClients.Any(c => !c.Online);
 
             // The toolbar already holds the states for the selected node.
             ToolStripMenuItem_WakeOnLAN.Enabled = ToolStripButton_WoL.Enabled;
