@@ -224,6 +224,31 @@ namespace HDMaster.Tests
         }
 
         [Fact]
+        public void ActiveUpdatePeriodIsEditableAfterTheTabReset()
+        {
+            StartGateAndWindow();
+            try
+            {
+                Func<string, bool> enabled = inName => ((Control)Field(inName)).Enabled;
+                bool[] states = (bool[])On(() =>
+                {
+                    typeof(HDMasterMainForm).GetMethod("DisableUpdatePeriodsTabEntriesHdg8", Any).Invoke(form, null);
+                    foreach (string name in new[] { "checkBox_HDG8_UpdatePeriod1_active", "checkBox_HDG8_UP1_ExecuteCommandLine" })
+                    {
+                        ((CheckBox)Field(name)).Enabled = true;
+                        ((CheckBox)Field(name)).CheckState = CheckState.Checked;
+                    }
+                    return new[] { enabled("checkBox_HDG8_UP1_AutoLogin"), enabled("textBox_HDG8_UP1_CommandLine"), enabled("checkBox_HDG8_UP2_AutoLogin"), enabled("textBox_HDG8_UpdatePeriod_UserName") };
+                });
+                Assert.Equal(new[] { true, true, false, true }, states);
+            }
+            finally
+            {
+                Stop(null);
+            }
+        }
+
+        [Fact]
         public void ClientCommandStaysInTheActionQueueUntilTheAgentAnswers()
         {
             StartGateAndWindow();
