@@ -249,6 +249,70 @@ namespace HDMaster.Tests
         }
 
         [Fact]
+        public void UnprotectedClientTakesItsOptionsAndPartitionModes()
+        {
+            StartGateAndWindow();
+            object agent = null;
+            try
+            {
+                agent = StartAgent("PC-PART01", "HDGUARDTrial");
+                Until(() => Client("PC-PART01") != null && Client("PC-PART01").Online && Client("PC-PART01").Active, "protected client online");
+                License("PC-PART01");
+                On(() => ((ContextMenuStrip)Field("contextMenuStrip_TreeView")).Tag = new[] { Client("PC-PART01") });
+                Handler("deactivateHDGUARDKeepWindowsUpdatesDisabledToolStripMenuItemSplit_Click", "deactivateHDGUARDKeepWindowsUpdatesDisabledToolStripMenuItem");
+                Until(() => Client("PC-PART01") != null && Client("PC-PART01").Online && !Client("PC-PART01").Active, "unprotected client back online");
+
+                // options: the tray icon switched off and transmitted
+                On(() =>
+                {
+                    License("PC-PART01");
+                    var tree = (HDMTreeView)Field("hdmTreeView1");
+                    tree.SelectedNode = tree.GetClientNode("PC-PART01");
+                    return ((TabControl)Field("tabControl1")).SelectedTab = (TabPage)Field("tabPage_Options");
+                });
+                Until(() => (bool)On(() => ((CheckBox)Field("checkBox_SysTrayIcon")).Enabled && ((CheckBox)Field("checkBox_SysTrayIcon")).Tag != null), "options of the client shown");
+                On(() => ((CheckBox)Field("checkBox_SysTrayIcon")).Checked = false);
+                Handler("button_TransmitClientOptions_Click", "button_Options_Transmit");
+                Until(() => (Client("PC-PART01").Status & (ulong)ClassHDMComDLL._HDGUARD_Status.disabledTraySymbol) != 0, "tray icon off on the client");
+
+                // partition editor: the data partition protected (with the swap file placed)
+                Func<object> dataDisk = () => ((Array)agent.GetType().GetField("disks", Any).GetValue(agent).GetType().GetField("Disks").GetValue(agent.GetType().GetField("disks", Any).GetValue(agent))).GetValue(1);
+                object modeBefore = dataDisk().GetType().GetField("Mode").GetValue(dataDisk());
+                Func<HDDLayoutPanel> dataPanel = () => ((Control)Field("panel_HDDLayout")).Controls.OfType<HDDLayout>().SelectMany(l => l.Controls.OfType<HDDLayoutPanel>())
+                    .FirstOrDefault(p => p.Controls.Find("DriveName", false).Any(c => c.Text == "Data (D:)"));
+                On(() => ((TabControl)Field("tabControl1")).SelectedTab = (TabPage)Field("tabPage_HDD"));
+                Until(() => (bool)On(() => dataPanel() != null), "data partition shown");
+                Thread.Sleep(3000); // the layout is drawn anew while the answers to the tab's requests arrive
+                On(() =>
+                {
+                    var answer = new System.Windows.Forms.Timer { Interval = 300 };
+                    answer.Tick += (s, e) =>
+                    {
+                        foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                        {
+                            Func<string, object> member = inName => open.GetType().GetField(inName, Any).GetValue(open);
+                            if (open is SwapSizeForm)
+                                ((Button)member("button_Accept")).PerformClick();
+                            else if (open is ExtendedPartitionWindow && !((CheckBox)member("checkBox_Protected")).Checked)
+                                open.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnClick", Any).Invoke(member("checkBox_Protected"), new object[] { EventArgs.Empty })));
+                            else if (open is ExtendedPartitionWindow)
+                                ((Button)member("button_Apply")).PerformClick();
+                        }
+                    };
+                    answer.Start();
+                    // opened from the message loop as a click opens it
+                    HDDLayoutPanel panel = dataPanel();
+                    return form.BeginInvoke(new Action(() => typeof(HDDLayoutPanel).GetMethod("ChangeExtendedPartitionWindowViewMode", Any).Invoke(panel, new object[] { panel, true })));
+                });
+                Until(() => !dataDisk().GetType().GetField("Mode").GetValue(dataDisk()).Equals(modeBefore), "data partition mode changed on the client");
+            }
+            finally
+            {
+                Stop(agent);
+            }
+        }
+
+        [Fact]
         public void ClientCommandStaysInTheActionQueueUntilTheAgentAnswers()
         {
             StartGateAndWindow();
