@@ -232,6 +232,33 @@ namespace HDMaster.Tests
         }
 
         [Fact]
+        public void DeployFolderMovesWithItsSubfoldersToTheNewFolder()
+        {
+            string source = Path.Combine(Path.GetTempPath(), "hdm-move-" + Guid.NewGuid().ToString("N")), target = source + "-new";
+            Directory.CreateDirectory(Path.Combine(source, "Download"));
+            File.WriteAllBytes(Path.Combine(source, "PackageLibrary.xml"), new byte[300]);
+            File.WriteAllBytes(Path.Combine(source, "Download", "editor.zip"), new byte[700]);
+            var percents = new System.Collections.Concurrent.ConcurrentQueue<int>();
+            string newFolder = null, error = null;
+            try
+            {
+                new Form_HDGUARDmasterOptions.ClassCopyHDGUARDdeployFolder(source, target, 1000,
+                    (percent, finished, folder) => { percents.Enqueue(percent); if (finished) newFolder = folder; }, message => error = message);
+                Until(() => newFolder != null, "move finished");
+                Assert.Null(error);
+                Assert.Equal(700, new FileInfo(Path.Combine(target, "Download", "editor.zip")).Length);
+                Assert.False(File.Exists(Path.Combine(source, "PackageLibrary.xml")));
+                Assert.Equal(new[] { 30, 100, 100 }, percents.ToArray());
+            }
+            finally
+            {
+                Directory.Delete(source, true);
+                if (Directory.Exists(target))
+                    Directory.Delete(target, true);
+            }
+        }
+
+        [Fact]
         public void OnlineUpdateCheckReportsTheNewerVersionFromTheHistory()
         {
             var requests = new StringBuilder();
