@@ -276,7 +276,11 @@ namespace HDMaster.Tests
                 Until(() => (Client("PC-PART01").Status & (ulong)ClassHDMComDLL._HDGUARD_Status.disabledTraySymbol) != 0, "tray icon off on the client");
 
                 // partition editor: the data partition protected (with the swap file placed)
-                Func<object> dataDisk = () => ((Array)agent.GetType().GetField("disks", Any).GetValue(agent).GetType().GetField("Disks").GetValue(agent.GetType().GetField("disks", Any).GetValue(agent))).GetValue(1);
+                Func<object> dataDisk = () =>
+                {
+                    object disks = agent.GetType().GetField("disks", Any).GetValue(agent);
+                    return ((Array)disks.GetType().GetField("Disks").GetValue(disks)).GetValue(1);
+                };
                 object modeBefore = dataDisk().GetType().GetField("Mode").GetValue(dataDisk());
                 Func<HDDLayoutPanel> dataPanel = () => ((Control)Field("panel_HDDLayout")).Controls.OfType<HDDLayout>().SelectMany(l => l.Controls.OfType<HDDLayoutPanel>())
                     .FirstOrDefault(p => p.Controls.Find("DriveName", false).Any(c => c.Text == "Data (D:)"));
