@@ -490,12 +490,13 @@ namespace BelreVel
         }
 
         /// <summary>
-        /// A bundle is local to a receiver unless it comes over a gate link or goes to one.
+        /// A bundle is local to a receiver unless it goes to a gate link or another live connection
+        /// owns it (an agent's own package, or one that came over a gate link).
         /// </summary>
         public static void uSetBundleIsLocal(GateBundle Bundle, GateConnection con)
         {
             Bundle.isLocal = !(con != null && con.isRemote)
-                && (Bundle.ActionOwner == null || !Bundle.ActionOwner.isRemote);
+                && (Bundle.ActionOwner == null || Bundle.ActionOwner == con || !Bundle.ActionOwner.isConnected);
         }
 
         void setConfig(string[] t)

@@ -7,7 +7,7 @@ using HDMShare;
 namespace HDMaster
 {
     /// <summary>
-    /// History entries the clients report (HDGUARD 11 and later), newest first. One instance lives
+    /// History entries the clients report (agent version 11 and later), newest first. One instance lives
     /// for the whole run; closing the window only hides it.
     /// </summary>
     public class Form_ClientHistory : Form

@@ -957,7 +957,7 @@ namespace HDMaster
         }
 
         /// <summary>
-        /// Update periods of an HDGUARD 8 client: the days list gives the period code (0 = off);
+        /// Update periods of a version 8 client: the days list gives the period code (0 = off);
         /// the other values as for later versions.
         /// </summary>
         private void ApplyHDG8UpdatePeriodEditor(ClientScheduleConfigHdg8 inConfig)

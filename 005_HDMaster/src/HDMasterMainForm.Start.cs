@@ -337,7 +337,7 @@ namespace HDMaster
             tClientDataDefault clientData = SharedFunctions.ConvertClientDataToClientDataDefault(inPackage.Data);
 
             // A package whose owner is gone shows the client offline; the gate marks it so (also one
-            // it kept from before). isLocal only says it did not come over a gate link.
+            // it kept from before).
             if (!inPackage.isOnline)
                 clientData.Online = 0;
 

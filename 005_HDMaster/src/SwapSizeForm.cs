@@ -8,8 +8,8 @@ using HDMShare;
 namespace HDMaster
 {
     /// <summary>
-    /// Asks for the size of the swap area of a protected partition. Before HDGUARD 9 the swap is a
-    /// part of the partition's free space (PartSize/PartFree, SWAPSize preset); from HDGUARD 9 the
+    /// Asks for the size of the swap area of a protected partition. Before agent version 9 the swap is a
+    /// part of the partition's free space (PartSize/PartFree, SWAPSize preset); from agent version 9 the
     /// swap file goes onto a partition of the same disk (AvailablePartsForHDG9, TargetIndex) and
     /// may be backed by RAM (SWAPRAMSize in MB).
     /// </summary>
@@ -37,12 +37,12 @@ namespace HDMaster
         public long PartFree { get; set; }
         /// <summary>Size of the swap area in bytes.</summary>
         public long SWAPSize { get; set; }
-        /// <summary>Size of the RAM part of the swap in MB (HDGUARD 9 and later).</summary>
+        /// <summary>Size of the RAM part of the swap in MB (agent version 9 and later).</summary>
         public long SWAPRAMSize { get; private set; }
         /// <summary>The swap belongs to the system partition: its file goes onto another partition when one is offered.</summary>
         public bool SWAPIsForSystemPart { get; set; }
         public List<ExDiskStrk> AvailablePartsForHDG9 { get; set; } = new List<ExDiskStrk>();
-        /// <summary>ID of the partition chosen for the swap file (HDGUARD 9 and later).</summary>
+        /// <summary>ID of the partition chosen for the swap file (agent version 9 and later).</summary>
         public uint TargetIndex { get; private set; }
 
         public SwapSizeForm(Options inOptions, bool inHasHdg9Clients)

@@ -86,7 +86,7 @@ namespace ClientAgent
         DateTime bootTime;
         byte[] adminPasswordHash;
         string licenseKey = string.Empty;
-        int productState = (int)Hdgu_Product_State_Lib420.HdgLicenseState.Licensed;
+        int productState = (int)Hdgu_Product_State_Lib420.HdgLicenseState.Unlicensed;
         string currentUser;
         tVisibilityStrk10 visibility = new tVisibilityStrk10 { ShowHDGUARDNagScreen = 1, ShowHDGUARDTrayIcon = 1, ShowHDGUARDTrayForm = 1, HDGUARDDesktopIconExists = 1, HDGUARDStartMenuIconExists = 1, EnableHDGUARDTrayIconPopup = 1 };
         LogonSettingsStrk logon = new LogonSettingsStrk();
@@ -135,9 +135,9 @@ namespace ClientAgent
                 tasks.updatePeriods[i].Weekday = 0x3E; // Monday to Friday
             }
             taskData = HDMComDll.StructureToByteArray(tasks);
-            AddDisk(1, 0, 0, 'C', "NTFS", "System", 120L << 30, 80L << 30, ClassHDMComDLL.HDG_VOL_MODE.PROTECTED, true);
-            AddDisk(2, 0, 1, 'D', "NTFS", "Data", 200L << 30, 150L << 30, ClassHDMComDLL.HDG_VOL_MODE.NONE, false);
-            AddDisk(3, 0, 2, '\0', "NTFS", "HDGUARD", 30L << 30, 30L << 30, ClassHDMComDLL.HDG_VOL_MODE.NONE, false, true);
+            AddDisk(1, 0, 1, 'C', "NTFS", "System", 120L << 30, 80L << 30, ClassHDMComDLL.HDG_VOL_MODE.PROTECTED, true);
+            AddDisk(2, 0, 2, 'D', "NTFS", "Data", 200L << 30, 150L << 30, ClassHDMComDLL.HDG_VOL_MODE.NONE, false);
+            AddDisk(3, 0, 3, '\0', "NTFS", "HDGUARD", 30L << 30, 30L << 30, ClassHDMComDLL.HDG_VOL_MODE.NONE, false, true);
 
             BelreVelConfig config = new BelreVelConfig(false);
             config.LocalPort = inGatePort;
@@ -420,7 +420,7 @@ namespace ClientAgent
             return data;
         }
 
-        /// <summary>The web-lock exclusions as HDGUARD 11 agents send them: one per line.</summary>
+        /// <summary>The web-lock exclusions as version 11 agents send them: one per line.</summary>
         byte[] ExclusionData()
         {
             return Encoding.Default.GetBytes(string.Join("\n", exclusions));

@@ -116,6 +116,30 @@ namespace BelreVel.Tests
         }
 
         [Fact]
+        public void AnAgentsPackageIsLocalToAConsoleOnlyOnceTheAgentHasEnded()
+        {
+            GateClient agent = gate.Client(true), probe = gate.Client(false);
+            probe.setNamespace("SIG02");
+            agent.putPackage(Package("SIG02", "PC02", "client data"));
+            Until(() => probe.getPackage("SIG02", "PC02") != null);
+
+            // a console that starts later gets the live agent's package as not its own and online
+            GateClient console = gate.Client(true);
+            console.setNamespace("SIG02");
+            Until(() => console.getPackage("SIG02", "PC02") != null);
+            Assert.False(console.getPackage("SIG02", "PC02").isLocal);
+            Assert.True(console.getPackage("SIG02", "PC02").isOnline);
+
+            agent.disconnect();
+            Until(() => !probe.getPackage("SIG02", "PC02").isOnline);
+            GateClient later = gate.Client(true);
+            later.setNamespace("SIG02");
+            Until(() => later.getPackage("SIG02", "PC02") != null);
+            Assert.True(later.getPackage("SIG02", "PC02").isLocal);
+            Assert.False(later.getPackage("SIG02", "PC02").isOnline);
+        }
+
+        [Fact]
         public void DeleteReachesSubscribersAndStaleVersionsAreRefused()
         {
             GateClient a = gate.Client(false), b = gate.Client(false);

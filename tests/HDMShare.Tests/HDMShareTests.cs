@@ -231,7 +231,7 @@ namespace HDMShare.Tests
             var head = (ExtendedSendActionStrk)HDMComDll.ByteArrayToStructure(Encoding.ASCII.GetBytes("RESTART"), typeof(ExtendedSendActionStrk));
             Assert.Equal("RESTART", Encoding.ASCII.GetString(head.Action).TrimEnd('\0'));
             Assert.Equal(0, head.Mode);
-            Assert.Equal("HDDPROTECTION", SharedFunctions.GetClearedClientname("PC01_HDDPROTECTION", PackageKind.ExtendedInfoHDDProtection) == "PC01" ? "HDDPROTECTION" : PackageKind.GetPackageKindString(PackageKind.ExtendedInfoHDDProtection));
+            Assert.Equal("PC01", SharedFunctions.GetClearedClientname("PC01_HDDPROTECTION", PackageKind.ExtendedInfoHDDProtection));
         }
     }
 }

@@ -104,6 +104,8 @@ namespace HDMaster.Tests
             if (inRoom != null)
                 options["room"] = inRoom;
             object agent = Activator.CreateInstance(agentType, inName, "00:11:22:33:44:66", "127.0.0.3", inSignature, port, options);
+            // the test's own setup: the agent starts unlicensed
+            agentType.GetField("productState", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(agent, 1);
             agentType.GetMethod("Start").Invoke(agent, null);
             return agent;
         }

@@ -80,6 +80,9 @@ namespace HDMaster.Tests
             return new ProxySettings { UseHTTPProxy = true, HTTPProxyServer = "127.0.0.1", HTTPProxyPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString() };
         }
 
+        [DllImport("libc")]
+        static extern int symlink(string inTarget, string inLink);
+
         static T Zeroed<T>()
         {
             IntPtr block = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)));
@@ -255,6 +258,48 @@ namespace HDMaster.Tests
                 Directory.Delete(source, true);
                 if (Directory.Exists(target))
                     Directory.Delete(target, true);
+            }
+        }
+
+        [Fact]
+        public void UpdateFolderCheckFillsItsFourStepsAndStopsAtAnUnreadableFile()
+        {
+            string folder = Path.Combine(Application.StartupPath, "Update");
+            Directory.CreateDirectory(Path.Combine(folder, "HDGUARD9"));
+            File.WriteAllText(Path.Combine(folder, "HDGUARD9", "info.rdt"), "HDGUARD\n9.0.07\n");
+            File.WriteAllText(Path.Combine(folder, "setup.exe"), "setup");
+            try
+            {
+                Options options = NewOptions();
+                Func<Form_ValidateCentralServiceUpdateFolder> check = () =>
+                {
+                    var window = new Form_ValidateCentralServiceUpdateFolder();
+                    window.Show();
+                    new ClassValidateCentralServiceUpdateFiles(options, (step, progress, max, text, stopped) =>
+                        window.BeginInvoke(new Action(() => window.SetProgress(step, progress, max, text, stopped))));
+                    return window;
+                };
+                Form_ValidateCentralServiceUpdateFolder done = check();
+                Until(() => ((Label)Member(done, "label_StateValue")).Text == "Validation done", "done text");
+                foreach (string bar in new[] { "progressBar_Prerequirements", "progressBar_localFiles", "progressBar_remoteFiles", "progressBar_Synchronising" })
+                {
+                    var progress = (VistaStyleProgressBar.ProgressBar)Member(done, bar);
+                    Assert.True(progress.Value > 0 && progress.Value == progress.MaxValue, bar);
+                }
+                Assert.Equal(9007000, options.latestHDGUARD9Version);
+                done.Close();
+
+                // a file that can't be read (a link to nothing) stops the run with its name
+                string broken = Path.Combine(folder, "missing.cab");
+                Assert.Equal(0, symlink(Path.Combine(folder, "gone.cab"), broken));
+                Form_ValidateCentralServiceUpdateFolder stopped = check();
+                Until(() => ((Label)Member(stopped, "label_StateValue")).ForeColor == System.Drawing.Color.Red, "error state");
+                Assert.Equal(broken, Member(stopped, "errormsg"));
+                stopped.Close();
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
             }
         }
 

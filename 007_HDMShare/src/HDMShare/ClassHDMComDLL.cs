@@ -766,7 +766,7 @@ namespace HDMShare
             public _UPDATE_USER_INFO userInfo;
         }
 
-        // UPDATE_PERIOD_INFO of HDGUARD 11: the same record (532 bytes, so _UP_DATA_11 has the size of
+        // UPDATE_PERIOD_INFO of agent version 11: the same record (532 bytes, so _UP_DATA_11 has the size of
         // _UP_DATA) with the deploy flag after DoWindowsUpdate, taking one byte of the alignment
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct _UPDATE_PERIOD_INFO_11
@@ -792,7 +792,7 @@ namespace HDMShare
             public byte[] DummyMustBeZeroed;
         };
 
-        // UP_DATA of HDGUARD 11
+        // UP_DATA of agent version 11
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct _UP_DATA_11
         {

@@ -282,7 +282,7 @@ namespace HDMShare
             set { this._insideupdateperiod = value; }
         }
 
-        // status bits above the native _HDGUARD_Status ones, sent by HDGUARD 11 agents
+        // status bits above the native _HDGUARD_Status ones, sent by version 11 agents
         public Boolean InsideSoftwareDistributionExecution
         {
             get { return (this._status & 0x100000000UL) != 0; }

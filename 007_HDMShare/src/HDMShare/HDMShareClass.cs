@@ -444,7 +444,7 @@ namespace HDMShare
         }
 
         private ClassHDMComDLL.SERIAL_INFO? _hdg9serinfo;
-        /// <summary>What the HDGUARD 9+ checker reported for the key, when it was entered in this session.</summary>
+        /// <summary>What the checker of version 9 and later reported for the key, when it was entered in this session.</summary>
         public ClassHDMComDLL.SERIAL_INFO? Hdg9serinfo { get { return _hdg9serinfo; } }
         public bool LicenseIsExpired
         {

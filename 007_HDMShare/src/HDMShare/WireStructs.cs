@@ -32,7 +32,7 @@ namespace HDMShare
         public bool WOLAvailable;
     }
 
-    /// <summary>A room package since HDGUARD 9 (172 bytes): adds the audio and printer flags.</summary>
+    /// <summary>A room package since agent version 9 (172 bytes): adds the audio and printer flags.</summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct tRoomStrk9
     {
@@ -93,7 +93,7 @@ namespace HDMShare
         public byte Online;
     }
 
-    /// <summary>The client package of HDGUARD 9.0.05 agents (no IP or passwords; the signature stands in SerialNumber).</summary>
+    /// <summary>The client package of version 9.0.05 agents (no IP or passwords; the signature stands in SerialNumber).</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct tClientData9005
     {
@@ -291,7 +291,7 @@ namespace HDMShare
         public UInt16 wYear, wMonth, wDayOfWeek, wDay, wHour, wMinute, wSecond, wMilliseconds;
     }
 
-    /// <summary>Inventory of a client before HDGUARD 9 (text fields are 255-byte ANSI).</summary>
+    /// <summary>Inventory of a client before agent version 9 (text fields are 255-byte ANSI).</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct tExtendedInfoStrk
     {
@@ -319,7 +319,7 @@ namespace HDMShare
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 255)] public byte[] Gateway;
     }
 
-    /// <summary>Second inventory block of HDGUARD 11 clients.</summary>
+    /// <summary>Second inventory block of version 11 clients.</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct tHDG11ExtendedInfoStrk2
     {
@@ -378,7 +378,7 @@ namespace HDMShare
         public tExDiskStrk[] Disks;
     }
 
-    /// <summary>Disk layout of HDGUARD 12 clients: up to 64 partitions.</summary>
+    /// <summary>Disk layout of version 12 clients: up to 64 partitions.</summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct tExHDDLayoutStrk12
     {
@@ -460,7 +460,7 @@ namespace HDMShare
         }
     }
 
-    // Update schedules of HDGUARD 7 (tClientSchedule*) and 8 (*Hdg8); 9 and 11 use ClassHDMComDLL._UP_DATA(_11).
+    // Update schedules of agent version 7 (tClientSchedule*) and 8 (*Hdg8); 9 and 11 use ClassHDMComDLL._UP_DATA(_11).
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct tClientScheduleSet
     {
