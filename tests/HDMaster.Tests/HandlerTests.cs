@@ -196,7 +196,8 @@ namespace HDMaster.Tests
                     tree.SelectedNode = tree.GetClientNode("PC-PROP01");
                     return control("label14").Text == "127.0.0.3" && control("label4").Text == Client("PC-PROP01").Signature.FormatedName;
                 }), "address and licence in the properties");
-                Until(() => (bool)On(() => control("tabPage_HDD").Visible && control("panel_HDDLayout").Controls.OfType<HDDLayout>().Any()), "disk layout shown");
+                Until(() => (bool)On(() => control("tabPage_HDD").Visible && string.Join("|", control("panel_HDDLayout").Controls.OfType<HDDLayout>()
+                    .SelectMany(l => l.Controls.OfType<HDDLayoutPanel>()).Select(p => p.Controls.Find("DriveName", false)[0].Text)) == "System (C:)|Data (D:)|HDGUARD"), "C:, D: and the HDGUARD area shown");
             }
             finally
             {
