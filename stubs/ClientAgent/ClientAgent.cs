@@ -8,7 +8,7 @@
  * the gate and back; shutdown reports it offline until a wake-on-LAN arrives. Told to run its open
  * deploy tasks, it plays the PC's part on the deploy service's (TallaVia's) agent routes. Its state lives in
  * memory only: it has no UI and touches nothing on the machine (no lock, mode or power change is
- * applied to this computer). Licence checks stay in force: new keys and activation answers go
+ * applied to this computer). Licence checks stay in force: it starts unlicensed; new keys and activation answers go
  * through HDMShare's licence library, whose stand-in refuses them. It runs until it is ended.
  *
  *   mono ClientAgent.exe <name> <mac> <ip> <signature> <gate port> [password=<pwd>] [version=<n>]
