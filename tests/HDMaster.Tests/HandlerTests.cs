@@ -62,6 +62,8 @@ namespace HDMaster.Tests
             if (inBeforeWindow != null)
                 inBeforeWindow();
 
+            // The program opens one main window per process; an earlier test's closed window has set the shutdown event.
+            HDMasterMainForm.MasterShutdownEvent.Reset();
             var ui = new Thread(() =>
             {
                 form = Program.CreateMainForm();

@@ -59,6 +59,8 @@ namespace HDMaster.Tests
             File.Delete(optionsFile);
 
             HDMasterMainForm form = null;
+            // The program opens one main window per process; an earlier test's closed window has set the shutdown event.
+            HDMasterMainForm.MasterShutdownEvent.Reset();
             var ui = new Thread(() => { form = Program.CreateMainForm(); Application.Run(form); });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
