@@ -569,9 +569,7 @@ namespace HDGuardPortal
 			DE.GivenName = firstname;
 			DE.SN = lastname;
             DE.DisplayName = fullnameNew;
-			// Bit 128 is always added on write, whatever the local mask holds, so clearing
-			// EncryptedTextPasswordAllowed does not reach the directory.
-			DE.UserAccountControl = userAccountControl | 128;
+			DE.UserAccountControl = userAccountControl;
             DE.Mail = mail;
 		}
 

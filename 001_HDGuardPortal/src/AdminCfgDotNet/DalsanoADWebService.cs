@@ -585,7 +585,7 @@ namespace AdminCfgDotNet
                 {
                     deUser.Invoke("SetPassword", new object[] { user.Password });
                 }
-                deUser.Properties["UserAccountControl"].Value = user.UserAccountControl | 0x80;
+                deUser.Properties["UserAccountControl"].Value = user.UserAccountControl;
                 deUser.CommitChanges();
                 newUser = GetMyDEValues(deUser);
             }
