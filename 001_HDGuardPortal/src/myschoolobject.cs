@@ -20,7 +20,7 @@ namespace HDGuardPortal {
 
         /// <summary>
         /// Copies each class's NextClass onto all its pupils, so pupils follow the class they sit
-        /// in. Nothing is written here, unlike ChangeClasses, which calls Write.
+        /// in. Each changed pupil is written at once, as in ChangeClasses.
         /// </summary>
         public static void SetNextClass() {
             FormProgress pro = FormProgress.Instance;
@@ -46,6 +46,7 @@ namespace HDGuardPortal {
                         // that changed.
                         if (s.NextClass != cobj.NextClass) {
                             s.NextClass = cobj.NextClass;
+                            s.Write();
                             pro.AddNewHint(1, s.Gname, string.Empty, "Changed Next Class");
                         }
                     }
