@@ -145,7 +145,8 @@ namespace MiriLia {
 
         // Clients
         private void OnPackageUpdateWork_Client(GatePackage Package, bool inFirstPackages, GateClient thisGateClient) {
-            // Every client package is kept in _list_Package, including ones rejected below.
+            // Only the latest client package is kept in _list_Package, even one rejected below.
+            _list_Package.Clear();
             _list_Package.Add(Package);
             tClientDataDefault tClientData = SharedFunctions.ConvertClientDataToClientDataDefault(Package.Data);
             if (Package.Data == null || Package.Data.Length == 0)
