@@ -87,11 +87,18 @@ namespace BelreVel
         /// </summary>
         ~BelreVelConfig()
         {
-            // Runs on the finalizer thread at an unpredictable time; save() can throw or sleep
-            // here.
+            // Runs on the finalizer thread at an unpredictable time; save() can sleep here, and a
+            // failed save is dropped.
             this.DateClosed = DateTime.Now;
             if (allowDirectWriteAccess)
-                this.save();
+            {
+                try
+                {
+                    this.save();
+                }
+                catch
+                { }
+            }
         }
 
         #endregion ---------------------------------------------------------------
