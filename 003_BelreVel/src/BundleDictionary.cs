@@ -24,7 +24,11 @@ namespace BelreVel
             foreach (KeyValuePair<string, GateBundle> kvp in Original)
             {
                 if (copyContent)
-                    this.addGateBundle(new GateBundle(kvp.Value, kvp.Value.Product));
+                {
+                    GateBundle copy = new GateBundle(kvp.Value, kvp.Value.Product);
+                    copy.deleted = kvp.Value.deleted;
+                    this.addGateBundle(copy);
+                }
                 else
                     this.addGateBundle(kvp.Value);
             }
