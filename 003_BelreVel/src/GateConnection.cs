@@ -210,7 +210,9 @@ namespace BelreVel
 
         ID = iConnectionID;
 
-        _GateConnections.Add(iConnectionID, this);
+        // Only the ID is reserved: holding the connection here would keep its finalizer, which
+        // frees the ID, from ever running.
+        _GateConnections.Add(iConnectionID, null);
       }
 
       this.IpAndPort = IpAndPort;
@@ -521,7 +523,7 @@ namespace BelreVel
                 bytes_read = GetStream().Read(tb, 0, 1);
                 if (bytes_read == 0)
                 {
-                  Thread.Sleep(ReadSleepTime);
+                  throw new RdtException("Connection closed while reading size header.");
                 }
                 else
                 {
@@ -543,6 +545,10 @@ namespace BelreVel
             }
 
             bytes_read = GetStream().Read(buf, 0, Math.Min(StringSize - (int)ms.Length, Client.ReceiveBufferSize));
+            if (bytes_read == 0)
+            {
+              throw new RdtException("Connection closed while reading data gram.");
+            }
 
             ms.Write(buf, 0, bytes_read);
           }
@@ -585,7 +591,7 @@ namespace BelreVel
             CryptoStreamMode.Read);
 
           byte[] temp = new byte[StringSize];
-          while ((bytes_read = cs.Read(temp, 0, StringSize - NetworkData.Length)) > 0)
+          while ((bytes_read = cs.Read(temp, 0, StringSize)) > 0)
           {
             NetworkData = NetworkData + Encoding.ASCII.GetString(temp, 0, bytes_read);
           }

@@ -221,6 +221,23 @@ namespace BelreVel.Tests
         }
 
         [Fact]
+        public void PeerClosingInsideADataGramEndsTheReadWithAnError()
+        {
+            TcpListener peer = new TcpListener(IPAddress.Loopback, 0);
+            peer.Start();
+            GateConnection con = new GateConnection(null, delegate { }, false);
+            con.Client = new TcpClient();
+            con.Client.Connect((IPEndPoint)peer.LocalEndpoint);
+            using (TcpClient other = peer.AcceptTcpClient())
+                other.GetStream().Write(Encoding.ASCII.GetBytes("10\0abc"), 0, 6);
+            peer.Stop();
+            Until(() => con.Client.Available > 0);
+            System.Threading.Tasks.Task<int> read = System.Threading.Tasks.Task.Run(() => { string d = ""; return con.Read(ref d); });
+            AggregateException failed = Assert.Throws<AggregateException>(() => read.Wait(5000));
+            Assert.IsType<RdtException>(failed.InnerException);
+        }
+
+        [Fact]
         public void ClientWithoutGateReportsNoSignalAndRefusesToSend()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
