@@ -112,7 +112,8 @@ namespace BelreVel
             this.isLocal = gp.isLocal;
             this.isOnline = gp.isOnline;
             this.Version = gp.Version;
-            // MD5 is not copied here; the copy keeps a null MD5.
+            // MD5 is copied as a new array, since Data was not set through its setter.
+            this.MD5 = gp.MD5 == null ? null : (byte[])gp.MD5.Clone();
             this.TimeStamp = gp.TimeStamp;
         }
         
@@ -218,17 +219,40 @@ namespace BelreVel
 
         public static void unescapeString(string[] eChars, ref string eString)
         {
-            // Array.Reverse reorders the caller's array in place. Replacing from the highest index
-            // down keeps "\1" from being replaced inside "\10".
-            Array.Reverse(eChars);
-
-            int i = eChars.Length;
-            foreach (string s in eChars)
+            // Scans left to right without changing the caller's array. At each marker the highest
+            // matching index is tried first, which keeps "\1" from being taken inside "\10", and a
+            // doubled backslash is never read as a marker.
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            int p = 0;
+            while (p < eString.Length)
             {
-                eString = eString.Replace(@"\" + i.ToString(), s);
-                i--;
+                if (eString[p] == '\\' && p + 1 < eString.Length && eString[p + 1] == '\\')
+                {
+                    sb.Append('\\');
+                    p += 2;
+                    continue;
+                }
+                if (eString[p] == '\\')
+                {
+                    int i;
+                    string m = "";
+                    for (i = eChars.Length; i >= 1; i--)
+                    {
+                        m = i.ToString();
+                        if (string.Compare(eString, p + 1, m, 0, m.Length, StringComparison.Ordinal) == 0)
+                            break;
+                    }
+                    if (i >= 1)
+                    {
+                        sb.Append(eChars[i - 1]);
+                        p += 1 + m.Length;
+                        continue;
+                    }
+                }
+                sb.Append(eString[p]);
+                p++;
             }
-            eString = eString.Replace(@"\\", @"\");
+            eString = sb.ToString();
         }
     }
 }
