@@ -180,6 +180,7 @@ namespace HDGUARDmaster_Service_Configuration
             private readonly string _targetfolder;
             private readonly long _hdgdplfoldersize;
             private long _hdgdplfolderprogress;
+            private bool _moveerror;
             private readonly ShowCopyHDGUARDdeployFolderProgressDelegate _progresscallback;
             private readonly ShowCopyHDGUARDdeployFolderErrorDelegate _errorcallback;
 
@@ -197,7 +198,7 @@ namespace HDGUARDmaster_Service_Configuration
 
             private void MoveCompleteFolder(DirectoryInfo insourcefolder, DirectoryInfo intargetfolder)
             {
-                if (insourcefolder != null)
+                if (insourcefolder != null && !_moveerror)
                 {
                     foreach (var fi in insourcefolder.GetFiles())
                     {
@@ -227,6 +228,8 @@ namespace HDGUARDmaster_Service_Configuration
                                 {
                                     _errorcallback(ex.Message);
                                 }
+                                _moveerror = true;
+                                return;
                             }
                         }
 
@@ -240,6 +243,8 @@ namespace HDGUARDmaster_Service_Configuration
                             {
                                 _errorcallback(ex.Message);
                             }
+                            _moveerror = true;
+                            return;
                         }
 
                         _hdgdplfolderprogress += fi.Length;
@@ -251,6 +256,10 @@ namespace HDGUARDmaster_Service_Configuration
 
                     foreach (var subfolder in insourcefolder.GetDirectories())
                     {
+                        if (string.Compare(subfolder.FullName.TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(_targetfolder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase) == 0)
+                        {
+                            continue;
+                        }
                         MoveCompleteFolder(subfolder, new DirectoryInfo(Path.Combine(intargetfolder.FullName, subfolder.Name)));
                     }
                 }
@@ -296,8 +305,23 @@ namespace HDGUARDmaster_Service_Configuration
                 }
                 else
                 {
-                    MoveCompleteFolder(new DirectoryInfo(_sourcefolder), new DirectoryInfo(_targetfolder));
-                    _progresscallback(100, true, _targetfolder);
+                    try
+                    {
+                        MoveCompleteFolder(new DirectoryInfo(_sourcefolder), new DirectoryInfo(_targetfolder));
+                    }
+                    catch (Exception ex)
+                    {
+                        // A folder that cannot be listed ends the move like a failed file.
+                        if (_errorcallback != null)
+                        {
+                            _errorcallback(ex.Message);
+                        }
+                        _moveerror = true;
+                    }
+                    if (!_moveerror)
+                    {
+                        _progresscallback(100, true, _targetfolder);
+                    }
                 }
             }
         }
@@ -491,10 +515,17 @@ namespace HDGUARDmaster_Service_Configuration
                 
                 if (d != null)
                 {
-                    FileInfo[] fis = d.GetFiles();
-                    size += fis.Sum(fi => fi.Length);
-                    DirectoryInfo[] dis = d.GetDirectories();
-                    size += dis.Sum(di => DirSize(di));
+                    try
+                    {
+                        FileInfo[] fis = d.GetFiles();
+                        size += fis.Sum(fi => fi.Length);
+                        DirectoryInfo[] dis = d.GetDirectories();
+                        size += dis.Sum(di => DirSize(di));
+                    }
+                    catch
+                    {
+                        // ignored
+                    }
                 }
                 
                 return (size);
