@@ -344,11 +344,11 @@ namespace HDMaster
 					// The addresses are swapped so the loops below always count upwards.
 					endIP = theStartIPAddress.GetAddressBytes();
 				}
-				// Lass 4 Schleifen von 0 bis 254 verschachtelt Deine Sau durchs Dorf treiben
+				// Lass 4 Schleifen von 0 bis 255 (letztes Oktett bis 254) verschachtelt Deine Sau durchs Dorf treiben
 				for (ushort il0 = startIP[0]; il0 <= endIP[0]; il0++)
-					for (ushort il1 = (il0 == startIP[0] ? startIP[1] : (byte)0); il1 <= (il0 == endIP[0] ? endIP[1] : (byte)254); il1++)
-						for (ushort il2 = (il1 == startIP[1] ? startIP[2] : (byte)0); il2 <= (il1 == endIP[1] ? endIP[2] : (byte)254); il2++)
-							for (ushort il3 = (il2 == startIP[2] ? startIP[3] : (byte)0); il3 <= (il2 == endIP[2] ? endIP[3] : (byte)254); il3++)
+					for (ushort il1 = (il0 == startIP[0] ? startIP[1] : (byte)0); il1 <= (il0 == endIP[0] ? endIP[1] : (byte)255); il1++)
+						for (ushort il2 = (il0 == startIP[0] && il1 == startIP[1] ? startIP[2] : (byte)0); il2 <= (il0 == endIP[0] && il1 == endIP[1] ? endIP[2] : (byte)255); il2++)
+							for (ushort il3 = (il0 == startIP[0] && il1 == startIP[1] && il2 == startIP[2] ? startIP[3] : (byte)0); il3 <= (il0 == endIP[0] && il1 == endIP[1] && il2 == endIP[2] ? endIP[3] : (byte)254); il3++)
 								theIPListe.Add(new IPAddress(new byte[] { (byte)il0, (byte)il1, (byte)il2, (byte)il3 }));
 
 				if (inWorkerThreadCount <= 0) inWorkerThreadCount = 1;
@@ -476,8 +476,8 @@ namespace HDMaster
 				{
 					// Backslashes and single quotes are escaped so the name stays inside the
 					// quoted WMI object path.
-					string escapedName = (inName ?? "").Replace("\\", "\\\\").Replace("'", "\\'");
-					using (System.Management.ManagementObject theComputerObject = new System.Management.ManagementObject("Win32_ComputerSystem.Name='" + escapedName + "'"))
+					string escapedName = (inName ?? "").Split('.')[0].Replace("\\", "\\\\").Replace("'", "\\'");
+					using (System.Management.ManagementObject theComputerObject = new System.Management.ManagementObject("\\\\" + inName + "\\root\\cimv2", "Win32_ComputerSystem.Name='" + escapedName + "'", null))
 					{
 						theComputerObject.Get();
 						// Domain members report their domain. Other machines report their
