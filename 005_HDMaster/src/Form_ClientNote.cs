@@ -217,6 +217,11 @@ namespace HDMaster
                                 outMsgID = lclClientNoteList.idList[i] + 1;
                             }
                         }
+                        if (lclClientNoteList.idList[lclIndex] != 0)
+                        {
+                            // every slot is in use, so no note is created
+                            return false;
+                        }
                     }
                     else
                     {
@@ -298,6 +303,7 @@ namespace HDMaster
                     {
                         lclListItem.Font = new Font("Tahoma", 9.75f, FontStyle.Bold);
                         lclListItem.SubItems[2].Text = string.Empty;
+                        lclListItem.SubItems[1].Text = Encoding.Unicode.GetString(lclUpdatedClientNote.MsgText, 0, 1024).TrimEnd('\0');
                         lclListItem.Data = lclUpdatedClientNote;
                         // Clearing the box raises TextChanged, which enables Save, so Save must be
                         // disabled after it.
