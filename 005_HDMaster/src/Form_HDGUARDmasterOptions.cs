@@ -26,6 +26,10 @@ namespace HDMaster
         /// True except while a folder move is running.
         /// </summary>
         private bool _cancloseoptions = true;
+        /// <summary>
+        /// True while the move thread is moving files.
+        /// </summary>
+        private bool _moveinprogress;
 
         public Form_HDGUARDmasterOptions(Options inOptions)
         {
@@ -947,6 +951,14 @@ namespace HDMaster
 
                 // Call the method
                 progressBar_deployFolder_MoveProgress.Value = inProgressInPercent;
+                _moveinprogress = !inFinished;
+                if (!inFinished)
+                {
+                    // Files are still being moved, so an error on the first file does not leave
+                    // Cancel usable.
+                    _cancloseoptions = false;
+                    button_Cancel.Enabled = false;
+                }
                 if (inFinished)
                 {
                     panel_deployFolder_Move.Hide();
@@ -994,10 +1006,13 @@ namespace HDMaster
                 label_deployFolder_MoveWait.Visible = false;
                 label_deployFolder_MoveError.Visible = true;
 
-                // Only Cancel is re-enabled here. Accept and the tabs come back only through the
-                // finished progress callback.
-                _cancloseoptions = true;
-                button_Cancel.Enabled = true;
+                // Only Cancel is re-enabled here, and only while no files are being moved. Accept
+                // and the tabs come back only through the finished progress callback.
+                if (!_moveinprogress)
+                {
+                    _cancloseoptions = true;
+                    button_Cancel.Enabled = true;
+                }
             }
         }
 
@@ -1048,7 +1063,14 @@ namespace HDMaster
                 // Wenn die Ordnerangabe (a folder not created yet holds nothing)
                 if (!string.IsNullOrWhiteSpace(tempoptions.HDGUARDdeployPackagesFolder) && Directory.Exists(tempoptions.HDGUARDdeployPackagesFolder))
                 {
-                    gesamtOrdnerGroesse = DirSize(new System.IO.DirectoryInfo(tempoptions.HDGUARDdeployPackagesFolder));
+                    try
+                    {
+                        gesamtOrdnerGroesse = DirSize(new System.IO.DirectoryInfo(tempoptions.HDGUARDdeployPackagesFolder));
+                    }
+                    catch (Exception)
+                    {
+                        gesamtOrdnerGroesse = 0L;
+                    }
                 }
 
                 if (tempcallback != null)
@@ -1086,7 +1108,21 @@ namespace HDMaster
 
             private void MoveCompleteFolder(DirectoryInfo insourcefolder, DirectoryInfo intargetfolder)
             {
-                foreach (var subItem in insourcefolder.GetFiles())
+                FileInfo[] files;
+                try
+                {
+                    files = insourcefolder.GetFiles();
+                }
+                catch (Exception ex)
+                {
+                    if (_errorcallback != null)
+                    {
+                        _errorcallback(ex.Message);
+                    }
+                    return;
+                }
+
+                foreach (var subItem in files)
                 {
                     try
                     {
@@ -1146,8 +1182,27 @@ namespace HDMaster
                 }
 
                 // Copy sub folders recursively to target folder
-                foreach (var subDir in insourcefolder.GetDirectories())
+                DirectoryInfo[] subDirs;
+                try
                 {
+                    subDirs = insourcefolder.GetDirectories();
+                }
+                catch (Exception ex)
+                {
+                    if (_errorcallback != null)
+                    {
+                        _errorcallback(ex.Message);
+                    }
+                    return;
+                }
+
+                foreach (var subDir in subDirs)
+                {
+                    // A target inside the source folder is not moved into itself.
+                    if (string.Compare(subDir.FullName.TrimEnd(Path.DirectorySeparatorChar), Path.GetFullPath(_targetfolder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase) == 0)
+                    {
+                        continue;
+                    }
                     MoveCompleteFolder(subDir, new DirectoryInfo(Path.Combine(intargetfolder.FullName, subDir.Name)));
                 }
             }
