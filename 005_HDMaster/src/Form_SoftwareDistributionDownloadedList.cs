@@ -65,6 +65,11 @@ namespace HDMaster {
                                                                     RemoveDownloadButtonClick)));
             }
 
+            // the window handle must exist so the scan result can be marshalled to this thread
+            if (!IsHandleCreated) {
+                CreateHandle();
+            }
+
             // finally check for abandoned packages in the HDGUARDdeployfile folder
             new ClassCheckHDGUARDdeployFolderForAbdonedFiles(_mainoptions,
                                                              ShowDeleteRequestForAbdonedFiles);
@@ -86,7 +91,13 @@ namespace HDMaster {
             // thread until the panel is updated.
             if (alphaPanel_UnassignedFiles.InvokeRequired) {
                 var x = new ShowDeleteRequestForAbdonedFilesDelegate(ShowDeleteRequestForAbdonedFiles);
-                Invoke(x, inAbdonedFileSize, inAbdonedFiles);
+                try {
+                    Invoke(x, inAbdonedFileSize, inAbdonedFiles);
+                } catch (ObjectDisposedException) {
+                    // form was disposed meanwhile
+                } catch (InvalidOperationException) {
+                    // window handle no longer available
+                }
             } else {
                 // The scan only calls back with at least one file, so the hiding branch is reached
                 // only when a caller passes an empty list.
@@ -316,6 +327,11 @@ namespace HDMaster {
         private void button_UnassignedFiles_Click(object sender, EventArgs e) {
             if (_filesToDelete != null && _filesToDelete.Count > 0) {
                 foreach (var xFI in _filesToDelete) {
+                    // skip files that a loaded package references by now
+                    if (Class_DKILibrary.GetInstance(_mainoptions.HDGUARDdeployPackagesFolder).LoadedPackages.Values
+                                        .Any(x => x.Filename.ToLower() == xFI.Name.ToLower())) {
+                        continue;
+                    }
                     // Files that cannot be deleted are skipped silently. The panel is hidden
                     // afterwards regardless.
                     try {
