@@ -27,11 +27,17 @@ namespace HDMaster {
         private PictureBox pictureBox_DialogImage;
 
         /// <summary>
-        /// Only the designer layout is set up. No handlers are wired here, so the result comes
-        /// solely from the Accept and Cancel DialogResult values.
+        /// The designer layout is set up and Accept is enabled once both password boxes match.
+        /// The result comes solely from the Accept and Cancel DialogResult values.
         /// </summary>
         public Form_SoftwareDistributionInitDKI() {
             InitializeComponent();
+            textBox_NewPassword.TextChanged += TextBox_Password_TextChanged;
+            textBox_ConfirmPassword.TextChanged += TextBox_Password_TextChanged;
+        }
+
+        private void TextBox_Password_TextChanged(object sender, System.EventArgs e) {
+            button_Accept.Enabled = textBox_NewPassword.Text.Length > 0 && textBox_NewPassword.Text == textBox_ConfirmPassword.Text;
         }
 
         protected override void Dispose(bool disposing) {
