@@ -260,8 +260,10 @@ namespace HDMaster {
 		private void ActionQueueForm_FormClosing(object sender, FormClosingEventArgs e) {
 			// Hiding instead of closing keeps the form and ActionQueueForm.instance usable for
 			// later updates.
-			base.Visible = false;
-			e.Cancel = true;
+			if (e.CloseReason == CloseReason.UserClosing) {
+				base.Visible = false;
+				e.Cancel = true;
+			}
 		}
 		public void CheckClientActionListEntries() {
 			if (this.listView1.InvokeRequired) {

@@ -289,12 +289,16 @@ namespace HDMaster
 
         /// <summary>
         /// Cancelling the close and hiding keeps this instance, and the rows it holds, for the next
-        /// update. The Close button also ends up here.
+        /// update. The Close button also ends up here. Any other close, such as a Windows shutdown,
+        /// goes through.
         /// </summary>
         private void Client_SoftwareActivation_Form_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.Visible = false;
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                this.Visible = false;
+                e.Cancel = true;
+            }
         }
 
         private void button_Close_Click(object sender, EventArgs e)

@@ -319,9 +319,12 @@ namespace HDMaster {
 
         private void Form_SoftwareDistributionDownloadedList_FormClosing(object sender, FormClosingEventArgs e) {
             //discard the dialog
-            Hide();
-            // Closing only hides the form. The same instance is reused by the next open.
-            e.Cancel = true;
+            // When the user closes it, closing only hides the form. The same instance is reused by
+            // the next open.
+            if (e.CloseReason == CloseReason.UserClosing) {
+                Hide();
+                e.Cancel = true;
+            }
         }
 
         private void button_UnassignedFiles_Click(object sender, EventArgs e) {

@@ -277,13 +277,16 @@ namespace HDMaster
 		}
 
 		/// <summary>
-		/// Only hides both windows and cancels the close, so the singleton stays usable.
+		/// When the user closes it, only hides both windows and cancels the close, so the singleton stays usable.
 		/// </summary>
 		private void Form_SoftwareDistributionManagment_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			this.Hide();
-			this._downloadlist.HideSoftwareDistributionDownloadedListForm();
-			e.Cancel = true;
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				this.Hide();
+				this._downloadlist.HideSoftwareDistributionDownloadedListForm();
+				e.Cancel = true;
+			}
 		}
 
 		private void button_Close_Click(object sender, EventArgs e)

@@ -96,12 +96,15 @@ namespace HDMaster
 		}
 
 		/// <summary>
-		/// Hides the window instead of closing it, so the instance can be shown again.
+		/// When the user closes it, hides the window instead, so the instance can be shown again.
 		/// </summary>
 		private void Form_SoftwareDistributionTaskHistory_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			this.Visible = false;
-			e.Cancel = true;
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				this.Visible = false;
+				e.Cancel = true;
+			}
 		}
 
 		protected override void Dispose(bool disposing)

@@ -255,13 +255,16 @@ namespace HDMaster
 		}
 
 		/// <summary>
-		/// Closing only hides the form, so the instance and its tables survive and keep collecting
-		/// client data while hidden.
+		/// Closing by the user only hides the form, so the instance and its tables survive and keep
+		/// collecting client data while hidden.
 		/// </summary>
 		private void Form_Statistics_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			Hide();
-			e.Cancel = true;
+			if (e.CloseReason == CloseReason.UserClosing)
+			{
+				Hide();
+				e.Cancel = true;
+			}
 		}
 
 		/// <summary>

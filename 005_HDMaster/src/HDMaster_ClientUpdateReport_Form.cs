@@ -27,8 +27,11 @@ namespace HDMaster
         //schließe das Fenster nicht nur zu verbergen...
         private void HDMaster_ClientUpdateReport_Form_FormClosing(object sender, FormClosingEventArgs e)
         {
-            this.Visible = false;
-            e.Cancel = true;
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                this.Visible = false;
+                e.Cancel = true;
+            }
         }
         public UpdateControl GetUpdateControlByIp(string stationIP)
         {
