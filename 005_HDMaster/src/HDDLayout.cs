@@ -89,7 +89,7 @@ namespace HDMaster
             HDDLayoutPanel layoutPanel = null;
             foreach (Control control in this.Controls)
             {
-              if (control.GetType() == typeof (HDDLayoutPanel))
+              if (control.GetType() == typeof (HDDLayoutPanel) && !((HDDLayoutPanel) control).PanelDiskStrk.ContainsKey(keyValuePair.Key))
               {
                 foreach (ExDiskStrk exDiskStrk in ((HDDLayoutPanel) control).PanelDiskStrk.Values)
                 {
