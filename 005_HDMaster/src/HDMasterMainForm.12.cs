@@ -374,6 +374,11 @@ namespace HDMaster {
         /// </summary>
         private void ShowClientWarnings(ClientStrk inClientStrk) {
             var anyIconsVisible = false;
+            // Icons of an earlier call are taken out; the unread-notes icon comes from the notes
+            // list, not from these flags, so it stays.
+            foreach (Control icon in flowLayoutPanel_StatusIcons.Controls.Cast<Control>().ToList())
+                if (icon != groupBox_PropertiesClientStatus_UnreadNotes)
+                    flowLayoutPanel_StatusIcons.Controls.Remove(icon);
 
             // Each group panel is shown only for online clients with an action handler, and only
             // when at least one of its warnings can apply.
@@ -518,7 +523,7 @@ namespace HDMaster {
         /// Only HDDLayout controls are disposed, and other children of the panel are left alone.
         /// </summary>
         private void RemoveHDDLayout() {
-            foreach (Control ctl in panel_HDDLayout.Controls)
+            foreach (Control ctl in panel_HDDLayout.Controls.Cast<Control>().ToList())
                 if (ctl.GetType() == typeof(HDDLayout))
                     ctl.Dispose();
         }
