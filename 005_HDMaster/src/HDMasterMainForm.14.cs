@@ -125,6 +125,11 @@ namespace HDMaster
             // A null Tag is the marker used on the Activate split button; the checkable
             // teacher-console buttons use their own Tags (see below).
             ToolStripButton_Activate.Tag = null;
+            toolStripButton_LockInternet.Tag = null;
+            toolStripButton_BlockUSB.Tag = null;
+            toolStripButton_DarkenScreen.Tag = null;
+            toolStripButton_LockPrinter.Tag = null;
+            toolStripButton_MuteAudio.Tag = null;
             maintainChangesThroughNextRebootToolStripMenuItem.Enabled = false;
             maintainChangesThroughNextRebootToolStripMenuItem1.Enabled = false;
             resetSystemWithNextRebootToolStripMenuItem.Enabled = false;
