@@ -280,10 +280,9 @@ namespace HDMaster
                     }
                     label_Logon_HideUserName_DifferentValues.Visible = label_Logon_HideUserName_DifferentValues.Visible ||
                         (radioButton_Logon_Hide.Tag != null && radioButton_Logon_Hide.Tag.GetType() == typeof(bool) && (bool)radioButton_Logon_Hide.Tag != mLogonStrk.HideLogonUser);
-                    // This reads DefaultLogonUser.Length without a null check, even though the
-                    // path above tests it for null.
+                    // A null DefaultLogonUser is treated like an empty one, as in the path above.
                     label_Logon_UserName_DifferentValues.Visible = label_Logon_UserName_DifferentValues.Visible ||
-                        (radioButton_Logon_UserName.Tag != null && radioButton_Logon_UserName.Tag.GetType() == typeof(bool) && (bool)radioButton_Logon_UserName.Tag != (mLogonStrk.DefaultLogonUser.Length == 0));
+                        (radioButton_Logon_UserName.Tag != null && radioButton_Logon_UserName.Tag.GetType() == typeof(bool) && (bool)radioButton_Logon_UserName.Tag != string.IsNullOrEmpty(mLogonStrk.DefaultLogonUser));
                 }
 
                 checkBox_Logon_EnableLogonChanges.Tag = checkBox_Logon_EnableLogonChanges.CheckState;
