@@ -27,6 +27,8 @@ namespace HDMaster
           !ValidateCheckBoxColor(checkBox_DefaultInternetLock) ||
           !ValidateCheckBoxColor(checkBox_DefaultUSBBlock) ||
           !ValidateCheckBoxColor(checkBox_DefaultDarkenScreen) ||
+          !ValidateCheckBoxColor(checkBox_DefaultMuteAudio) ||
+          !ValidateCheckBoxColor(checkBox_DefaultLockPrinter) ||
           !ValidateCheckBoxColor(checkBox_SeminarRestart_Manually) ||
           !ValidateCheckBoxColor(checkBox_SeminarRestart_Daily) ||
           !ValidateCheckBoxColor(checkBox_SeminarRestart_Weekly) ||
