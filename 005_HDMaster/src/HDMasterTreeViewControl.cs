@@ -575,9 +575,21 @@ namespace HDMaster
 				&& roomnode.Data.ID == inRoomID)
 			{
 				BeginUpdate();
+				RemoveRoomCacheEntries(roomnode);
 				roomnode.Remove();
 				EndUpdate();
 			}
+		}
+
+		private void RemoveRoomCacheEntries(TreeNode inNode)
+		{
+			foreach (TreeNode node in inNode.Nodes)
+				if (node is HDMRoomTreeNode subroom)
+				{
+					if (subroom.Data is not null)
+						_roomlist.Remove(subroom.Data.ID);
+					RemoveRoomCacheEntries(subroom);
+				}
 		}
 
 		internal void RemoveSignatureNode(SignatureStrk inSignature)
