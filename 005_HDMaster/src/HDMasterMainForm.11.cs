@@ -551,6 +551,7 @@ namespace HDMaster
                                     MemoryStream tMemoryStream_Icon = new MemoryStream();
                                     byte[] tResorce_1 = tJobToDisplay.SoftwarePackage.Icon;
                                     tMemoryStream_Icon.Write(tResorce_1, 0, Convert.ToInt32(tResorce_1.Length));
+                                    tMemoryStream_Icon.Position = 0;
                                     Bitmap newBMP = new Bitmap(tMemoryStream_Icon, false);
                                     tMemoryStream_Icon.Dispose();
                                     imageList_ListView_Software.Images.Add(tJobToDisplay.SoftwarePackage.PackageId.ToString(), newBMP);
@@ -772,6 +773,7 @@ namespace HDMaster
                                     MemoryStream tMemoryStream_Icon = new MemoryStream();
                                     byte[] tResorce_1 = tJobToDisplay.SoftwarePackage.Icon;
                                     tMemoryStream_Icon.Write(tResorce_1, 0, Convert.ToInt32(tResorce_1.Length));
+                                    tMemoryStream_Icon.Position = 0;
                                     Bitmap newBMP = new Bitmap(tMemoryStream_Icon, false);
                                     tMemoryStream_Icon.Dispose();
                                     imageList_ListView_Software.Images.Add(tJobToDisplay.SoftwarePackage.PackageId.ToString(), newBMP);

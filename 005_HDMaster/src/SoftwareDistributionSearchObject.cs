@@ -217,6 +217,7 @@ namespace HDMaster
                 var logoBytes       = _SoftwarePackageInfo.Icon;
                 
                 stream.Write(logoBytes, 0, Convert.ToInt32(logoBytes.Length));
+                stream.Position = 0;
 
                 var bitmap   = new Bitmap(stream, false);
 
