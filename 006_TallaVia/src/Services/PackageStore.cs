@@ -227,9 +227,17 @@ namespace TallaVia.Services
     private void FinishUpload(Guid uploadId)
     {
       _memoryCache.Remove(uploadId);
-      if (_memoryCache.TryGetValue("UploadList", out List<Guid> uploadIds))
+      _uploadMutex.Wait();
+      try
       {
-        _ = uploadIds.Remove(uploadId);
+        if (_memoryCache.TryGetValue("UploadList", out List<Guid> uploadIds))
+        {
+          _ = uploadIds.Remove(uploadId);
+        }
+      }
+      finally
+      {
+        _uploadMutex.Release();
       }
     }
 
