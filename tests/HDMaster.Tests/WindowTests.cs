@@ -319,6 +319,14 @@ namespace HDMaster.Tests
             Assert.Contains("- mended", text);
             Assert.DoesNotContain("older", text);
             Assert.Contains("GET http://updates.example/onlineupdate.v3/hdguardmaster_history.txt?", requests.ToString());
+
+            // A history without a version heading answers that nothing is newer.
+            options.Proxy = LocalProxy("200 OK", "- notes only" + Environment.NewLine, requests);
+            version = -1;
+            new ClassCheckForOnlineUpdate(options, (v, s, t) => { versionText = s; text = t; version = v; });
+            Until(() => version != -1, "answer without a heading");
+            Assert.Equal(0, version);
+            Assert.Equal(string.Empty, versionText);
         }
     }
 }

@@ -117,17 +117,22 @@ namespace HDMShare
                 {
                     // 16 is the length of the heading prefix, so the text starts at the first
                     // listed version number.
-                    string tempText = Updates.Substring(Updates.ToLower().IndexOf("hdguard.master (") + 16);
+                    int headingIndex = Updates.ToLower().IndexOf("hdguard.master (");
+                    string tempText = headingIndex >= 0 ? Updates.Substring(headingIndex + 16) : string.Empty;
                     // The search for the terminator starts at offset 7, so a version shorter than
-                    // that or with no terminator after it throws here, ending the thread.
-                    tempText = tempText.Remove(tempText.IndexOfAny(new char[] { ' ', ')', '\n', '\r' }, 7));
-                    tempVersion = tempText;
-                    try
+                    // that or with no terminator after it is skipped.
+                    int endIndex = tempText.Length >= 7 ? tempText.IndexOfAny(new char[] { ' ', ')', '\n', '\r' }, 7) : -1;
+                    if (endIndex >= 0)
                     {
-                        intTemp = Convert.ToInt16(tempText.Replace(".", string.Empty));
-                    }
-                    catch
-                    {
+                        tempText = tempText.Remove(endIndex);
+                        tempVersion = tempText;
+                        try
+                        {
+                            intTemp = Convert.ToInt16(tempText.Replace(".", string.Empty));
+                        }
+                        catch
+                        {
+                        }
                     }
                 }
                 // Called even when nothing newer was found, with 0 and empty strings.
