@@ -137,6 +137,17 @@ namespace HDMShare.Tests
             Assert.Equal("Old room", oldRoom.ShowName);
             Assert.True(oldRoom.ShutdownAvailable);
             Assert.False(oldRoom.MuteAudioAvailable);
+
+            // A listed room takes the flags it is received with and keeps its child rooms.
+            byte[] received = new RoomStrk(790, "Lab 4") { MuteAudioAvailable = true, LockPrinterAvailable = true }.ConvertToByte();
+            var rooms = Rooms.GetInstance();
+            var lab = new RoomStrk(790, "Lab 4");
+            var labA = new RoomStrk(791, "Lab 4a") { ParentRoom = lab };
+            rooms.AddOrModifyRoom(lab);
+            rooms.AddOrModifyRoom(labA);
+            rooms.AddOrModifyRoom(new RoomStrk(received));
+            Assert.True(lab.MuteAudioAvailable && lab.LockPrinterAvailable);
+            Assert.Same(lab, labA.ParentRoom);
         }
 
         static tClientDataDefault ClientData(string inName, ulong inStatus, int inVersion)

@@ -152,6 +152,8 @@ namespace HDMShare
                     roomtomodifie.ShutdownAvailable = inRoomStrk.ShutdownAvailable;
                     roomtomodifie.USBBlockAvailable = inRoomStrk.USBBlockAvailable;
                     roomtomodifie.WOLAvailable = inRoomStrk.WOLAvailable;
+                    roomtomodifie.MuteAudioAvailable = inRoomStrk.MuteAudioAvailable;
+                    roomtomodifie.LockPrinterAvailable = inRoomStrk.LockPrinterAvailable;
                     roomtomodifie.ShowName = inRoomStrk.ShowName;
                     return;
                 }
@@ -336,14 +338,18 @@ namespace HDMShare
             // example through AddOrModifyRoom.
             Rooms rooms = Rooms.GetInstance();
             // ggf. übergeordneten Raum setzen.
-            foreach (RoomStrk room in rooms.Roomlist.Values)
+            // A room whose ID is already in the list keeps its children there.
+            if (!rooms.Roomlist.ContainsKey(this.ID))
             {
-                // && binds tighter than ||, so a room matches if either its resolved parent or its
-                // stored parent ID has this ID. This relinks rooms that were loaded before their
-                // parent and replaces any other object with this ID that they pointed to.
-                if (room.ParentRoom != null && room.ParentRoom.ID == this.ID || room.ParentRoomID == this.ID)
+                foreach (RoomStrk room in rooms.Roomlist.Values)
                 {
-                    room.ParentRoom = this;
+                    // && binds tighter than ||, so a room matches if either its resolved parent or its
+                    // stored parent ID has this ID. This relinks rooms that were loaded before their
+                    // parent.
+                    if (room.ParentRoom != null && room.ParentRoom.ID == this.ID || room.ParentRoomID == this.ID)
+                    {
+                        room.ParentRoom = this;
+                    }
                 }
             }
 
