@@ -31,8 +31,8 @@ namespace iUpdWebSrv
         private Thread iUpdWebSrvThread;
 
         /// <summary>
-        /// Runs on the background thread. stopThread is never set, so the loop ends only when Stop
-        /// aborts this thread.
+        /// Runs on the background thread. stopThread is set once the listener is no longer
+        /// listening, so the loop ends when Stop stops the listener or aborts this thread.
         /// </summary>
         private void StartTcpListener()
         {
@@ -53,6 +53,10 @@ namespace iUpdWebSrv
                 }
                 catch (SocketException)
                 {
+                }
+                catch (InvalidOperationException)
+                {
+                    stopThread = true;
                 }
             }
         }
