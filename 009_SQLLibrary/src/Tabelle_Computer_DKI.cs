@@ -135,8 +135,9 @@ namespace SQL_Library
                 command.CommandText = "INSERT INTO " + Const.TabelleSql.DKI_COMPUTER +
                     " ( " + DKI_ComputerFN[1] + ", " + DKI_ComputerFN[2] +
                         ", " + DKI_ComputerFN[3] + ", " + DKI_ComputerFN[4] + ", " + DKI_ComputerFN[5] + ", " + DKI_ComputerFN[6] +
-                        ", " + DKI_ComputerFN[7] + ", " + DKI_ComputerFN[8] + ", " + DKI_ComputerFN[9] + ", " + DKI_ComputerFN[10]
-                    + ") " + "VALUES ( @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9);";
+                        ", " + DKI_ComputerFN[7] + ", " + DKI_ComputerFN[8] + ", " + DKI_ComputerFN[9] + ", " + DKI_ComputerFN[10] +
+                        ", " + DKI_ComputerFN[0]
+                    + ") " + "VALUES ( @p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10);";
                 // A DBNull cell becomes an empty string here, because DBNull.ToString() returns ""
                 // and the value is bound as text.
                 SetParameters(command,
@@ -144,7 +145,8 @@ namespace SQL_Library
                     row[DKI_ComputerFN[3]]?.ToString(), row[DKI_ComputerFN[4]]?.ToString(),
                     row[DKI_ComputerFN[5]]?.ToString(), row[DKI_ComputerFN[6]]?.ToString(),
                     row[DKI_ComputerFN[7]]?.ToString(),
-                    row[DKI_ComputerFN[8]]?.ToString(), row[DKI_ComputerFN[9]]?.ToString(), row[DKI_ComputerFN[10]]?.ToString());
+                    row[DKI_ComputerFN[8]]?.ToString(), row[DKI_ComputerFN[9]]?.ToString(), row[DKI_ComputerFN[10]]?.ToString(),
+                    row[DKI_ComputerFN[0]]?.ToString());
 
                 command.ExecuteNonQuery();
 

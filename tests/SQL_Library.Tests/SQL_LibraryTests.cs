@@ -287,6 +287,14 @@ public class SQL_LibraryTests : IDisposable
         Assert.True(Tabelle_Computer_Global.Update(command, table.Rows[0]));
         Assert.Equal("changed", Scalar("SELECT Beschreibung FROM GLOBAL_COMPUTER WHERE Name='B'"));
         Assert.Equal("", Scalar("SELECT Beschreibung FROM GLOBAL_COMPUTER WHERE Name='A'"));
+
+        // A DKI row written back from a DataRow keeps its computer's IDX.
+        var dkiTable = new DataTable();
+        new SQLiteDataAdapter("SELECT * FROM GLOBAL_COMPUTER2 WHERE IDX=" + b.IDX, connection).Fill(dkiTable);
+        Assert.True(Tabelle_Computer2_Global.Delete_Idx(command, b.IDX));
+        Assert.True(Tabelle_Computer2_Global.Insert(command, dkiTable.Rows[0]));
+        var dki = new TabelleComputer { IDX = b.IDX };
+        Assert.True(Tabelle_Computer2_Global.Select_IDX(command, ref dki));
     }
 
     [Fact]
