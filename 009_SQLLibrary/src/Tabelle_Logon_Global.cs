@@ -29,9 +29,9 @@ namespace SQL_Library {
                     );
                 command.ExecuteNonQuery();
 
-                // This always registers the table with versions 1 and 1, and there is no setFirst
-                // switch as in the other tables.
-                if (!Tabelle_Version.SetFirst(command, tabelle, 1, 1, "First")) return false;
+                // This registers the table with versions 1 and 1 when setFirst is true, as in the
+                // other tables.
+                if (setFirst && !Tabelle_Version.SetFirst(command, tabelle, 1, 1, "First")) return false;
                 
                 return true;
             } catch { return false; }
