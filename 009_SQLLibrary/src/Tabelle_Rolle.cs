@@ -65,7 +65,7 @@ namespace SQL_Library {
                 command.Parameters.AddWithValue("@name", ds.Name ?? string.Empty);
 
                 dr = command.ExecuteReader();
-                dr.Read();
+                if (!dr.Read()) { dr.Close(); dr.Dispose(); return false; }
 
                 ds = new Typ.TabelleRolle();
 
