@@ -51,9 +51,8 @@ public class SQL_LibraryTests : IDisposable
         File.Delete(file);
     }
 
-    // L1
     [Fact]
-    public void L1_CommittedTransactionStays_UncommittedIsRolledBack()
+    public void CommittedTransactionStays_UncommittedIsRolledBack()
     {
         Assert.True(SQL_Main.CreateFile(file));
         Reopen();
@@ -77,9 +76,8 @@ public class SQL_LibraryTests : IDisposable
         Assert.False(Tabelle_Version.Check_TabelleGlobalVersion(command));
     }
 
-    // L2
     [Fact]
-    public void L2_NewFileGetsEveryTableAndView_WithCurrentVersions()
+    public void NewFileGetsEveryTableAndView_WithCurrentVersions()
     {
         OpenNew();
         string[] tables =
@@ -103,7 +101,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L2_ExistingFileIsOnlyUpdated_NotCreatedAgain()
+    public void ExistingFileIsOnlyUpdated_NotCreatedAgain()
     {
         OpenNew();
         Assert.True(Tabelle_Master_Global.Update(command, new TabelleMaster { IDX = 0, Name = "server1", Port = "1234" }));
@@ -120,9 +118,8 @@ public class SQL_LibraryTests : IDisposable
         Assert.True(Tabelle_Lizenz_Global.Select_Name(command, ref lizenz));
     }
 
-    // L3
     [Fact]
-    public void L3_SettingsOfVersion4_MoveToTheNewTable()
+    public void SettingsOfVersion4_MoveToTheNewTable()
     {
         OpenNew();
         Assert.True(Tabelle_DKB_System.Insert(command, new TabelleDkbSystem { Windows_Version = "10", Windows_Architektur = "x64" }));
@@ -171,7 +168,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L3_WithoutSetupPaths_SettingsStillMigrate()
+    public void WithoutSetupPaths_SettingsStillMigrate()
     {
         OpenNew();
         Assert.True(Tabelle_DKB_Einstellungen.Insert(command, new TabelleDkbEinstellungen { Name = "x", IDX_System = 1 }));
@@ -187,7 +184,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L3_OldComputer2AndGroupTables_GetTheirColumns()
+    public void OldComputer2AndGroupTables_GetTheirColumns()
     {
         OpenNew();
         Scalar(@"DROP TABLE GLOBAL_COMPUTER2; CREATE TABLE GLOBAL_COMPUTER2 (IDX INTEGER, GUID_Last_Auftrag TEXT, INI_Datei TEXT,
@@ -214,9 +211,8 @@ public class SQL_LibraryTests : IDisposable
         Assert.Equal(-1, group.IDX_PARENTS);
     }
 
-    // L4
     [Fact]
-    public void L4_Groups_RoundTrip_AndReReadRowsEqualListedOnes()
+    public void Groups_RoundTrip_AndReReadRowsEqualListedOnes()
     {
         OpenNew();
         Assert.True(Tabelle_Gruppe_Global.Insert(command, new TabelleGruppe { NameShow = "B", HDG_ID = 4000000000, HDG_ID_PARENTS = 7 }));
@@ -244,7 +240,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L4_Computers_InsertedIntoBothTablesUnderOneIdx_UpdatedAndDeleted()
+    public void Computers_InsertedIntoBothTablesUnderOneIdx_UpdatedAndDeleted()
     {
         OpenNew();
         var pc = new TabelleComputer { Name = "PC1", MAC_Adresse = "00:11", IDX_GLOBAL_GROUPS = 0 };
@@ -274,7 +270,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L4_ComputerUpdateFromDataRow_WritesTheRowsOwnIdx()
+    public void ComputerUpdateFromDataRow_WritesTheRowsOwnIdx()
     {
         OpenNew();
         var a = new TabelleComputer { Name = "A" };
@@ -298,7 +294,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L4_Package_RoundTripByFileName_AndItsDeleteRemovesItsJobs()
+    public void Package_RoundTripByFileName_AndItsDeleteRemovesItsJobs()
     {
         OpenNew();
         var paket = new TabellePaket
@@ -319,9 +315,8 @@ public class SQL_LibraryTests : IDisposable
         Assert.Equal(0L, Scalar("SELECT count(*) FROM DKI_AUFTRAG"));
     }
 
-    // L5
     [Fact]
-    public void L5_RolePlanning_WritesJobsFromTheView()
+    public void RolePlanning_WritesJobsFromTheView()
     {
         OpenNew();
         Assert.True(Tabelle_Paket_DKI.Insert(command, new TabellePaket { ID = "P1", Name = "Editor", DateiName = "e.zip" }));
@@ -348,7 +343,7 @@ public class SQL_LibraryTests : IDisposable
     }
 
     [Fact]
-    public void L5_JobUpdateFromDataRow_WritesOnlyItsOwnRow()
+    public void JobUpdateFromDataRow_WritesOnlyItsOwnRow()
     {
         OpenNew();
         Scalar("INSERT INTO DKI_AUFTRAG (IDX_COMPUTER, IDX_PAKET, MODE) VALUES (1, 1, 2), (2, 1, 2)");
@@ -363,9 +358,8 @@ public class SQL_LibraryTests : IDisposable
         Assert.Equal("Editor", Assert.Single(install.Rows.Cast<DataRow>())["PAKETNAME"]);
     }
 
-    // L6
     [Fact]
-    public void L6_ChangeMarker_SetAndClearedBesideTheProgram()
+    public void ChangeMarker_SetAndClearedBesideTheProgram()
     {
         // The marker sits beside the entry program, which a test runner does not have: a small
         // program calls the library in its own AppDomain.

@@ -87,7 +87,7 @@ public class DeployApiTests : IDisposable
     private Task<JsonElement> Report(string jobId, int type, float download = 0, string status = null) =>
         Post("Report", new { type, jobId, downloadProgress = download, installationStatus = status, protectionActive = true });
 
-    [Fact] // T1
+    [Fact]
     public async Task PackageUploadedInChunksIsStoredAndFound()
     {
         var data = await StorePackage("1.0", 4 * 1024 * 1024 + 1000);
@@ -117,7 +117,7 @@ public class DeployApiTests : IDisposable
         Assert.Contains("No upload with id", gone.GetProperty("statusCodeText").GetString());
     }
 
-    [Fact] // T2, T3
+    [Fact]
     public async Task CreatedJobIsListedPendingThenCompletedForItsMachine()
     {
         await StorePackage("1.9");
@@ -135,7 +135,7 @@ public class DeployApiTests : IDisposable
         Assert.Equal(new[] { jobId }, await JobIds("ListCompletedJobs", "PC01"));
     }
 
-    [Fact] // T7, T5
+    [Fact]
     public async Task AgentRunsTheJobAndItIsCompletedWithItsHistory()
     {
         var data = await StorePackage("2.0");
@@ -162,7 +162,7 @@ public class DeployApiTests : IDisposable
         Assert.Equal(HttpStatusCode.BadRequest, (await _client.GetAsync("api/deploy/RetrievePackage?jobId=" + jobId)).StatusCode);
     }
 
-    [Fact] // T6
+    [Fact]
     public async Task ProgressShowsTheDownloadThenTheInstallStatuses()
     {
         await StorePackage("1.0");
@@ -180,7 +180,7 @@ public class DeployApiTests : IDisposable
         await Post("Report", new { type = 0, jobId, downloadProgress = 0.9f }, HttpStatusCode.BadRequest);
     }
 
-    [Fact] // T4
+    [Fact]
     public async Task DeletedJobIsNoLongerListed()
     {
         await StorePackage("1.0");
@@ -190,7 +190,7 @@ public class DeployApiTests : IDisposable
         Assert.Contains(jobId, (await Get("DeleteJob?jobId=" + jobId, HttpStatusCode.BadRequest)).GetProperty("statusCodeText").GetString());
     }
 
-    [Fact] // T8
+    [Fact]
     public async Task UnstorePackageRemovesOneOrAllVersions()
     {
         await StorePackage("1.0");
