@@ -90,12 +90,12 @@ namespace HDGuardPortal
                 }
 
                 myList.AddRange(mySplitList);
-                if (myList.Count > 0)
+                // An empty line, such as a trailing one, is skipped.
+                if (myLine.Length > 0)
                 {
                     string myFirst = myList[0];
                     // A line starting with "#" is a section header naming the row type, and its
-                    // fields become the column names for the data rows that follow. An empty line
-                    // throws here, because Substring(0, 1) needs at least one character.
+                    // fields become the column names for the data rows that follow.
                     if (myFirst.Substring(0, 1) == "#")
                     {
                         if (myFirst == "#student#")

@@ -657,6 +657,7 @@ namespace HDGuardPortal
         MySchoolObject.CreateEnvironment(ClassConfigHelper.Instance.InstallationKind);
         // The file path joins with "//", unlike the "\\" used elsewhere in this form.
         SmileAds.Instance.SaveConfig(ClassConfigHelper.Instance.Path + "//smileads.ini");
+        this.baseTextBox.Text = ClassConfigHelper.Instance.Path;
       }
       else
       {
@@ -671,7 +672,7 @@ namespace HDGuardPortal
       this.buttonCancel.Enabled = true;
       this.buttonInstall.Enabled = true;
       // Afterwards the wizard switches to the non-new state, which reloads SmileAds from
-      // baseTextBox's folder.
+      // baseTextBox's folder; after a new installation that is the config folder just saved.
       this.SetNewInstallation(false);
     }
 
@@ -1112,7 +1113,7 @@ namespace HDGuardPortal
       this.buttonInstall.Name = "buttonInstall";
       this.buttonInstall.UseVisualStyleBackColor = true;
       this.buttonInstall.Click += new EventHandler(this.ButtonInstall_Click);
-      this.folderBrowserDialog1.RootFolder = Environment.SpecialFolder.DesktopDirectory;
+      this.folderBrowserDialog1.RootFolder = Environment.SpecialFolder.Desktop;
       this.folderBrowserDialog1.ShowNewFolderButton = false;
       this.errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
       this.errorProvider1.ContainerControl = this;

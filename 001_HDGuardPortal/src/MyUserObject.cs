@@ -350,9 +350,10 @@ namespace HDGuardPortal
             {
                 AdsDefault ads = GetProfileData as AdsDefault;
                 string shareName;
-                // Builds a UNC path from the server and the account name, e.g. server "srv1" and
-                // name "max" give \\srv1\max. A null profile data object throws here.
-                shareName = "\\\\" + ads.ServerName + "\\" + ObjectName;
+                // Builds a UNC path from the server, which keeps its leading \\, and the account
+                // name, e.g. server "\\srv1" and name "max" give \\srv1\max. A null profile data
+                // object throws here.
+                shareName = ads.ServerName + "\\" + ObjectName;
                 return shareName;
             }
         }
@@ -433,7 +434,7 @@ namespace HDGuardPortal
 					ClassFiles.CopyProfile(templatePath, profil, false, false);
 					if (System.IO.Directory.Exists(connPathMan))
 					{
-						System.IO.Directory.Delete(connPathMan);
+						System.IO.Directory.Delete(connPathMan, true);
 					}
 				}
 				if (ads.ProfileType.Index == 3)
@@ -446,7 +447,7 @@ namespace HDGuardPortal
 					ClassFiles.CopyProfile(templatePath, profil, false, true);
 					if (System.IO.Directory.Exists(connPath))
 					{
-						System.IO.Directory.Delete(connPath);
+						System.IO.Directory.Delete(connPath, true);
 					}
 				}
 			}
@@ -466,19 +467,19 @@ namespace HDGuardPortal
 					folder = string.Empty;
                     ClassFiles.CopyDirectory(templatePath + "\\" + folder, HomeDirectory + "\\" + folder);
 				}
-				// The per-user profile folders are removed only when deleteOld is true;
-				// Directory.Delete without recursion throws on a folder that is not empty.
+				// The per-user profile folders are removed, with their files, only when deleteOld
+				// is true.
 				if (deleteOld)
 				{
 					connPath = HomeDirectory + "\\" + "Profile";
 					if (System.IO.Directory.Exists(connPath))
 					{
-						System.IO.Directory.Delete(connPath);
+						System.IO.Directory.Delete(connPath, true);
 					}
 					connPath = HomeDirectory + "\\" + "Profile.man";
 					if (System.IO.Directory.Exists(connPath))
 					{
-						System.IO.Directory.Delete(connPath);
+						System.IO.Directory.Delete(connPath, true);
 					}
 				}
 			}

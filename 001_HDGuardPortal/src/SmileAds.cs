@@ -725,6 +725,12 @@ namespace HDGuardPortal
                         case "OUCOURSES":
                             orgaUnitCourses = splittedStrs[1];
                             break;
+                        case "LXADMINNAME":
+                            linuxAdminName = splittedStrs[1];
+                            break;
+                        case "LXADMINPWD":
+                            linuxAdminPwd = splittedStrs[1];
+                            break;
                         case "BASE":
                             myBase = splittedStrs[1];
                             break;

@@ -59,6 +59,27 @@ namespace HDGuardPortal.Tests
     }
 
     [Fact]
+    public void GroupProfile_RemovesTheUsersOwnProfileFolders()
+    {
+      string folder = Path.Combine(Path.GetTempPath(), "hdg-" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(Path.Combine(folder, "Lehrer", "Lampe", "Profile"));
+      File.WriteAllText(Path.Combine(folder, "Lehrer", "Lampe", "Profile", "ntuser.dat"), "hive");
+      File.WriteAllLines(Path.Combine(folder, "smileads.ini"), new[] { "[Teachers]", "ProfileForHoleGroup=1" });
+      ClassConfigHelper.Instance.Path = folder;
+      SmileAds.Instance.TeacherBase = "\\" + folder.TrimStart('/').Replace('/', '\\');
+      SmileAds.Instance.TeacherName = "Lehrer";
+      // The user's template folder setting, which a Windows account has; empty copies nothing.
+      Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\User Shell Folders").SetValue("Templates", string.Empty);
+
+      MyTeacherObject teacher = new MyTeacherObject();
+      teacher.FullnameNew = "Lampe";
+      teacher.SetProfile(true);
+
+      Assert.False(Directory.Exists(Path.Combine(folder, "Lehrer", "Lampe", "Profile")));
+      Assert.True(Directory.Exists(Path.Combine(folder, "Lehrer", "Lampe")));
+    }
+
+    [Fact]
     public void StudentClass_MustNameAnExistingClass()
     {
       MyStudentObject student = new MyStudentObject();

@@ -31,7 +31,8 @@ namespace HDGuardPortal.Tests
         "#teacher#;#objectname#;#emailaddress#",
         "lehrer1;l1@schule.local",
         "#course#;#objectname#;#description#",
-        "Chor;Schulchor"));
+        "Chor;Schulchor",
+        ""));
 
       ExportData data = ExportData.Instance;
       MyClassObject klasse = Assert.Single(data.ClassList);

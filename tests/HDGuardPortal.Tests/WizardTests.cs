@@ -38,12 +38,16 @@ namespace HDGuardPortal.Tests
 
       ads.Domain = "schule.local";
       ads.Base = @"\\srv\schule";
+      ads.LXAdminName = "root";
+      ads.LXAdminPwd = "secret";
       ads.SaveConfig(folder + "\\smileads.ini");
       ads.Base = string.Empty;
+      ads.LXAdminName = ads.LXAdminPwd = string.Empty;
       Assert.True(ads.Init(folder));
       Assert.False(ads.DefaultConfig);
       Assert.Equal("schule.local", ads.Domain);
       Assert.Equal(@"\\srv\schule", ads.Base);
+      Assert.Equal(new[] { "root", "secret" }, new[] { ads.LXAdminName, ads.LXAdminPwd });
       MyStringCollection units = new MyStringCollection();
       units.AddRange(new[] { ads.InisSystem, "Schule" });
       Assert.Equal("LDAP://localhost/CN=Lehrer,OU=INiS-System,OU=Schule,DC=schule,DC=local", ads.GetLdapPath("CN=Lehrer", units));
