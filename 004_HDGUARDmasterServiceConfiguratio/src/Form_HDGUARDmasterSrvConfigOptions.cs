@@ -127,7 +127,8 @@ namespace HDGUARDmaster_Service_Configuration
         {
             if ((label_deployFolder_MoveError != null) && (!label_deployFolder_MoveError.IsDisposed))
             {
-                if (label_deployFolder_MoveError.InvokeRequired)
+                // The label is hidden until now and may have no handle, so the form tells the thread.
+                if (InvokeRequired)
                 {
                     SetHDGUARDdeployFolderMoveErrorDelegate d = SetHDGUARDdeployFolderMoveError;
                     Invoke(d, inErrroMsg);

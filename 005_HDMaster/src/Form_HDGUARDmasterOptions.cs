@@ -959,7 +959,14 @@ namespace HDMaster
                     _cancloseoptions = false;
                     button_Cancel.Enabled = false;
                 }
-                if (inFinished)
+                if (inFinished && label_deployFolder_MoveError.Visible)
+                {
+                    // Files that were not moved are still in the old folder, so it stays stored;
+                    // the error stays shown and Cancel closes the dialog.
+                    _cancloseoptions = true;
+                    button_Cancel.Enabled = true;
+                }
+                else if (inFinished)
                 {
                     panel_deployFolder_Move.Hide();
                     tabControl_Options.Enabled = true;
@@ -994,7 +1001,8 @@ namespace HDMaster
             // Try to call back on correct thread
             if ((label_deployFolder_MoveError != null) && (!label_deployFolder_MoveError.IsDisposed))
             {
-                if (label_deployFolder_MoveError.InvokeRequired)
+                // The label is hidden until now and may have no handle, so the form tells the thread.
+                if (InvokeRequired)
                 {
                     var name = new SetHDGUARDdeployFolderMoveErrorDelegate(SetHDGUARDdeployFolderMoveError);
                     Invoke(name, new object[] { inErrroMsg });
@@ -1251,8 +1259,8 @@ namespace HDMaster
                     MoveCompleteFolder(new DirectoryInfo(_sourcefolder), new DirectoryInfo(_targetfolder));
 
                     // Reached whenever validation passed, also when single files reported errors
-                    // through the error callback. The target folder is then taken as the new
-                    // package folder.
+                    // through the error callback; the window takes the target folder as the new
+                    // package folder only when none did.
                     _progresscallback(100, true, _targetfolder);
                 }
             }

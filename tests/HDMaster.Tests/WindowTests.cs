@@ -252,6 +252,31 @@ namespace HDMaster.Tests
                 Assert.Equal(700, new FileInfo(Path.Combine(target, "Download", "editor.zip")).Length);
                 Assert.False(File.Exists(Path.Combine(source, "PackageLibrary.xml")));
                 Assert.Equal(new[] { 30, 100, 100 }, percents.ToArray());
+
+                // A file that cannot be moved (a folder of its name stands in the target): the window
+                // keeps the old folder and the error, and Cancel closes it.
+                File.WriteAllBytes(Path.Combine(source, "locked.zip"), new byte[10]);
+                Directory.CreateDirectory(Path.Combine(target, "locked.zip"));
+                Options options = NewOptions();
+                options.HDGUARDdeployPackagesFolder = source;
+                using (var dialog = new Form_HDGUARDmasterOptions(options))
+                {
+                    dialog.Show();
+                    ((Panel)Member(dialog, "panel_deployFolder_Move")).Show();
+                    var answer = new System.Windows.Forms.Timer { Interval = 200 };
+                    answer.Tick += (s, e) => { foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != dialog).ToList()) open.Close(); };
+                    answer.Start();
+                    Func<Type, string, Delegate> callback = (type, name) => Delegate.CreateDelegate(type, dialog, typeof(Form_HDGUARDmasterOptions).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance));
+                    new Form_HDGUARDmasterOptions.ClassCopyHDGUARDdeployFolder(source, target, 10,
+                        (Form_HDGUARDmasterOptions.ShowCopyHDGUARDdeployFolderProgressDelegate)callback(typeof(Form_HDGUARDmasterOptions.ShowCopyHDGUARDdeployFolderProgressDelegate), "SetHDGUARDdeployFolderMoveProgress"),
+                        (Form_HDGUARDmasterOptions.ShowCopyHDGUARDdeployFolderErrorDelegate)callback(typeof(Form_HDGUARDmasterOptions.ShowCopyHDGUARDdeployFolderErrorDelegate), "SetHDGUARDdeployFolderMoveError"));
+                    Until(() => ((VistaStyleProgressBar.ProgressBar)Member(dialog, "progressBar_deployFolder_MoveProgress")).Value == 100 && !(bool)Member(dialog, "_moveinprogress"), "move finished");
+                    answer.Stop();
+                    Assert.Equal(source, options.HDGUARDdeployPackagesFolder);
+                    Assert.True(((Label)Member(dialog, "label_deployFolder_MoveError")).Visible);
+                    Assert.True(((Button)Member(dialog, "button_Cancel")).Enabled);
+                    Assert.NotEqual(DialogResult.Yes, dialog.DialogResult);
+                }
             }
             finally
             {
